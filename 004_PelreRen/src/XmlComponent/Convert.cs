@@ -1,0 +1,992 @@
+using System;
+using System.Collections;
+using System.ComponentModel;
+using System.Drawing;
+using System.Reflection;
+
+namespace PelreRen.XmlComponent
+{
+    public sealed class Convert
+    {
+        public static bool GetConversionSupported(TypeConverter conv, System.Type type)
+        {
+            return conv.CanConvertFrom(type) ||
+                conv.CanConvertTo(type);
+        }
+
+        #region 转换成Value类型
+
+        #region 类型转换时，先把String的首字符转换成大写符合剪证
+
+        public static object ConvertToValue(Type t, string value)
+        {
+            switch (t.FullName)
+            {
+                case "System.String":
+                    return value;
+                case "System.SByte": value = ToUpperFirst(value);
+                    return ConvertToSByte(null, value);
+
+                case "System.Byte":
+                    value = ToUpperFirst(value);
+                    return ConvertToByte(value);
+
+                case "System.Char":
+                    value = ToUpperFirst(value);
+                    return ConvertToChar(value);
+                case "System.Boolean":
+                    value = ToUpperFirst(value);
+                    return ConvertToBoolean(value);
+                case "System.Int16":
+                    value = ToUpperFirst(value);
+                    return ConvertToInt16(null, value);
+                case "System.Int32":
+                    value = ToUpperFirst(value);
+                    return ConvertToInt32(value);
+                case "System.Int64":
+                    value = ToUpperFirst(value);
+                    return ConvertToInt64(value);
+                case "System.Single":
+                    value = ToUpperFirst(value);
+                    return ConvertToSingle(value);
+                case "System.Double":
+                    value = ToUpperFirst(value);
+                    return ConvertToDouble(value);
+                case "System.Decimal":
+                    value = ToUpperFirst(value);
+                    return ConvertToDecimal(value);
+                case "System.UInt16":
+                    value = ToUpperFirst(value);
+                    return ConvertToUInt16(value);
+                case "System.UInt32":
+                    value = ToUpperFirst(value);
+                    return ConvertToUInt32(value);
+                case "System.UInt64":
+                    value = ToUpperFirst(value);
+                    return ConvertToUInt64(value);
+                default:
+                    return null;
+            }
+        }
+
+        #endregion
+
+        #region 类型转换时，先把String的首字符转换成大写
+        /// <summary>
+        /// 将value首字母转成大象
+        /// </summary>
+        /// <param name="value">要转换的字符串</param>
+        /// <returns>格式为例 Boolean TrUe fALsE  返回为 True,False 调用不会产生异常</returns>
+        public static string ToUpperFirst(string value)
+        {
+            value = value.Trim();
+            if (value.Length == 0)
+            {
+                return value;
+            }
+            char temp = (char)0;
+            if (value.Length > 0)
+            {
+                temp = Char.ToUpper(value[0]); //转成大写
+            }
+            return temp.ToString() + value.Substring(1, value.Length - 1);
+        }
+
+        #endregion
+
+
+        #region 转换为Array类型
+        // 转换为Array,暂不支持
+        public static Array ConvertToArray(System.ComponentModel.TypeConverter tConvert, Type t)
+        {
+            return null;
+        }
+        #endregion
+
+        #region 转换为DateTime类型
+        // 转换为DateTime2004-5-25 格式
+        public static DateTime ConvertToDateTime(string value)
+        {
+            value = value.Trim();
+            int intPos = value.IndexOf('-');
+            int intPos1 = value.LastIndexOf('-');
+            int intPos2 = value.Length;
+            if (intPos < 0 || intPos1 < 0)
+            {
+                throw new FormatException();
+            }
+            string strYear = value.Substring(0, intPos);
+
+            int len;
+            if (intPos1 == intPos2) len = 0;
+            else len = intPos2 - intPos1 - 1;
+            if (len < 0)
+            {
+                throw new FormatException();
+            }
+            string strDay = value.Substring(intPos1 + 1, len);
+
+            len = intPos1 - intPos - 1;
+            if (len < 0)
+            {
+                throw new FormatException();
+            }
+            string strMonth = value.Substring(intPos + 1, len);
+            if (strMonth.Length < 2)
+            {
+                strMonth = "0" + strMonth;
+            }
+            if (strDay.Length < 2)
+            {
+                strDay = "0" + strDay;
+            }
+            return System.Convert.ToDateTime(strYear + "-" + strMonth + "-" + strDay);
+        }
+
+        #endregion
+
+        #region 转换为Decimal类型
+        public static decimal ConvertToDecimal(string value)
+        {
+            try
+            {
+                return System.Convert.ToDecimal(value);
+            }
+            catch (ArgumentNullException E)
+            {
+                throw new ArgumentNullException("Decimal类型转换出错 " + E.Message);
+            }
+            catch (FormatException E)
+            {
+                throw new FormatException("Decimal格式不正确 " + E.Message);
+            }
+            catch (OverflowException E)
+            {
+                throw new OverflowException("Decimal值溢出 " + E.Message);
+            }
+        }
+
+        // 将字符串转换为UInt16的方法
+        #endregion
+
+        #region 转换为UInt16类型
+        public static UInt16 ConvertToUInt16(string value)
+        {
+            try
+            {
+                return System.Convert.ToUInt16(value);
+            }
+            catch (ArgumentNullException E)
+            {
+                throw new ArgumentNullException("UInt16类型转换出错 " + E.Message);
+            }
+            catch (FormatException E)
+            {
+                throw new FormatException("UInt16格式不正确 " + E.Message);
+            }
+            catch (OverflowException E)
+            {
+                throw new OverflowException("UInt16值溢出 " + E.Message);
+            }
+        }
+
+        // 将字符串转换为UInt32的方法
+        #endregion
+
+        #region 转换为UInt32类型
+        public static UInt32 ConvertToUInt32(string value)
+        {
+            try
+            {
+                return System.Convert.ToUInt32(value);
+            }
+            catch (ArgumentNullException E)
+            {
+                throw new ArgumentNullException("UInt32类型转换出错 " + E.Message);
+            }
+            catch (FormatException E)
+            {
+                throw new FormatException("UInt32格式不正确 " + E.Message);
+            }
+            catch (OverflowException E)
+            {
+                throw new OverflowException("UInt32值溢出 " + E.Message);
+            }
+        }
+
+        // 将字符串转换为UInt64的方法
+        #endregion
+
+        #region 转换为UInt64类型
+        public static UInt64 ConvertToUInt64(string value)
+        {
+            try
+            {
+                return System.Convert.ToUInt64(value);
+            }
+            catch (ArgumentNullException E)
+            {
+                throw new ArgumentNullException("UInt64类型转换出错 " + E.Message);
+            }
+            catch (FormatException E)
+            {
+                throw new FormatException("UInt64格式不正确 " + E.Message);
+            }
+            catch (OverflowException E)
+            {
+                throw new OverflowException("UInt64值溢出 " + E.Message);
+            }
+        }
+
+        #endregion
+
+        #region 转换为SByte类型
+        public static sbyte ConvertToSByte(System.ComponentModel.TypeConverter tConvert, string value)
+        {
+
+            // 判断数值是否超出范围
+            IComparable min_temp;
+            IComparable max_temp;
+            FieldInfo i_field; ;
+            Type vType;
+            object Res = new Object();
+            vType = typeof(SByte);
+
+            try
+            {
+                if (tConvert != null)
+                {
+                    Res = tConvert.ConvertFromString(value);
+                    return (sbyte)Res;
+                }
+                i_field = vType.GetField("MinValue");
+                min_temp = (IComparable)i_field.GetValue(null);
+                i_field = vType.GetField("MaxValue");
+                max_temp = (IComparable)i_field.GetValue(null);
+                //需要分别转换为int类型作大小范围的判断，否则中间过程可能越界
+                int temp1 = System.Convert.ToInt32(value);
+                int temp2 = System.Convert.ToInt32(min_temp);
+                int temp3 = System.Convert.ToInt32(max_temp);
+                if (temp1 < temp2 || temp1 > temp3)
+                {
+                    throw new OverflowException();
+                }
+                return System.Convert.ToSByte(value);
+            }
+            catch (NullReferenceException E)
+            {
+                throw new NullReferenceException("SByte类型转换出错 " + E.Message);
+            }
+            catch (FormatException E)
+            {
+                throw new FormatException("SByte格式不正确 " + E.Message);
+            }
+            catch (OverflowException E)
+            {
+                throw new OverflowException("SByte值溢出 " + E.Message);
+            }
+        }
+
+
+        // 将字符串转换为Byte的方法
+        #endregion
+
+        #region 转换为Byte
+        public static byte ConvertToByte(string value)
+        {
+            try
+            {
+                return System.Convert.ToByte(value);
+            }
+            catch (ArgumentNullException E)
+            {
+                throw new ArgumentNullException("Byte类型转换出错 " + E.Message);
+            }
+            catch (FormatException E)
+            {
+                throw new FormatException("Byte格式不正确 " + E.Message);
+            }
+            catch (OverflowException E)
+            {
+                throw new OverflowException("Byte值溢出 " + E.Message);
+            }
+        }
+
+        // 将字符串转换为char的方法
+        #endregion
+
+        #region 转换为Char类型
+        public static char ConvertToChar(string cvalue)
+        {
+            try
+            {
+                return System.Convert.ToChar(cvalue);
+            }
+            catch (ArgumentNullException E)
+            {
+                throw new ArgumentNullException("Char类型转换出错 " + E.Message);
+            }
+            catch (FormatException E)
+            {
+                throw new FormatException("Char格式不正确 " + E.Message);
+            }
+            catch (OverflowException E)
+            {
+                throw new OverflowException("Char值溢出 " + E.Message);
+            }
+        }
+
+
+        // ArrayList类型的转换,系统内的序列化会出错，暂时不支持ArrayList类的转换
+        #endregion
+
+        #region 转换为ArrayList类型
+
+        public static ArrayList ConvertToArrayList(System.ComponentModel.TypeConverter tConvert, string value)
+        {
+            return null;
+        }
+
+        // 将字符串转换为Boolean类型的方法
+        #endregion
+
+        #region 转换为Boolean类型
+        public static Boolean ConvertToBoolean(string value)
+        {
+            try
+            {
+                return System.Convert.ToBoolean(value);
+            }
+            catch (ArgumentNullException E)
+            {
+                throw new ArgumentNullException("Boolean类型转换出错 " + E.Message);
+            }
+            catch (FormatException E)
+            {
+                throw new FormatException("Boolean格式不正确 " + E.Message);
+            }
+            catch (OverflowException E)
+            {
+                throw new OverflowException("Boolean值溢出 " + E.Message);
+            }
+        }
+
+
+        // 将字符串转换为Int16类型的方法
+        #endregion
+
+        #region 转换为Int16类型
+        public static Int16 ConvertToInt16(System.ComponentModel.TypeConverter tConvert, string value)
+        {
+
+            // 判断数值是否超出范围
+            IComparable min_temp;
+            IComparable max_temp;
+            FieldInfo i_field; ;
+            Type vType;
+            object Res = new Object();
+            vType = typeof(Int16);
+            try
+            {
+                if (tConvert != null)
+                {
+                    Res = tConvert.ConvertFromString(value);
+                    return (Int16)Res;
+                }
+                i_field = vType.GetField("MinValue");
+                min_temp = (IComparable)i_field.GetValue(null);
+                i_field = vType.GetField("MaxValue");
+                max_temp = (IComparable)i_field.GetValue(null);
+                //需要分别转换为int类型作大小范围的判断，否则中间过程可能越界
+                int temp1 = System.Convert.ToInt32(value);
+                int temp2 = System.Convert.ToInt32(min_temp);
+                int temp3 = System.Convert.ToInt32(max_temp);
+                if (temp1 < temp2 || temp1 > temp3)
+                {
+                    throw new OverflowException();
+                }
+                return System.Convert.ToInt16(value);
+            }
+            catch (NullReferenceException E)
+            {
+                throw new NullReferenceException("Int16类型转换出错 " + E.Message);
+            }
+            catch (FormatException E)
+            {
+                throw new FormatException("Int16格式不正确 " + E.Message);
+            }
+            catch (OverflowException E)
+            {
+                throw new OverflowException("Int16值溢出 " + E.Message);
+            }
+        }
+
+
+        // 将字符串转换为Int32的方法
+        #endregion
+
+        #region 转换为Int32类型
+        public static int ConvertToInt32(string value)
+        {
+            try
+            {
+                return System.Convert.ToInt32(value);
+            }
+            catch (ArgumentNullException E)
+            {
+                throw new ArgumentNullException("Int32类型转换出错 " + E.Message);
+            }
+            catch (FormatException E)
+            {
+                throw new FormatException("Int32格式不正确 " + E.Message);
+            }
+            catch (OverflowException E)
+            {
+                throw new OverflowException("Int32值溢出 " + E.Message);
+            }
+        }
+
+        // 将字符串转换为Int64的方法
+        #endregion 转换为Int32类型
+
+        #region 转换为Int64类型
+        public static Int64 ConvertToInt64(string cvalue)
+        {
+            try
+            {
+                return System.Convert.ToInt64(cvalue);
+            }
+            catch (ArgumentNullException E)
+            {
+                throw new ArgumentNullException("Int64类型转换出错 " + E.Message);
+            }
+            catch (FormatException E)
+            {
+                throw new FormatException("Int64格式不正确 " + E.Message);
+            }
+            catch (OverflowException E)
+            {
+                throw new OverflowException("Int64值溢出 " + E.Message);
+            }
+        }
+
+
+        // 将字符串转换为Single的方法
+        #endregion
+
+        #region 转换为Single类型
+        public static Single ConvertToSingle(string value)
+        {
+            try
+            {
+                return System.Convert.ToSingle(value);
+            }
+            catch (ArgumentNullException E)
+            {
+                throw new ArgumentNullException("Single类型转换出错 " + E.Message);
+            }
+            catch (FormatException E)
+            {
+                throw new FormatException("Single格式不正确 " + E.Message);
+            }
+            catch (OverflowException E)
+            {
+                throw new OverflowException("Single值溢出 " + E.Message);
+            }
+        }
+
+        // 将字符串转换为Double的方法
+        #endregion
+
+        #region 转换为Double类型
+        public static Double ConvertToDouble(string value)
+        {
+            try
+            {
+                return System.Convert.ToDouble(value);
+            }
+            catch (ArgumentNullException E)
+            {
+                throw new ArgumentNullException("Double类型转换出错 " + E.Message);
+            }
+            catch (FormatException E)
+            {
+                throw new FormatException("Double格式不正确 " + E.Message);
+            }
+            catch (OverflowException E)
+            {
+                throw new OverflowException("Double值溢出 " + E.Message);
+            }
+        }
+
+        // 将字符串转换为String类型的方法,移到了SetPropertyObject()方法中.
+        #endregion
+
+        #region 转换为String类型
+        public static string ConvertToString(string value)
+        {
+            return System.Convert.ToString(value);
+        }
+
+        // 将字符串转换为Font类型的方法，移到了SetPropertyObject()方法中
+        #endregion
+
+        #region 转换为Font类型
+        public static Font ConvertToFont(string value)
+        {
+            Font Fo = null;
+            string[] Pa;
+            Fo = null;
+            Font tFont = null;
+            try
+            {
+                Pa = value.Split(',');
+                if (Pa.Length == 6)
+                {
+                    System.Drawing.FontStyle fontstyle = new System.Drawing.FontStyle();
+                    if (Pa[2].Trim().ToLower() == "true") fontstyle = FontStyle.Bold;
+                    if (Pa[3].Trim().ToLower() == "true") fontstyle = fontstyle | FontStyle.Italic;
+                    if (Pa[4].Trim().ToLower() == "true") fontstyle = fontstyle | FontStyle.Strikeout;
+                    if (Pa[5].Trim().ToLower() == "true") fontstyle = fontstyle | FontStyle.Underline;
+                    tFont = new Font(Pa[0], System.Convert.ToSingle(Pa[1]), fontstyle);
+                    Fo = tFont;
+                }
+            }
+            catch (NullReferenceException)
+            {
+                return null;
+            }
+            catch (ArgumentNullException)
+            {
+                return null;
+            }
+            catch (FormatException)
+            {
+                return null;
+            }
+            catch (Exception)
+            {
+                return null;
+            }
+            return Fo;
+        }
+
+        #endregion
+        #endregion
+
+        #region 从Object转换为String类型
+
+        #region 转换为String类型
+        public static String ConvertToString(object value)
+        {
+            try
+            {
+                return System.Convert.ToString(value);
+            }
+            catch (ArgumentNullException E)
+            {
+                throw new ArgumentNullException("String类型转换出错 " + E.Message);
+            }
+            catch (FormatException E)
+            {
+                throw new FormatException("String格式不正确 " + E.Message);
+            }
+            catch (OverflowException E)
+            {
+                throw new OverflowException("String值溢出 " + E.Message);
+            }
+        }
+
+        // 将 SByte 转换为 String类型的方法
+        #endregion
+
+        #region 转换为String类型
+        public static String ConvertStringBySByte(System.ComponentModel.TypeConverter tConvert, sbyte value)
+        {
+            String tcontent;
+            object Res;
+            try
+            {
+                if (tConvert != null)
+                {
+                    Res = tConvert.ConvertToInvariantString(value);
+                    return (string)Res;
+                }
+                tcontent = System.Convert.ToString(value);
+                return tcontent;
+            }
+            catch (NullReferenceException E)
+            {
+                throw new NullReferenceException("SByte类型转换出错 " + E.Message);
+            }
+            catch (FormatException E)
+            {
+                throw new FormatException("SByte格式不正确 " + E.Message);
+            }
+            catch (OverflowException E)
+            {
+                throw new OverflowException("SByte值溢出 " + E.Message);
+            }
+
+        }
+
+        // 将 Byte 转换为 String类型的方法
+        #endregion
+
+        #region 转换为String类型
+        public static String ConvertStringByByte(Byte value)
+        {
+            try
+            {
+                return System.Convert.ToString(value);
+            }
+            catch (ArgumentNullException E)
+            {
+                throw new ArgumentNullException("String类型转换出错 " + E.Message);
+            }
+            catch (FormatException E)
+            {
+                throw new FormatException("String格式不正确 " + E.Message);
+            }
+            catch (OverflowException E)
+            {
+                throw new OverflowException("String值溢出 " + E.Message);
+            }
+        }
+
+        // 将 Char 转换为 String类型的方法
+        #endregion
+
+        #region 转换为String类型
+        public static String ConvertStringByChar(Char value)
+        {
+            try
+            {
+                return System.Convert.ToString(value);
+            }
+            catch (ArgumentNullException E)
+            {
+                throw new ArgumentNullException("String类型转换出错 " + E.Message);
+            }
+            catch (FormatException E)
+            {
+                throw new FormatException("String格式不正确 " + E.Message);
+            }
+            catch (OverflowException E)
+            {
+                throw new OverflowException("String值溢出 " + E.Message);
+            }
+        }
+        #endregion
+
+        #region 转换为String类型
+        public static String ConvertStringByArrayList(System.ComponentModel.TypeConverter conv, ArrayList value)
+        {
+            try
+            {
+                return System.Convert.ToString(value);
+            }
+            catch (ArgumentNullException E)
+            {
+                throw new ArgumentNullException("String类型转换出错 " + E.Message);
+            }
+            catch (FormatException E)
+            {
+                throw new FormatException("String格式不正确 " + E.Message);
+            }
+            catch (OverflowException E)
+            {
+                throw new OverflowException("String值溢出 " + E.Message);
+            }
+        }
+
+        // 将 Boolean 转换为 String类型的方法
+        #endregion
+
+        #region 转换为String类型
+        public static String ConvertStringByBoolean(Boolean value)
+        {
+            try
+            {
+                return System.Convert.ToString(value);
+            }
+            catch (ArgumentNullException E)
+            {
+                throw new ArgumentNullException("String类型转换出错 " + E.Message);
+            }
+            catch (FormatException E)
+            {
+                throw new FormatException("String格式不正确 " + E.Message);
+            }
+            catch (OverflowException E)
+            {
+                throw new OverflowException("String值溢出 " + E.Message);
+            }
+        }
+
+        // 将 Int16 转换为 String类型的方法
+        #endregion
+
+        #region 转换为String类型
+        public static String ConvertStringByInt16(System.ComponentModel.TypeConverter tConvert, Int16 value)
+        {
+            IComparable min_temp;
+            IComparable max_temp;
+            FieldInfo i_field; ;
+            Type vType;
+            object Res;
+            vType = typeof(Int16);
+            try
+            {
+                if (tConvert != null)
+                {
+                    Res = tConvert.ConvertToInvariantString(value);
+                    return (string)Res;
+                }
+                i_field = vType.GetField("MinValue");
+                min_temp = (IComparable)i_field.GetValue(null);
+                i_field = vType.GetField("MaxValue");
+                max_temp = (IComparable)i_field.GetValue(null);
+                if (min_temp.CompareTo(value) > 0 || max_temp.CompareTo(value) < 0)
+                {
+                    throw new OverflowException();
+                }
+
+                return System.Convert.ToString(value);
+
+            }
+            catch (NullReferenceException E)
+            {
+                throw new NullReferenceException("SByte类型转换出错 " + E.Message);
+            }
+            catch (FormatException E)
+            {
+                throw new FormatException("SByte格式不正确 " + E.Message);
+            }
+            catch (OverflowException E)
+            {
+                throw new OverflowException("SByte值溢出 " + E.Message);
+            }
+        }
+
+        // 将 Int32 转换为 String类型的方法
+        #endregion
+
+        #region 转换为String类型
+        public static String ConvertStringByInt32(Int32 value)
+        {
+            try
+            {
+                return System.Convert.ToString(value);
+            }
+            catch (ArgumentNullException E)
+            {
+                throw new ArgumentNullException("String类型转换出错 " + E.Message);
+            }
+            catch (FormatException E)
+            {
+                throw new FormatException("String格式不正确 " + E.Message);
+            }
+            catch (OverflowException E)
+            {
+                throw new OverflowException("String值溢出 " + E.Message);
+            }
+        }
+
+        // 将 Int64 转换为 String类型的方法
+        #endregion
+
+        #region 转换为String类型
+        public static String ConvertStringByInt64(Int64 value)
+        {
+            try
+            {
+                return System.Convert.ToString(value);
+            }
+            catch (ArgumentNullException E)
+            {
+                throw new ArgumentNullException("String类型转换出错 " + E.Message);
+            }
+            catch (FormatException E)
+            {
+                throw new FormatException("String格式不正确 " + E.Message);
+            }
+            catch (OverflowException E)
+            {
+                throw new OverflowException("String值溢出 " + E.Message);
+            }
+        }
+
+        // 将 Single 转换为 String类型的方法
+        #endregion
+
+        #region 转换为String类型
+        public static String ConvertStringBySingle(Single value)
+        {
+            try
+            {
+                return System.Convert.ToString(value);
+            }
+            catch (ArgumentNullException E)
+            {
+                throw new ArgumentNullException("String类型转换出错 " + E.Message);
+            }
+            catch (FormatException E)
+            {
+                throw new FormatException("String格式不正确 " + E.Message);
+            }
+            catch (OverflowException E)
+            {
+                throw new OverflowException("String值溢出 " + E.Message);
+            }
+        }
+
+        // 将 Double 转换为 String类型的方法
+        #endregion
+
+        #region 转换为String类型
+        public static String ConvertStringByDouble(Double value)
+        {
+            try
+            {
+                return System.Convert.ToString(value);
+            }
+            catch (ArgumentNullException E)
+            {
+                throw new ArgumentNullException("String类型转换出错 " + E.Message);
+            }
+            catch (FormatException E)
+            {
+                throw new FormatException("String格式不正确 " + E.Message);
+            }
+            catch (OverflowException E)
+            {
+                throw new OverflowException("String值溢出 " + E.Message);
+            }
+        }
+
+        // 将 DateTime 转换为 String类型的方法
+        #endregion
+
+        #region 转换为String类型
+        public static String ConvertStringByDateTime(DateTime value)
+        {
+            try
+            {
+                return System.Convert.ToString(value);
+            }
+            catch (ArgumentNullException E)
+            {
+                throw new ArgumentNullException("String类型转换出错 " + E.Message);
+            }
+            catch (FormatException E)
+            {
+                throw new FormatException("String格式不正确 " + E.Message);
+            }
+            catch (OverflowException E)
+            {
+                throw new OverflowException("String值溢出 " + E.Message);
+            }
+        }
+
+        // 将 Decimal 转换为 String类型的方法
+        #endregion
+
+        #region 转换为String类型
+        public static String ConvertStringByDecimal(Decimal value)
+        {
+            try
+            {
+                return System.Convert.ToString(value);
+            }
+            catch (ArgumentNullException E)
+            {
+                throw new ArgumentNullException("String类型转换出错 " + E.Message);
+            }
+            catch (FormatException E)
+            {
+                throw new FormatException("String格式不正确 " + E.Message);
+            }
+            catch (OverflowException E)
+            {
+                throw new OverflowException("String值溢出 " + E.Message);
+            }
+        }
+
+        // 将 UInt16 转换为 String 类型的方法
+        #endregion
+
+        #region 转换为String类型
+        public static String ConvertStringByUInt16(UInt16 value)
+        {
+            try
+            {
+                return System.Convert.ToString(value);
+            }
+            catch (ArgumentNullException E)
+            {
+                throw new ArgumentNullException("String类型转换出错 " + E.Message);
+            }
+            catch (FormatException E)
+            {
+                throw new FormatException("String格式不正确 " + E.Message);
+            }
+            catch (OverflowException E)
+            {
+                throw new OverflowException("String值溢出 " + E.Message);
+            }
+        }
+
+        // 将 UInt32 转换为 String 类型的方法
+        #endregion
+
+        #region 转换为String类型
+        public static String ConvertStringByUInt32(UInt32 value)
+        {
+            try
+            {
+                return System.Convert.ToString(value);
+            }
+            catch (ArgumentNullException E)
+            {
+                throw new ArgumentNullException("String类型转换出错 " + E.Message);
+            }
+            catch (FormatException E)
+            {
+                throw new FormatException("String格式不正确 " + E.Message);
+            }
+            catch (OverflowException E)
+            {
+                throw new OverflowException("String值溢出 " + E.Message);
+            }
+        }
+
+        // 将 UInt64 转换为 String 类型的方法
+        #endregion
+
+        #region 转换为String类型
+        public static String ConvertStringByUInt64(UInt64 value)
+        {
+            try
+            {
+                return System.Convert.ToString(value);
+            }
+            catch (ArgumentNullException E)
+            {
+                throw new ArgumentNullException("String类型转换出错 " + E.Message);
+            }
+            catch (FormatException E)
+            {
+                throw new FormatException("String格式不正确 " + E.Message);
+            }
+            catch (OverflowException E)
+            {
+                throw new OverflowException("String值溢出 " + E.Message);
+            }
+        }
+
+        #endregion
+
+        #endregion
+    }
+}
