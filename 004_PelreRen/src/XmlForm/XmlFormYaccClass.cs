@@ -4,7 +4,6 @@ using System.Collections;
 using System.Data.OleDb;
 using System.Reflection;
 using System.Drawing.Design;
-using PelreRen.DAL;
 
   namespace PelreRen.XmlForm
 {
@@ -706,8 +705,9 @@ using PelreRen.DAL;
         {
             if (strExpr.Length < 1) return strExpr;
             string strTemp = strExpr;
-            if (strTemp[0] == '"') strTemp = strTemp.Substring(1);
-            if (strTemp[strTemp.Length - 1] == '"') strTemp = strTemp.Substring(0, strTemp.Length - 1);
+            char q = strTemp[0];
+            if (q == '"' || q == '\'') strTemp = strTemp.Substring(1);
+            if (strTemp[strTemp.Length - 1] == q) strTemp = strTemp.Substring(0, strTemp.Length - 1);
             return strTemp;
         }
         private XmlForm GetForm(string strFormName)
