@@ -6,7 +6,7 @@ export MONO_IOMAP=all
 dotnet build tests/Tests.csproj -nologo -v q -clp:ErrorsOnly || exit 1
 runner="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 log=$(mktemp)
-xvfb-run -a mono "$runner" bin/Debug/Tests.dll -noshadow "$@" 2>&1 | tee "$log"
+xvfb-run -a mono "$runner" bin/Tests.dll -noshadow "$@" 2>&1 | tee "$log"
 rc=$?
 total=$(grep -oE 'Total: [0-9]+' "$log" | tail -1 | grep -oE '[0-9]+')
 failed=$(grep -oE 'Failed: [0-9]+' "$log" | tail -1 | grep -oE '[0-9]+')

@@ -1701,7 +1701,7 @@ using System.Drawing.Design;
                 }
             }
             string FuncName = PelreRen.XmlComponent.XmlComponent.GetQualified(strTemp1);
-            string AssemblyName = PelreRen.XmlComponent.XmlComponent.GetAssemblyName(FuncName + "()");
+            string AssemblyName = PelreRen.XmlComponent.XmlComponent.GetAssemblyName(strTemp1 + "()");
             string LastFuncName = PelreRen.XmlComponent.XmlComponent.GetLastName(FuncName);
 
             switch (InvokeMethodFromDLL(AssemblyName, FuncName, Element2.Param, StackElement))
