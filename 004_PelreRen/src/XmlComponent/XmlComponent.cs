@@ -937,7 +937,7 @@ namespace PelreRen.XmlComponent
             {
                 string strHead = PropertyName.Substring(0, len);		//取得前部分
                 string strTail = PropertyName.Substring(len + 1, PropertyName.Length - len - 1);//取得后部分
-                object proOb = GetPropertyObject(obj, strHead);		//取得对应标签的控件对象的属性
+                object proOb = GetPropertyValue(obj, strHead);		//取得对应标签的控件对象的属性
                 return GetPropertyValue(proOb, strTail);				//取得对应控件的属性项的值
             }
             string tstrType = obj.GetType().Name;						//取得对象的类型名
