@@ -9,15 +9,15 @@ namespace PelreRen.Net.Core
     /// </summary>
     public struct AccountStruct
     {
-        public DateTime BeginDate;
-        public DateTime EndDate;
+        public System.DateTime BeginDate;
+        public System.DateTime EndDate;
 
         /// <summary>
         /// 构造函数
         /// </summary>
         /// <param name="BeginDate"></param>
         /// <param name="EndDate"></param>
-        public AccountStruct(DateTime BeginDate,DateTime EndDate)
+        public AccountStruct(System.DateTime BeginDate,System.DateTime EndDate)
         {
             this.BeginDate = BeginDate;
             this.EndDate = EndDate;
@@ -155,8 +155,8 @@ namespace PelreRen.Net.Core
                     MonthAcc.Clear();
                     for (int i = 0; i < ds.Tables["AccountTotalDate"].Rows.Count; ++i)
                     {
-                        DateTime dtBeginDate = new DateTime();
-                        DateTime dtEndDate = new DateTime();
+                        System.DateTime dtBeginDate = new System.DateTime();
+                        System.DateTime dtEndDate = new System.DateTime();
 
                         // Convert.ToDateTime throws on a DBNull BeginDate or EndDate, which aborts
                         // the whole load partway through.
@@ -197,21 +197,21 @@ namespace PelreRen.Net.Core
         /// </summary>
         /// <param name="dt"></param>
         /// <returns></returns>
-        public static bool IsAcc(DateTime dt)
+        public static bool IsAcc(System.DateTime dt)
         {
             lock (typeof(Account))
             {
                 for (int i = 0; i < MonthAcc.Count; ++i)
                 {
-                    DateTime BeginDate = new DateTime();
-                    DateTime EndDate = new DateTime();
+                    System.DateTime BeginDate = new System.DateTime();
+                    System.DateTime EndDate = new System.DateTime();
                     AccountStruct account = (AccountStruct)MonthAcc[i];
                     BeginDate = account.BeginDate;
                     EndDate = account.EndDate;
                     // Compare returns a negative, zero or positive value. The test below accepts
                     // dt equal to either end.
-                    int iBeginTime = System.Convert.ToInt32(DateTime.Compare(dt, BeginDate));
-                    int iEndTime = System.Convert.ToInt32(DateTime.Compare(dt, EndDate));
+                    int iBeginTime = System.Convert.ToInt32(System.DateTime.Compare(dt, BeginDate));
+                    int iEndTime = System.Convert.ToInt32(System.DateTime.Compare(dt, EndDate));
 
                     // Example: for the period 2020-01-01 to 2020-01-31, both 2020-01-01 00:00 and
                     // 2020-01-31 00:00 match, but 2020-01-31 10:00 does not, because EndDate has
@@ -225,14 +225,14 @@ namespace PelreRen.Net.Core
             }
         }
 
-        public static bool IsYearAcc(DateTime dt)
+        public static bool IsYearAcc(System.DateTime dt)
         {
             lock (typeof(Account))
             {
                 // If YearAcc is empty, this always returns false.
-                foreach (String BeginDate in YearAcc)
+                foreach (string BeginDate in YearAcc)
                 {
-                    String BeginYear = System.Convert.ToString(dt);
+                    string BeginYear = System.Convert.ToString(dt);
                     // Takes the first four characters of the date text in the current culture.
                     // This is the year only when that culture's date format starts with a
                     // four-digit year.

@@ -36,10 +36,10 @@ namespace PelreRen.Net.Core
 
 			try
 			{
-				DataAccess d = new DataAccess();
+				PelreRen.DataAccessProxy.DataAccess d = new PelreRen.DataAccessProxy.DataAccess();
 
-				DataSet Ds_Current = new DataSet();
-				DataSet Ds_Buffer = new DataSet();
+				System.Data.DataSet Ds_Current = new System.Data.DataSet();
+				System.Data.DataSet Ds_Buffer = new System.Data.DataSet();
 				// Both sets are built from the same schema so that the table and column names used
 				// below exist in each set and have the same types.
 				Ds_Current.ReadXmlSchema("FuncSchema.Xsd");
@@ -113,17 +113,17 @@ namespace PelreRen.Net.Core
 						// Values are compared before they are assigned, so a row whose values
 						// match the file stays Unchanged. Then HasChanges is true only when
 						// something really differs.
-						if( Convert.ToBoolean(drsc[0]["IsShow"]) != Convert.ToBoolean(dr["IsShow"]) )
+						if( System.Convert.ToBoolean(drsc[0]["IsShow"]) != System.Convert.ToBoolean(dr["IsShow"]) )
 							drsc[0]["IsShow"] = dr["IsShow"];
-						if( Convert.ToBoolean(drsc[0]["IsEdit"]) != Convert.ToBoolean(dr["IsEdit"]) )
+						if( System.Convert.ToBoolean(drsc[0]["IsEdit"]) != System.Convert.ToBoolean(dr["IsEdit"]) )
 							drsc[0]["IsEdit"] = dr["IsEdit"];
-						if( Convert.ToBoolean(drsc[0]["IsDel"]) != Convert.ToBoolean(dr["IsDel"]) )
+						if( System.Convert.ToBoolean(drsc[0]["IsDel"]) != System.Convert.ToBoolean(dr["IsDel"]) )
 							drsc[0]["IsDel"] = dr["IsDel"];
-						if( Convert.ToBoolean(drsc[0]["IsAcc"]) != Convert.ToBoolean(dr["IsAcc"]) )
+						if( System.Convert.ToBoolean(drsc[0]["IsAcc"]) != System.Convert.ToBoolean(dr["IsAcc"]) )
 							drsc[0]["IsAcc"] = dr["IsAcc"];
-						if( Convert.ToBoolean(drsc[0]["IsAudit"]) != Convert.ToBoolean(dr["IsAudit"]) )
+						if( System.Convert.ToBoolean(drsc[0]["IsAudit"]) != System.Convert.ToBoolean(dr["IsAudit"]) )
 							drsc[0]["IsAudit"] = dr["IsAudit"];
-						if( Convert.ToBoolean(drsc[0]["IsSign"]) != Convert.ToBoolean(dr["IsSign"]) )
+						if( System.Convert.ToBoolean(drsc[0]["IsSign"]) != System.Convert.ToBoolean(dr["IsSign"]) )
 							drsc[0]["IsSign"] = dr["IsSign"];
 					}
 					else  //插入新的
@@ -156,7 +156,7 @@ namespace PelreRen.Net.Core
 							drsc[0]["Name"] = dr["Name"];
 						if( drsc[0]["Caption"].ToString() != dr["Caption"].ToString() )
 							drsc[0]["Caption"] = dr["Caption"];
-						if( Convert.ToInt32(drsc[0]["CatalogID"]) != Convert.ToInt32(dr["CatalogID"]) )
+						if( System.Convert.ToInt32(drsc[0]["CatalogID"]) != System.Convert.ToInt32(dr["CatalogID"]) )
 							drsc[0]["CatalogID"] = dr["CatalogID"];
 					}
 					else  //插入新的
@@ -205,9 +205,9 @@ namespace PelreRen.Net.Core
 					if( drsc.Length > 0 )
 					{
 						//存在则更新属性
-						if( Convert.ToString(drsc[0]["IsBool"]) != Convert.ToString(dr["IsBool"]) )
+						if( System.Convert.ToString(drsc[0]["IsBool"]) != System.Convert.ToString(dr["IsBool"]) )
 							drsc[0]["IsBool"] = dr["IsBool"];
-						if( Convert.ToBoolean(drsc[0]["IsHidden"]) != Convert.ToBoolean(dr["IsHidden"]) )
+						if( System.Convert.ToBoolean(drsc[0]["IsHidden"]) != System.Convert.ToBoolean(dr["IsHidden"]) )
 							drsc[0]["IsHidden"] = dr["IsHidden"];
 					}
 					else  //插入新的
@@ -232,15 +232,15 @@ namespace PelreRen.Net.Core
 							drsc[0]["Name"] = dr["Name"];
 						if( drsc[0]["Caption"].ToString() != dr["Caption"].ToString() )
 							drsc[0]["Caption"] = dr["Caption"];
-						if( Convert.ToInt32(drsc[0]["CatalogID"]) != Convert.ToInt32(dr["CatalogID"]) )
+						if( System.Convert.ToInt32(drsc[0]["CatalogID"]) != System.Convert.ToInt32(dr["CatalogID"]) )
 							drsc[0]["CatalogID"] = dr["CatalogID"];
 						// Convert.ToInt32 throws on DBNull. An option with no numeric value in
 						// either source ends the whole sync in the catch block below.
-						if( Convert.ToInt32(drsc[0]["Value"]) != Convert.ToInt32(dr["Value"]) )
+						if( System.Convert.ToInt32(drsc[0]["Value"]) != System.Convert.ToInt32(dr["Value"]) )
 							drsc[0]["Value"] = dr["Value"];
-						if( Convert.ToBoolean(drsc[0]["BoolValue"]) != Convert.ToBoolean(dr["BoolValue"]) )
+						if( System.Convert.ToBoolean(drsc[0]["BoolValue"]) != System.Convert.ToBoolean(dr["BoolValue"]) )
 							drsc[0]["BoolValue"] = dr["BoolValue"];
-						if( Convert.ToString(drsc[0]["StringValue"]) != Convert.ToString(dr["StringValue"]) )
+						if( System.Convert.ToString(drsc[0]["StringValue"]) != System.Convert.ToString(dr["StringValue"]) )
 							drsc[0]["StringValue"] = dr["StringValue"];
 					}
 					else  //插入新的
@@ -293,7 +293,7 @@ namespace PelreRen.Net.Core
 			string str = "";
 			try
 			{
-				DataAccess d =new DataAccess();
+				PelreRen.DataAccessProxy.DataAccess d =new PelreRen.DataAccessProxy.DataAccess();
 				FileStream fs = null;
 				StreamReader sr = null;
 				try
@@ -359,7 +359,7 @@ namespace PelreRen.Net.Core
 			string str = "";
 			try
 			{
-				DataAccess d = new DataAccess();
+				PelreRen.DataAccessProxy.DataAccess d = new PelreRen.DataAccessProxy.DataAccess();
 				// Null first tries the configured connection without an administrator password.
 				// Only if that fails does the sa.txt and prompt path run.
 				if(d.TestSqlServerConnect(null) == true)

@@ -89,7 +89,7 @@ namespace PelreRen.Net.Core
                     {
                         oValue = System.Convert.ToDouble(strValue);
                     }
-                    else if (tType == typeof(DateTime))
+                    else if (tType == typeof(System.DateTime))
                     {
                         // Any type not listed here falls through, and the method returns null
                         // without throwing.
@@ -188,7 +188,7 @@ namespace PelreRen.Net.Core
                     {
                         oRtn = System.Convert.ToDouble(oValue);
                     }
-                    else if (tType == typeof(DateTime))
+                    else if (tType == typeof(System.DateTime))
                     {
                         // Example: an int value with target DateTime throws InvalidCastException.
                         // Unlisted target types return null.

@@ -343,7 +343,7 @@ namespace PelreRen.Net.Core
   /// <param name="seconds">需添加的秒数。</param>
 
   /// <returns>返回加了秒数后转换为字符串形式的时间。</returns>
-  public static string AddSeconds(String dateTime,decimal seconds)
+  public static string AddSeconds(string dateTime,decimal seconds)
   {
       lock (typeof(DateTime))
       {

@@ -16,7 +16,7 @@ namespace PelreRen.Net.Core
 	/// </summary>
 	public class GroupPermissionForm : System.Windows.Forms.Form
 	{
-		private PelreRen.DataAccessProxy.DataAccess da = new DataAccess();		
+		private PelreRen.DataAccessProxy.DataAccess da = new PelreRen.DataAccessProxy.DataAccess();		
 		private System.Windows.Forms.ListView lisvCaption;
 		private System.Windows.Forms.DataGridViewColumn dcCaption;
 		private System.Windows.Forms.DataGridViewColumn dcShow;
@@ -30,7 +30,7 @@ namespace PelreRen.Net.Core
 		/// dataset before refilling it.
 		/// </summary>
 		private static DataView dv = new DataView();
-		private static DataSet ds = new DataSet();
+		private static System.Data.DataSet ds = new System.Data.DataSet();
 		private System.Windows.Forms.PictureBox pictureBox;
 		private System.Windows.Forms.Label lblExplain;
 		private System.Windows.Forms.Button btnAll;
@@ -300,12 +300,12 @@ namespace PelreRen.Net.Core
 				dr=categorieFuncTable.Rows.Find(catalogID);
 				// The catalog's flags decide which right columns are shown. A right that the
 				// catalog does not use stays hidden, but its value is still loaded and saved.
-				bool isShow=Convert.ToBoolean(dr["IsShow"]);
-			    bool isEdit=Convert.ToBoolean(dr["IsEdit"]);
-				bool isDel=Convert.ToBoolean(dr["IsDel"]);
-				bool isAcc=Convert.ToBoolean(dr["IsAcc"]);
-				bool isAudit=Convert.ToBoolean(dr["IsAudit"]);
-				bool isSign=Convert.ToBoolean(dr["IsSign"]);
+				bool isShow=System.Convert.ToBoolean(dr["IsShow"]);
+			    bool isEdit=System.Convert.ToBoolean(dr["IsEdit"]);
+				bool isDel=System.Convert.ToBoolean(dr["IsDel"]);
+				bool isAcc=System.Convert.ToBoolean(dr["IsAcc"]);
+				bool isAudit=System.Convert.ToBoolean(dr["IsAudit"]);
+				bool isSign=System.Convert.ToBoolean(dr["IsSign"]);
 				// The ID columns come from the bound view and stay in the row data, so they are
 				// hidden rather than removed.
 				BaseDataGrid1.Columns["GroupPermissionID"].Visible=false;
@@ -415,12 +415,12 @@ namespace PelreRen.Net.Core
 				DataRow dr;
 				DataTable categorieFuncTable=ds.Tables["FuncCatalog"];				
 				dr=categorieFuncTable.Rows.Find(catalogID);
-				bool isShow=Convert.ToBoolean(dr["IsShow"]);
-				bool isEdit=Convert.ToBoolean(dr["IsEdit"]);
-				bool isDel=Convert.ToBoolean(dr["IsDel"]);
-				bool isAcc=Convert.ToBoolean(dr["IsAcc"]);
-				bool isAudit=Convert.ToBoolean(dr["IsAudit"]);
-				bool isSign=Convert.ToBoolean(dr["IsSign"]);
+				bool isShow=System.Convert.ToBoolean(dr["IsShow"]);
+				bool isEdit=System.Convert.ToBoolean(dr["IsEdit"]);
+				bool isDel=System.Convert.ToBoolean(dr["IsDel"]);
+				bool isAcc=System.Convert.ToBoolean(dr["IsAcc"]);
+				bool isAudit=System.Convert.ToBoolean(dr["IsAudit"]);
+				bool isSign=System.Convert.ToBoolean(dr["IsSign"]);
 				BaseDataGrid1.Columns["Show"].Visible=isShow;
 				BaseDataGrid1.Columns["Edit"].Visible=isEdit;
 				BaseDataGrid1.Columns["Del"].Visible=isDel;

@@ -6,8 +6,6 @@ using System.IO;
 using Microsoft.Win32;
 using System.Net.NetworkInformation;
 using PelreRen.XmlForm;
-using PelreRen.DataAccess;
-using PelreRen.Net.XmlForms;
 using PelreRen.DataAccessProxy;
 
 
@@ -411,12 +409,12 @@ namespace PelreRen.Net.Core
 
         public void SelectDate()
         {
-            User.Date = DateTime.Today.ToString("yyyy-MM-dd");
-            User.DDate = DateTime.Today;
+            User.Date = System.DateTime.Today.ToString("yyyy-MM-dd");
+            User.DDate = System.DateTime.Today;
             // The seven-day window ends today: if today is the 10th, DDate7DayAgo is the 3rd of
             // the same month.
             TimeSpan mTimeSpan = new TimeSpan(-7, 0, 0, 0);
-            DateTime mDate7DayAgo = User.DDate.Add(mTimeSpan);
+            System.DateTime mDate7DayAgo = User.DDate.Add(mTimeSpan);
             User.DDate7DayAgo = mDate7DayAgo;
             User.Date7DayAgo = mDate7DayAgo.ToString("yyyy-MM-dd");
         }
@@ -500,7 +498,7 @@ namespace PelreRen.Net.Core
                                 System.Object mTestObj = XmlFormYaccClass.Parse(sCondition);
                                 // A condition that evaluates to null leaves p true, so the entry
                                 // still runs; a non-null result must convert to a boolean.
-                                if (mTestObj != null) p = Convert.ToBoolean(mTestObj);
+                                if (mTestObj != null) p = System.Convert.ToBoolean(mTestObj);
                             }
                             catch (Exception ex)
                             {
@@ -951,7 +949,7 @@ namespace PelreRen.Net.Core
                     object mObj2 = mDataAccess2.GetDBFieldValue(DatabaseName, "select top 1 GroupID from UserGroup  Where Name = 'System'");
                     if (mObj2 != null)
                     {
-                        string tmp = Convert.ToString(mObj2).Replace("'", "''");
+                        string tmp = System.Convert.ToString(mObj2).Replace("'", "''");
                         bool bRes = true;
                         bRes = mDataAccess2.ExecSQL(DatabaseName, "insert ManageUsers (GroupID, Usercode, Username,IsSys) values('" + tmp + "', 'Administrator','系统管理员',1)");
                         bRes = mDataAccess2.ExecSQL(DatabaseName, "insert AdminMaster (MarkID, Number, Usercode, Username, Password,Seatdept) values('0E4DD054C4B29DAEE06C3E4831DE9613', '00001', 'Administrator','系统管理员','8AF7817A713B4027',1)");

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Data;
 using System.Net;
 using Microsoft.Win32;
-using PelreRen.Util;
 using PelreRen.DataAccessProxy;
 namespace PelreRen.Net.Core
 {
@@ -23,9 +22,9 @@ namespace PelreRen.Net.Core
         private System.Windows.Forms.Label label2;
       
         string DataBaseName = "Velvotec"; //数据库名称
-        DataSet ds = new DataSet();
+        System.Data.DataSet ds = new System.Data.DataSet();
       
-        DataAccess da;
+        PelreRen.DataAccessProxy.DataAccess da;
         DataView dv;
 		private System.ComponentModel.Container components = null;
         string url = "";
@@ -42,7 +41,7 @@ namespace PelreRen.Net.Core
 
             try
             {
-                da = new DataAccess(url);
+                da = new PelreRen.DataAccessProxy.DataAccess(url);
                 ds.Merge(da.DataSetDirectLoad(DataBaseName, "ManageUsers", "select ManageUsers.*, Filiale.Code as FilialeCode, Filiale.Name as FilialeName from ManageUsers left join Filiale on ManageUsers.FilialeID = Filiale.FilialeID"));
             }
             catch (System.Net.Sockets.SocketException ex)
@@ -213,7 +212,7 @@ namespace PelreRen.Net.Core
                     string strSQL;
                     if (url != null && url != "" && dv[0]["FilialeID"] != null && dv[0]["FilialeID"].GetType() != typeof(System.DBNull))
                     {
-                        DataAccess da = new DataAccess("");
+                        PelreRen.DataAccessProxy.DataAccess da = new PelreRen.DataAccessProxy.DataAccess("");
                         string strFilialeID = dv[0]["FilialeID"].ToString();
                         bool isExist = false;
                         object objTmp = da.GetDBFieldValue(User.LocalDatabaseName, "Select FilialeID From RemotingLoginID Where FilialeID = '" + strFilialeID.Replace("'", "''") + "'");
@@ -276,14 +275,14 @@ namespace PelreRen.Net.Core
                     string Name = dv[0]["Username"].ToString().Trim();
                     bool IsSys = System.Convert.ToBoolean(dv[0]["IsSys"]);
                     bool IsPos = System.Convert.ToBoolean(dv[0]["IsPos"]);
-                    User groupUser;
+                    PelreRen.DataAccessProxy.User groupUser;
                     if (url == null || url == "")
                     {
-                        groupUser = new User();
+                        groupUser = new PelreRen.DataAccessProxy.User();
                     }
                     else
                     {
-                        groupUser = new User(url);
+                        groupUser = new PelreRen.DataAccessProxy.User(url);
                     }
                     string strDatabaseRemark = groupUser.GetDatabaseRemark(DataBaseName);
 

@@ -33,7 +33,7 @@ namespace PelreRen.Net.Core{
 		}
 		
 		[MethodImpl(MethodImplOptions.Synchronized)]
-		public static bool MaskNumber(char KeyChar,Type t,String Text)
+		public static bool MaskNumber(char KeyChar,Type t,string Text)
 		{
 			int index;
 
@@ -68,7 +68,7 @@ namespace PelreRen.Net.Core{
 				return true;
 			}
 
-			if(t == typeof(DateTime))
+			if(t == typeof(System.DateTime))
 			{
 				int i,j;
 
@@ -114,7 +114,7 @@ namespace PelreRen.Net.Core{
 		}
 
 		[MethodImpl(MethodImplOptions.Synchronized)]
-		private static int ContainCharNumber(String str,String Char)
+		private static int ContainCharNumber(string str,string Char)
 		{
 			int iCount,i;
 			

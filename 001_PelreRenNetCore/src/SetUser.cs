@@ -29,8 +29,8 @@ public class SetUser : System.Windows.Forms.Form
 		private System.Windows.Forms.ImageList imageList1;
 		private System.ComponentModel.IContainer components;
 
-		private DataSet ds = new DataSet();
-		private DataAccess da = new DataAccess();
+		private System.Data.DataSet ds = new System.Data.DataSet();
+		private PelreRen.DataAccessProxy.DataAccess da = new PelreRen.DataAccessProxy.DataAccess();
 
 		public SetUser()
 		{
@@ -342,7 +342,7 @@ public class SetUser : System.Windows.Forms.Form
 							// are doubled because the code is spliced into the SQL.
 							string str="select Count(*) from PosLog Where IsSum = 0 And UserCode = '"+dr["Usercode"].ToString().Replace("'", "''")+"'";
 							object IsSum=da.GetDBFieldValue(User.DataBaseName, str);
-							int x=Convert.ToInt32(IsSum);
+							int x=System.Convert.ToInt32(IsSum);
 							if(x>0)
 							{
 								MessageBox.Show(Na+"在前台收款没做交接班,不能删除", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
@@ -414,12 +414,12 @@ public class SetUser : System.Windows.Forms.Form
 				dv.RowFilter = "GroupID = '"+GroupID.ToString()+"'";
 				for(int i=0;i<dv.Count;i++)
 				{
-					bool Show = Convert.ToBoolean(dv[i]["Show"]);
-					bool Edit = Convert.ToBoolean(dv[i]["Edit"]);
-					bool Del = Convert.ToBoolean(dv[i]["Del"]);
-					bool AccID = Convert.ToBoolean(dv[i]["Acc"]);
-					bool AuditID = Convert.ToBoolean(dv[i]["Audit"]);
-					int FunctionID = Convert.ToInt32(dv[i]["FunctionID"]);
+					bool Show = System.Convert.ToBoolean(dv[i]["Show"]);
+					bool Edit = System.Convert.ToBoolean(dv[i]["Edit"]);
+					bool Del = System.Convert.ToBoolean(dv[i]["Del"]);
+					bool AccID = System.Convert.ToBoolean(dv[i]["Acc"]);
+					bool AuditID = System.Convert.ToBoolean(dv[i]["Audit"]);
+					int FunctionID = System.Convert.ToInt32(dv[i]["FunctionID"]);
 					// When the user already has at least as many permission rows as the group, the
 					// user's rows are overwritten by position; otherwise one new row is added per
 					// group row. For example, 5 group rows and 5 user rows gives 5 overwrites,

@@ -38,7 +38,7 @@ namespace PelreRen.Net.Core
 	/// </summary>
 	public class SetUserGroup : System.Windows.Forms.Form
 	{
-		DataSet ds = new DataSet();												
+		System.Data.DataSet ds = new System.Data.DataSet();												
 		PelreRen.DataAccessProxy.DataAccess da = new PelreRen.DataAccessProxy.DataAccess();
 		bool IsAdd = false;
 		EditUserGroup me = new EditUserGroup();

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Runtime.CompilerServices;
 using PelreRen;
-using PelreRen.Net.XmlForm;
 
 
 namespace PelreRen.Net.Core{

@@ -97,7 +97,7 @@ namespace PelreRen.Net.Core{
 				if(objTemp == null)
 					return dBalQuantity;
 
-				dBalQuantity = Convert.ToDecimal(objTemp);
+				dBalQuantity = System.Convert.ToDecimal(objTemp);
 
 			}
 			catch
@@ -133,7 +133,7 @@ namespace PelreRen.Net.Core{
 				if(objTemp == null)
 					return dBalQuantity;
 
-				dBalQuantity = Convert.ToDecimal(objTemp);
+				dBalQuantity = System.Convert.ToDecimal(objTemp);
 
 			}
 			catch

@@ -167,7 +167,7 @@ namespace PelreRen.Net.Core
                 try
                 {
                     // The text is parsed using the current culture.
-                    result = Convert.ToDecimal(input);
+                    result = System.Convert.ToDecimal(input);
                 }
                 catch { }
 
@@ -196,7 +196,7 @@ namespace PelreRen.Net.Core
                 {
                     if (oValue.Length == 0) return "";
 
-                    Decimal result = Convert.ToDecimal(oValue[0]);
+                    Decimal result = System.Convert.ToDecimal(oValue[0]);
 
                     Boolean bNegative = false;
 
@@ -734,13 +734,13 @@ namespace PelreRen.Net.Core
                             // This takes the fourth short-date pattern of the current culture. The
                             // result and whether index 3 exists depend on the culture, and an
                             // out-of-range index falls back to ToString.
-                            strValue = Convert.ToDateTime(objValue).GetDateTimeFormats('d')[3];
+                            strValue = System.Convert.ToDateTime(objValue).GetDateTimeFormats('d')[3];
                             break;
                         case "DateTime":
-                            strValue = Convert.ToDateTime(objValue).GetDateTimeFormats('G')[0];
+                            strValue = System.Convert.ToDateTime(objValue).GetDateTimeFormats('G')[0];
                             break;
                         case "Time":
-                            strValue = Convert.ToDateTime(objValue).GetDateTimeFormats('T')[0];
+                            strValue = System.Convert.ToDateTime(objValue).GetDateTimeFormats('T')[0];
                             break;
                     }
                 }
@@ -1292,8 +1292,8 @@ namespace PelreRen.Net.Core
             {
                 // These conversions only check that the text parses, and the parsed values are
                 // discarded. The dates are kept as the trimmed text the user typed.
-                Convert.ToDateTime(tbBegin.Text);
-                Convert.ToDateTime(tbEnd.Text);
+                System.Convert.ToDateTime(tbBegin.Text);
+                System.Convert.ToDateTime(tbEnd.Text);
             }
             catch (System.Exception)
             {

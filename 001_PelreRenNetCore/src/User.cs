@@ -7,8 +7,6 @@ using System.IO;
 using System.Data.OleDb;
 using System.Data.SqlClient;
 using System.Net.Sockets; 
-using PelreRen.Net.CommonServer;
-using PelreRen.Net.XML;
 using Microsoft.Win32;
 using ICSharpCode.SharpZipLib.Zip;
 using System.ServiceProcess;
@@ -860,7 +858,7 @@ namespace PelreRen.Net.Core
         {
             lock(typeof(User))
             {
-                DataSet ds=null;
+                System.Data.DataSet ds=null;
                 try
                 {
                     // Reads the ID through the property, so it picks the local or remote ID to
@@ -915,12 +913,12 @@ namespace PelreRen.Net.Core
                         PermissionStruct pms=new PermissionStruct(
                             ds.Tables["UserPermission"].Rows[i]["Name"].ToString().Trim(),
                             ds.Tables["UserPermission"].Rows[i]["Caption"].ToString().Trim(),
-                            Convert.ToBoolean(ds.Tables["UserPermission"].Rows[i]["Show"]),
-                            Convert.ToBoolean(ds.Tables["UserPermission"].Rows[i]["Edit"]),
-                            Convert.ToBoolean(ds.Tables["UserPermission"].Rows[i]["Del"]),
-                            Convert.ToBoolean(ds.Tables["UserPermission"].Rows[i]["Acc"]),
-                            Convert.ToBoolean(ds.Tables["UserPermission"].Rows[i]["Audit"]),
-                            Convert.ToBoolean(ds.Tables["UserPermission"].Rows[i]["Sign"]));
+                            System.Convert.ToBoolean(ds.Tables["UserPermission"].Rows[i]["Show"]),
+                            System.Convert.ToBoolean(ds.Tables["UserPermission"].Rows[i]["Edit"]),
+                            System.Convert.ToBoolean(ds.Tables["UserPermission"].Rows[i]["Del"]),
+                            System.Convert.ToBoolean(ds.Tables["UserPermission"].Rows[i]["Acc"]),
+                            System.Convert.ToBoolean(ds.Tables["UserPermission"].Rows[i]["Audit"]),
+                            System.Convert.ToBoolean(ds.Tables["UserPermission"].Rows[i]["Sign"]));
                         // The login mode is checked again on every row, so the rows go to the list
                         // that was cleared only if the mode does not change during the load.
                         if (!DataAccess.IsRemotingLogin())

@@ -22,7 +22,7 @@ namespace PelreRen.Net.Core
     /// Load resets ds each time the form opens.
     /// </summary>
     private static DataView dv = new DataView ();
-    private static DataSet ds = new DataSet ();
+    private static System.Data.DataSet ds = new System.Data.DataSet ();
     private ListView lisvCaption;
     private DataGridView BaseDataGrid;
     private DataGridViewColumn dcCaption;
@@ -42,7 +42,7 @@ namespace PelreRen.Net.Core
     private TabPage[] tabArray;
     private ImageList imageList1;
     private System.ComponentModel.IContainer components;
-    private DataAccess da = new DataAccess ();
+    private PelreRen.DataAccessProxy.DataAccess da = new PelreRen.DataAccessProxy.DataAccess ();
     private string firstGroupID = "";
 
     #endregion
@@ -307,12 +307,12 @@ namespace PelreRen.Net.Core
         dr = dt.Rows.Find (conditionexp); //主键用Find
 
         //获取功能表中是否存在该字段，也用于权限控制子窗体的功能
-        bool col0 = Convert.ToBoolean (dr["IsShow"]);
-        bool col1 = Convert.ToBoolean (dr["IsEdit"]);
-        bool col2 = Convert.ToBoolean (dr["IsDel"]);
-        bool col3 = Convert.ToBoolean (dr["IsAcc"]);
-        bool col4 = Convert.ToBoolean (dr["IsAudit"]);
-        bool col5 = Convert.ToBoolean (dr["IsSign"]);
+        bool col0 = System.Convert.ToBoolean (dr["IsShow"]);
+        bool col1 = System.Convert.ToBoolean (dr["IsEdit"]);
+        bool col2 = System.Convert.ToBoolean (dr["IsDel"]);
+        bool col3 = System.Convert.ToBoolean (dr["IsAcc"]);
+        bool col4 = System.Convert.ToBoolean (dr["IsAudit"]);
+        bool col5 = System.Convert.ToBoolean (dr["IsSign"]);
 
         // Set up the DataGrid Columns.
         this.BaseDataGrid.Columns["UserPermissionID"].Visible = false;
@@ -505,12 +505,12 @@ namespace PelreRen.Net.Core
         dr = dt.Rows.Find (conditionexp); //主键用Find
 
         //获取功能表中是否存在该字段，也用于权限控制子窗体的功能
-        bool col0 = Convert.ToBoolean (dr["IsShow"]);
-        bool col1 = Convert.ToBoolean (dr["IsEdit"]);
-        bool col2 = Convert.ToBoolean (dr["IsDel"]);
-        bool col3 = Convert.ToBoolean (dr["IsAcc"]);
-        bool col4 = Convert.ToBoolean (dr["IsAudit"]);
-        bool col5 = Convert.ToBoolean (dr["IsSign"]);
+        bool col0 = System.Convert.ToBoolean (dr["IsShow"]);
+        bool col1 = System.Convert.ToBoolean (dr["IsEdit"]);
+        bool col2 = System.Convert.ToBoolean (dr["IsDel"]);
+        bool col3 = System.Convert.ToBoolean (dr["IsAcc"]);
+        bool col4 = System.Convert.ToBoolean (dr["IsAudit"]);
+        bool col5 = System.Convert.ToBoolean (dr["IsSign"]);
 
         // Set up the DataGrid Columns.
         this.BaseDataGrid.Columns["Show"].Visible = col0;

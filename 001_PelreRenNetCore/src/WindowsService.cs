@@ -297,7 +297,7 @@ namespace PelreRen.Net.Core{
 			string strInstance,strSQLPath;
 			ArrayList arlInstance;
 			int intReturn;
-			DataSet dataset;
+			System.Data.DataSet dataset;
 			string[] arrInstance;
 			SQLInstanceStruct myInstance;
 
@@ -313,13 +313,13 @@ namespace PelreRen.Net.Core{
 
 			try
 			{
-				dataset = new DataSet();
+				dataset = new System.Data.DataSet();
 				dataset.ReadXmlSchema(strAppStartPath + "Account.xsd");
 				dataset.ReadXml(strAppStartPath + "Account.xml");
 
 				if(dataset.Tables["SQLInstance"].Rows.Count > 0)
 				{
-					strInstance = Convert.ToString(dataset.Tables["SQLInstance"].Rows[0]["InstanceName"]);
+					strInstance = System.Convert.ToString(dataset.Tables["SQLInstance"].Rows[0]["InstanceName"]);
 					strInstance = strInstance.Trim().ToLower();
 					if(strInstance.IndexOf("\\") != -1)
 					{
