@@ -2,6 +2,9 @@
 # Builds every project and runs the xunit tests under Mono and Xvfb; ends with "N passed, N failed".
 set -o pipefail
 cd "$(dirname "$0")"
+# One build and test run at a time on this machine: they share bin/, obj/ and the test data folder.
+exec 9>/tmp/pelreren-test.lock
+flock 9
 export MONO_IOMAP=all
 dotnet build tests/Tests.csproj -nologo -v q -clp:ErrorsOnly || exit 1
 runner="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
