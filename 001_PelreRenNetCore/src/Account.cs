@@ -232,11 +232,7 @@ namespace PelreRen.Net.Core
                 // If YearAcc is empty, this always returns false.
                 foreach (string BeginDate in YearAcc)
                 {
-                    string BeginYear = System.Convert.ToString(dt);
-                    // Takes the first four characters of the date text in the current culture.
-                    // This is the year only when that culture's date format starts with a
-                    // four-digit year.
-                    BeginYear = BeginYear.Substring(0, 4);
+                    string BeginYear = dt.Year.ToString();
                     if (BeginYear == BeginDate)
                     {
                         return true;

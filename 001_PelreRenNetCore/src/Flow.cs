@@ -82,7 +82,7 @@ namespace PelreRen.Net.Core
               {
                   string strActionExpression = dr["Action"].ToString().Trim();
                   objReturn = PelreRen.XmlForm.XmlFormYaccClass.Parse(strActionExpression, bf);
-                  if (objReturn.GetType() == typeof(bool))
+                  if (objReturn != null && objReturn.GetType() == typeof(bool))
                   {
                       ExcActionAfterAcc = System.Convert.ToBoolean(objReturn);
                       // The first action that returns false stops the loop and returns false.

@@ -60,7 +60,7 @@ namespace PelreRen.Net.Core{
 
 					foreach(XmlNode xmlNode in objXmlNodeList)
 					{
-						if(xmlNode.Attributes["type"].Value == "PelreRen.DataAccess.Remoting.Object.DataAccess,DataAccessRemotingObject")
+						if(xmlNode.Attributes["type"].Value == "PelreRen.DataAccess.DataAccess,PelreRen.DAL")
 						{
 							strUrl = ((XmlAttribute)(xmlNode.Attributes["url"])).Value.ToString();
 							
