@@ -257,13 +257,12 @@ namespace PelreRen.Net.Core
             // The proxy is pointed at the server before Login so every data set, administrator and
             // sign-in call inside it goes to the remote host.
             PelreRen.DataAccessProxy.User.ChangeRemotingConnectMode(url);
-            // Globals are saved first so a failed or cancelled remote sign-in can put the local
-            // session back exactly.
+            // The remote half of the globals is saved first (the proxy already points at the
+            // server), so a failed or cancelled remote sign-in can put it back exactly.
             Backup();
             bool bRet = Login(url);
-            // The connect mode is reset afterwards; the server address is kept in RemotingUrl only
-            // when sign-in succeeded.
-            PelreRen.DataAccessProxy.User.ChangeRemotingConnectMode("");
+            // Restore runs in the mode Backup ran in; the connect mode is reset afterwards, and the
+            // server address is kept in RemotingUrl only when sign-in succeeded.
             if (bRet == false)
             {
                 Restore();
@@ -273,6 +272,7 @@ namespace PelreRen.Net.Core
                 PelreRen.DataAccessProxy.User.RemotingUrl = url;
                 MessageBox.Show("远程连接成功", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
+            PelreRen.DataAccessProxy.User.ChangeRemotingConnectMode("");
             return bRet;
         }
 

@@ -252,7 +252,7 @@ namespace PelreRen.Net.Core
                                     {
                                         string supplierName = System.Convert.ToString(objSupplierName);
                                         strSQL = "insert Supplier (IsHeadOffice, IsUsed, SupplierID, Name) values (1, 1, '" + supplierID.Replace("'", "''") + "@#@', '" + supplierName.Replace("'", "''") + "')";
-                                        this.da.ExecSQL(User.LocalDatabaseName, strSQL);
+                                        da.ExecSQL(User.LocalDatabaseName, strSQL);
                                     }
                                 }
                             }
@@ -350,9 +350,10 @@ namespace PelreRen.Net.Core
 
 		private void LoginForm_Load(object sender, System.EventArgs e)
 		{
-			dgcbUser.DataSource = ds;
-            dgcbUser.DisplayMember = "ManageUsers.Username";
-            dgcbUser.ValueMember = "ManageUsers.UserID";
+			// Bound to the table itself: Mono's ComboBox does not follow a "Table.Column" member of a DataSet.
+			dgcbUser.DataSource = ds.Tables["ManageUsers"];
+            dgcbUser.DisplayMember = "Username";
+            dgcbUser.ValueMember = "UserID";
 		}
 
 		private void txbPwd_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)

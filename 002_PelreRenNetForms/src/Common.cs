@@ -3,6 +3,7 @@ using System.Xml;
 using System.Windows.Forms;
 using PelreRen.Net.Data;
 using PelreRen.Net.Core;
+using Convert = System.Convert;
 using System.Management; //磁盘空间头文件
 using NetYiw.Win.FastGrid.Views.Base;
 using NetYiw.Win.FastGrid;

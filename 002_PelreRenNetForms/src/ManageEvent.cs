@@ -1,5 +1,4 @@
 using PelreRen.Net.Data;
-using PelreRen.Net.Extension;
 
 namespace PelreRen.Net.Forms
 {

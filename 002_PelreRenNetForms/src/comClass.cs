@@ -6,6 +6,7 @@ using PelreRen.Net.Data;
 #region 以前的
 
 using PelreRen.Net.Core;
+using String = System.String; using Convert = System.Convert; using Math = System.Math;
 using NetYiw.Win.FastGrid.Views.Base;
 using NetYiw.Win.FastGrid;
 using NetYiw.Win.FastGrid.Columns;
@@ -362,7 +363,7 @@ namespace PelreRen.Net.Forms
             int jj = 0;
 
             num = Math.Round(Math.Abs(num), 2);
-            ds = ((Int64)(num * 100)).ToString();
+            ds = ((Int64)Math.Round(num * 100)).ToString();
 
             int nLen = ds.Length;
 
@@ -532,7 +533,7 @@ namespace PelreRen.Net.Forms
                     tempBillionString += tempOneString[i].ToString();
             }
             if (tempBillionString.Length > 0)
-                tempOneStrings = GetBillionNumberName(GetInvertingNumberName(tempBillionString));
+                tempOneStrings = GetBillionNumberName(tempBillionString);
             if (tempMillionString.Length > 0)
                 tempTwiceStrings = GetMillionNumberName(GetInvertingNumberName(tempMillionString));
             if (tempThousandString.Length > 0)
@@ -569,8 +570,8 @@ namespace PelreRen.Net.Forms
         }
 
         /// <summary>
-        /// Receives the digits above the millions in normal order. The result always ends with "
-        /// BiLLION ".
+        /// Receives the digits above the millions reversed, as GetIntNumberName holds them. The result
+        /// always ends with " BILLION ".
         /// </summary>
         public static String GetBillionNumberName(string p_strBillionNumberName)
         {
@@ -601,7 +602,7 @@ namespace PelreRen.Net.Forms
             if (tempHundredString.Length > 0)
                 tempFourStrings = GetHundredNumberName(GetInvertingNumberName(tempHundredString));
 
-            return tempString = tempOneStrings + tempThreeStrings + tempTwiceStrings + tempFourStrings + " BiLLION ";
+            return tempString = tempOneStrings + tempThreeStrings + tempTwiceStrings + tempFourStrings + " BILLION ";
         }
 
         /// <summary>
@@ -624,7 +625,7 @@ namespace PelreRen.Net.Forms
                     tempMillionName += GetEngNumberName(Convert.ToInt32(tempNumberName[i].ToString())) + " HUNDRED ";
                 if (i == 1 && Convert.ToInt32(tempNumberName[i].ToString()) > 1)
                     tempMillionName += GetEngNumberName(Convert.ToInt32(tempNumberName[i].ToString()) * 10);
-                if (i == 2 && Convert.ToInt32(tempNumberName[i].ToString()) > 0)
+                if (i == 2 && (Convert.ToInt32(tempNumberName[i].ToString()) > 0 || tempNumberName[1] == '1'))
                     if (Convert.ToInt32(tempNumberName[1].ToString()) == 1)
                         tempMillionName += " " + GetEngNumberName(Convert.ToInt32(tempNumberName[i].ToString()) + 10);
                     else
@@ -655,7 +656,7 @@ namespace PelreRen.Net.Forms
                     tempThouName += GetEngNumberName(Convert.ToInt32(tempNumberName[i].ToString())) + " HUNDRED ";
                 if (i == 1 && Convert.ToInt32(tempNumberName[i].ToString()) > 1)
                     tempThouName += GetEngNumberName(Convert.ToInt32(tempNumberName[i].ToString()) * 10);
-                if (i == 2 && Convert.ToInt32(tempNumberName[i].ToString()) > 0)
+                if (i == 2 && (Convert.ToInt32(tempNumberName[i].ToString()) > 0 || tempNumberName[1] == '1'))
                     if (Convert.ToInt32(tempNumberName[1].ToString()) == 1)
                         tempThouName += " " + GetEngNumberName(Convert.ToInt32(tempNumberName[i].ToString()) + 10);
                     else
@@ -686,7 +687,7 @@ namespace PelreRen.Net.Forms
                     tempHundredName += GetEngNumberName(Convert.ToInt32(tempNumberName[i].ToString())) + " HUNDRED ";
                 if (i == 1 && Convert.ToInt32(tempNumberName[i].ToString()) > 1)
                     tempHundredName += GetEngNumberName(Convert.ToInt32(tempNumberName[i].ToString()) * 10);
-                if (i == 2 && Convert.ToInt32(tempNumberName[i].ToString()) > 0)
+                if (i == 2 && (Convert.ToInt32(tempNumberName[i].ToString()) > 0 || tempNumberName[1] == '1'))
                     if (Convert.ToInt32(tempNumberName[1].ToString()) == 1)
                         tempHundredName += " " + GetEngNumberName(Convert.ToInt32(tempNumberName[i].ToString()) + 10);
                     else
@@ -786,7 +787,7 @@ namespace PelreRen.Net.Forms
                     tempNumberName = "THIRTY";
                     break;
                 case 40:
-                    tempNumberName = "FOURTY";
+                    tempNumberName = "FORTY";
                     break;
                 case 50:
                     tempNumberName = "FIFTY";
