@@ -35,6 +35,7 @@ namespace Tests
 
         public void Dispose()
         {
+            Ui.DisposeForms();
             new DataAccess().ExecSQL("master", "delete from DataSetList where DatabaseName = '" + Db + "'");
             File.Delete(DbFile);
         }

@@ -6,12 +6,15 @@ using System.Windows.Forms;
 namespace Tests
 {
     // Drives modal windows from a test: queued handlers run on the UI thread, inside the modal loop,
-    // once a window of their type shows; message boxes are answered and their texts kept.
+    // once a window of their type shows; message boxes are answered and their texts kept. The windows
+    // seen are disposed at the next Reset, dialogs before their owners: left to Mono's finalizer, a
+    // dialog may be disposed after its owner's images and the run ends in a GDI+ error.
     static class Ui
     {
         static readonly List<KeyValuePair<Type, Action<Form>>> pending = new List<KeyValuePair<Type, Action<Form>>>();
         static readonly Queue<DialogResult> answers = new Queue<DialogResult>();
         public static readonly List<string> Messages = new List<string>();
+        static readonly List<Form> seen = new List<Form>();
         static Timer timer;
 
         /// <summary>Runs act on the next shown window of type T.</summary>
@@ -24,7 +27,13 @@ namespace Tests
         /// <summary>The answer to the next message box (otherwise OK or Yes).</summary>
         public static void Answer(DialogResult r) { answers.Enqueue(r); Start(); }
 
-        public static void Reset() { pending.Clear(); answers.Clear(); Messages.Clear(); }
+        public static void Reset() { DisposeForms(); pending.Clear(); answers.Clear(); Messages.Clear(); Start(); }
+
+        public static void DisposeForms()
+        {
+            for (int i = seen.Count - 1; i >= 0; i--) seen[i].Dispose();
+            seen.Clear();
+        }
 
         /// <summary>A private field of a window, such as its text boxes and buttons.</summary>
         public static T Field<T>(object form, string name)
@@ -44,6 +53,7 @@ namespace Tests
         {
             foreach (Form f in new List<Form>(EnumerateForms()))
             {
+                if (!seen.Contains(f)) seen.Add(f);
                 if (!f.Visible) continue;
                 if (f.GetType().Name == "MessageBoxForm")
                 {

@@ -262,6 +262,8 @@ namespace PelreRen.Net.Core
 					this.lisvCaption.Items[i].ImageIndex=0;
 				}
 								
+				// Mono raises SelectedIndexChanged when the first page is added, before the grid is bound.
+				tabControl.SelectedIndexChanged -= new EventHandler(this.tabControl_SelectedIndexChanged);
 				for(int i=0;i<ds.Tables["FuncCatalog"].Rows.Count;i++)
 				{
 					tabArray[i] = new System.Windows.Forms.TabPage();
@@ -275,6 +277,7 @@ namespace PelreRen.Net.Core
 					tabArray[i].Tag =ds.Tables["FuncCatalog"].Rows[i][0];
                     tabControl.Controls.Add(tabArray[i]);					
 				}
+				tabControl.SelectedIndexChanged += new EventHandler(this.tabControl_SelectedIndexChanged);
                 // The shared list and grid start on the first tab. A control has only one parent,
                 // so each tab switch moves them to the newly selected tab.
                 tabArray[0].Controls.Add(lisvCaption);
@@ -472,6 +475,8 @@ namespace PelreRen.Net.Core
 		private void btnOK_Click(object sender, EventArgs e)
 		{
 			
+			// Mono's grid keeps the current row's edit pending when it loses focus; .NET ends it there.
+			this.BindingContext[dv].EndCurrentEdit();
 			// With nothing edited, the form closes with OK and shows no prompt.
 			if(!ds.HasChanges())
 			{

@@ -291,15 +291,14 @@ namespace PelreRen.Net.Core
             wait.Refresh();
             try
             {
-                // If enumeration throws, the wait form is not closed here and the combo stays
-                // empty. The user can still type a name.
+                // If enumeration throws, the combo stays empty. The user can still type a name.
                 alComputer = GetAllComputer();
-                wait.Close();
                 this.cbComputer.DataSource = alComputer;
             }
             catch
             {
             }
+            wait.Close();
         }
 
         private void button1_Click_1(object sender, System.EventArgs e)

@@ -393,10 +393,10 @@ public class SetUser : System.Windows.Forms.Form
 				case 3:
 					Add();
 					break;
-				case 6:
+				case 7:
 					treeView.ExpandAll();
 					break;
-				case 7:
+				case 8:
 					this.treeView.Refresh();
 					this.treeView.ExpandAll();
 					break;
@@ -446,6 +446,9 @@ public class SetUser : System.Windows.Forms.Form
 						newRow["Del"] = Del;
 						newRow["Acc"] = AccID;
 						newRow["Audit"] = AuditID;
+						// Sign is not copied from the group: the row keeps the column's default, as
+						// saved, so a later edit in this session does not write a null into it.
+						newRow["Sign"] = false;
 						dt.Rows.Add(newRow);
 					}
 				}

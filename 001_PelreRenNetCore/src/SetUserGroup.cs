@@ -426,11 +426,11 @@ namespace PelreRen.Net.Core
 				case 3:
 					Add();
 					break;
-				case 6:
+				case 7:
 					//expandAll
 					treeView.ExpandAll();
 					break;
-				case 7:
+				case 8:
 					treeView.Refresh();
 					treeView.ExpandAll();
 					break;

@@ -267,6 +267,8 @@ namespace PelreRen.Net.Core
           this.lisvCaption.Items[i].ImageIndex = 0;
         }
 
+        // Mono raises SelectedIndexChanged when the first page is added, before the grid is bound.
+        this.tabControl.SelectedIndexChanged -= new EventHandler (this.tabControl_SelectedIndexChanged);
         for (int j = 0; j < ds.Tables["FuncCatalog"].Rows.Count; ++j)
         {
           this.tabArray[j] = new TabPage ();
@@ -279,6 +281,7 @@ namespace PelreRen.Net.Core
           this.tabArray[j].Tag = ds.Tables["FuncCatalog"].Rows[j][0];
           this.tabControl.Controls.Add (this.tabArray[j]);
         }
+        this.tabControl.SelectedIndexChanged += new EventHandler (this.tabControl_SelectedIndexChanged);
 
         // The list and grid are single controls shared by all tabs; a control has one parent, so
         // adding them to another tab's Controls moves them there. They start on the first tab.
@@ -409,6 +412,8 @@ namespace PelreRen.Net.Core
 
     private void btnOK_Click (object sender, EventArgs e)
     {
+      // Mono's grid keeps the current row's edit pending when it loses focus; .NET ends it there.
+      this.BindingContext[dv].EndCurrentEdit ();
       // With nothing changed, the form closes without asking.
       if (ds.HasChanges () == false)
       {
