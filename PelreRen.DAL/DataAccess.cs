@@ -30,8 +30,8 @@ namespace PelreRen.DataAccess
             get { return DbProviderFactories.GetFactory(Setting("DbProvider", "System.Data.SqlClient")); }
         }
 
-        /// <summary>Opens a connection to a database; user null means the configured login.</summary>
-        internal static DbConnection Open(string db, string user, string password)
+        /// <summary>The SQL Server connection string of a database; user null means the configured login.</summary>
+        public static string ConnectionString(string db, string user, string password)
         {
             DbConnectionStringBuilder b = new DbConnectionStringBuilder();
             string server = Server;
@@ -48,8 +48,14 @@ namespace PelreRen.DataAccess
                 b["User ID"] = user;
                 b["Password"] = password;
             }
+            return b.ConnectionString;
+        }
+
+        /// <summary>Opens a connection to a database; user null means the configured login.</summary>
+        internal static DbConnection Open(string db, string user, string password)
+        {
             DbConnection c = Factory.CreateConnection();
-            c.ConnectionString = b.ConnectionString;
+            c.ConnectionString = ConnectionString(db, user, password);
             c.Open();
             return c;
         }

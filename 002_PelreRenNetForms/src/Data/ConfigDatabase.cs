@@ -10,8 +10,8 @@ namespace PelreRen.Net.Data
 {
     /// <summary>
     /// 数据库配置: the connection of the signed-in data set and one-shot queries on it. Reaches the
-    /// database as PelreRen.DAL does: the provider of the appSetting "DbProvider" and a SQL Server
-    /// connection string from "SqlServer", "SqlUser" and "SqlPassword" (no user: integrated security).
+    /// database as PelreRen.DAL does: the provider of the appSetting "DbProvider" and PelreRen.DAL's
+    /// SQL Server connection string.
     /// </summary>
     public class ConfigDatabase
     {
@@ -23,21 +23,7 @@ namespace PelreRen.Net.Data
         /// <summary>The connection string of the data set the Core session is signed in to.</summary>
         public static string dbConn
         {
-            get
-            {
-                DbConnectionStringBuilder b = new DbConnectionStringBuilder();
-                string server = Setting("SqlServer", "");
-                b["Data Source"] = server == "" ? "(local)" : server;
-                b["Initial Catalog"] = PelreRen.Net.Core.User.DataBaseName;
-                string user = Setting("SqlUser", "");
-                if (user == "") b["Integrated Security"] = "SSPI";
-                else
-                {
-                    b["User ID"] = user;
-                    b["Password"] = Setting("SqlPassword", "");
-                }
-                return b.ConnectionString;
-            }
+            get { return PelreRen.DataAccess.DataAccess.ConnectionString(PelreRen.Net.Core.User.DataBaseName, null, null); }
         }
 
         /// <summary>The values of the first row as text (null for NULL); all null when no row comes back.</summary>
