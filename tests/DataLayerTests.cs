@@ -183,6 +183,15 @@ namespace Tests
         }
 
         [Fact]
+        public void RemoteErrorsCarryTheServersMessage()
+        {
+            string local = Assert.ThrowsAny<Exception>(() => da.GetDBFieldValue("NoSuchSet", "select 1")).Message;
+            Exception remote = Assert.ThrowsAny<Exception>(() => new DataAccess(f.RemoteUrl).GetDBFieldValue("NoSuchSet", "select 1"));
+            Assert.Equal(local, remote.Message);
+            Assert.Contains("NoSuchSet", local);
+        }
+
+        [Fact]
         public void RewritesTopInsertAndRunTogetherStatements()
         {
             da.ExecSQL(Db, "insert invoicestype (TypeID,TypeName) values(10,'增值税专用发票')insert InvoicesType (TypeID,TypeName) values(20,'营业税发票')insert InvoicesType (TypeID,TypeName) values(30,'运输发票')");

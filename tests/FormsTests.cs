@@ -168,6 +168,11 @@ namespace Tests
             Assert.Equal("n1", Value("select Note from V_Sample where ID = 1"));
             m.CreateDataView("V_Sample", "select ID, Name as Note from T_Sample");
             Assert.Equal("a", Value("select Note from V_Sample where ID = 1"));
+            m.SqlExeTables("insert T_Sample (ID, Name) values (2, 'b')");
+            m.MendDataType("T_Sample", "Name varchar(50)");
+            Assert.Equal("varchar(50)", Value("select type from pragma_table_info('T_Sample') where name = 'Name'"));
+            Assert.Equal("a", Value("select Note from V_Sample where ID = 1"));
+            Assert.Equal("2", Value("select count(*) from T_Sample"));
         }
 
         [Fact]
@@ -196,13 +201,8 @@ namespace Tests
             Assert.Equal(155, layout.PageWidth);
             Assert.Equal(4, layout.Bands.Count);
             Assert.IsType<NetYiw.Win.FastPrinting.BarCode.EAN128Generator>(Ui.Field<NetYiw.Win.FastReports.UI.XRBarCode>(layout, "xrBarCode1").Symbology);
-            // The report's own tables (not in the data set schema).
-            var m = new ManageData();
-            m.CreateTables("WY_MIS_Register", "English varchar(20), ItemValue varchar(20), ItemType varchar(10)");
-            m.CreateTables("View_Products", "Number varchar(20), Price1 decimal(18,4)");
-            m.CreateTables("WI_TMS_Goods", "Number varchar(20), MarkID varchar(50)");
-            Sql("insert WY_MIS_Register values ('2', 'ABCDEFGHIJ', 'p'); insert View_Products values ('AB12345678', 12.5); insert View_Products values ('AB87654321', 3.333)");
-            Sql("insert WI_TMS_Goods (Number) values ('AB12345678'); insert WI_TMS_Goods (Number) values ('AB87654321')");
+            Sql("insert WY_MIS_Register (ItemType, English, ItemValue) values ('p', '2', 'ABCDEFGHIJ')");
+            Sql("insert WI_TMS_Goods (Number, Price1) values ('AB12345678', 12.5); insert WI_TMS_Goods (Number, Price1) values ('AB87654321', 3.333)");
             PelreRen.Net.Core.User.Code = "00001";
             // The report data then comes through System.Data.SqlClient, which needs a real SQL Server.
             using (var wait = new WaitDialogForm())

@@ -286,29 +286,38 @@ namespace Tests
         [Fact]
         public void ClearDataChecksTheDatesAndDeletesTheRange()
         {
-            Sql("insert OperateLog (OpText, OpTime) values ('before', '2023-12-31')",
+            // Closed periods as the period close stores them, dated with a time of day.
+            da.ExecSP(Db, "AccountTotal", "@EndDate,@Computer,@Operator", new object[] { new DateTime(2023, 12, 31), "PC1", "张三" });
+            da.ExecSP(Db, "AccountTotal", "@EndDate,@Computer,@Operator", new object[] { new DateTime(2024, 1, 31), "PC1", "张三" });
+            Sql("insert OperateLog (OpText, OpTime) values ('before', '2023-06-30')",
                 "insert OperateLog (OpText, OpTime) values ('in', '2024-01-15')",
-                "insert OperateLog (OpText, OpTime) values ('after', '2024-02-01')",
-                "insert AccountTotalDate (BeginDate, EndDate) values ('2024-01-01', '2024-01-31')",
-                "insert AccountTotalDate (BeginDate, EndDate) values ('2024-01-31', '2024-02-29')");
+                "insert OperateLog (OpText, OpTime) values ('after', '2025-02-01')");
             string waitText = null;
             Ui.When<ClearData>(d => Later(d, () =>
             {
                 Get<TextBox>(d, "tbBegin").Text = "2024-13-45";
-                Get<TextBox>(d, "tbEnd").Text = "2024-01-31";
+                Get<TextBox>(d, "tbEnd").Text = "2023-12-31";
                 Press(d, "button1");
                 Get<TextBox>(d, "tbBegin").Text = "";
                 Press(d, "button1");
-                Get<TextBox>(d, "tbBegin").Text = "2024-01-01";
+                Get<TextBox>(d, "tbBegin").Text = "1900-01-01";
                 Ui.When<Wait>(w => waitText = w.ShowText);
                 Press(d, "button1");
             }));
             Account.ClearData();
             Assert.Equal(new[] { "输入日期格式不正确，正确格式应如：2008-01-01", "请输入起始日期和结止日期", "您确定要清除数据吗？", "清除数据完毕" }, Ui.Messages);
             Assert.Equal("正在清除数据，请稍后......", waitText);
-            Assert.Equal(0L, Count("OperateLog where OpText = 'in'"));
-            Assert.Equal(2L, Count("OperateLog"));
-            Assert.Equal(1L, Count("AccountTotalDate"));
+            Assert.Equal(0L, Count("OperateLog where OpText = 'before'"));
+            Assert.Equal(new DateTime(2024, 1, 31), Value("select EndDate from AccountTotalDate"));   // the period ending on the end date is gone
+            Ui.When<ClearData>(d => Later(d, () =>
+            {
+                Get<TextBox>(d, "tbBegin").Text = "2024/1/1";
+                Get<TextBox>(d, "tbEnd").Text = "2024/12/31";
+                Press(d, "button1");
+            }));
+            Account.ClearData();
+            Assert.Equal("after", Value("select OpText from OperateLog"));
+            Assert.Equal(1L, Count("OperateLog"));
         }
 
         [Fact]

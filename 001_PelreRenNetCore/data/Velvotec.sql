@@ -36,6 +36,12 @@ CREATE TABLE AdminAction (AutoID int IDENTITY(1,1) PRIMARY KEY, SortID int, Pare
 CREATE TABLE WI_TMS_BillList (AutoID int IDENTITY(1,1) PRIMARY KEY, ClientNums varchar(50), Number varchar(50));
 CREATE TABLE WY_MIS_SystemInfo (Rowid varchar(50), C_name varchar(100), E_name varchar(100), C_adds varchar(200), E_adds varchar(200), Tel varchar(50), Fax varchar(50), Logoimg image);
 CREATE TABLE OperateLog (AutoID int IDENTITY(1,1) PRIMARY KEY, OpUser varchar(50), Module varchar(50), OpType varchar(50), OpText varchar(500), OpTime datetime DEFAULT GETDATE());
+CREATE TABLE WY_MIS_Register (ItemType varchar(10), English varchar(20), ItemValue varchar(20));
+CREATE TABLE WI_TMS_Goods (Number varchar(50) NOT NULL PRIMARY KEY, FillID varchar(50), WareID varchar(50), CnUnit varchar(20), EnUnit varchar(20), CnPack varchar(50), EnPack varchar(100), CnName varchar(100), EnName varchar(200), Ware_l decimal(18,2), Ware_w decimal(18,2), Ware_h decimal(18,2), Pack_l decimal(18,2), Pack_w decimal(18,2), Pack_h decimal(18,2), MarkID varchar(50), PackDs int, PackLh int, PackSl int, PackTj decimal(18,4), PackCj decimal(18,4), PackMz decimal(18,2), PackJz decimal(18,2), Price1 decimal(18,4), Price2 decimal(18,4), Explain varchar(500), Remarks varchar(500), SaveDate datetime DEFAULT GETDATE(), MendDate datetime);
+GO
+CREATE VIEW View_Products AS SELECT * FROM WI_TMS_Goods
+GO
+CREATE VIEW View_TempGoods AS SELECT * FROM WI_TMS_Goods
 GO
 CREATE PROCEDURE AccountTotal @EndDate datetime, @Computer varchar(50), @Operator varchar(50)
 AS

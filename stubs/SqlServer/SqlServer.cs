@@ -8,7 +8,9 @@ using System.Collections.Generic;
 using System.Configuration;
 using System.Data;
 using System.Data.Common;
+using System.Globalization;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Text;
 using System.Text.RegularExpressions;
 using Mono.Data.Sqlite;
@@ -26,9 +28,11 @@ namespace SqlServerStandIn
 
     public class StandInDataAdapter : DbDataAdapter { }
 
+    [Serializable]
     public class StandInException : DbException
     {
         public StandInException(string message) : base(message) { }
+        protected StandInException(SerializationInfo info, StreamingContext context) : base(info, context) { }
     }
 
     public class StandInConnection : DbConnection
@@ -164,6 +168,8 @@ namespace SqlServerStandIn
                 Run("insert or replace into sys_procedures (name, body) values (@p0, @p1)", m.Groups[2].Value, m.Groups[3].Value);
                 sql = "";
             }
+            else if ((m = Regex.Match(sql, @"^\s*alter\s+table\s+\[?(\w+)\]?\s+alter\s+column\s+\[?(\w+)\]?\s+(.*?)[\s;]*$", I | RegexOptions.Singleline)).Success)
+                sql = AlterColumn(m.Groups[1].Value, m.Groups[2].Value, m.Groups[3].Value);
             else if (connection.IsMaster && Regex.IsMatch(sql, @"\bsysdatabases\b", I))
             {
                 Run("create temp table if not exists sysdatabases (name text collate nocase); delete from temp.sysdatabases");
@@ -173,9 +179,33 @@ namespace SqlServerStandIn
             inner.CommandText = sql.Trim() == "" ? "select 0 where 0" : Translate(sql);
         }
 
+        // ALTER COLUMN: SQLite cannot change a column's type, so the table is made again from its
+        // columns with the new definition of that one, and the rows are copied back.
+        string AlterColumn(string table, string column, string definition)
+        {
+            List<string> columns = new List<string>(), keys = new List<string>();
+            SqliteCommand c = connection.Inner.CreateCommand();
+            c.CommandText = "pragma table_info([" + table + "])";
+            c.Transaction = inner.Transaction;
+            using (SqliteDataReader r = c.ExecuteReader())
+                while (r.Read())
+                {
+                    string name = r.GetString(1);
+                    if (r.GetInt32(5) > 0) keys.Add("[" + name + "]");
+                    columns.Add("[" + name + "] " + (name.ToLower() == column.ToLower() ? definition
+                        : r.GetString(2) + (r.GetInt32(3) == 1 ? " not null" : "")) + (r.IsDBNull(4) ? "" : " default " + r.GetString(4)));
+                }
+            if (columns.Count == 0) throw new StandInException("Cannot find the object \"" + table + "\".");
+            if (keys.Count > 0) columns.Add("primary key (" + string.Join(", ", keys.ToArray()) + ")");
+            return "create temp table sys_copy as select * from [" + table + "]; drop table [" + table + "]; create table [" + table + "] ("
+                + string.Join(", ", columns.ToArray()) + "); insert into [" + table + "] select * from temp.sys_copy; drop table temp.sys_copy";
+        }
+
         // T-SQL to SQLite, statement by statement: INSERT without INTO, TOP n, NEWID(), GETDATE(),
         // INT IDENTITY(1,1) (always written with PRIMARY KEY in the schema); statements run
-        // together with no separator ("...)insert ...") are split.
+        // together with no separator ("...)insert ...") are split. A date literal ('2024-01-31',
+        // '2024/1/31 8:05') is written in the stored form of dates, so that it compares with a
+        // datetime column as SQL Server's converted literal does.
         internal static string Translate(string sql)
         {
             sql = Regex.Replace(sql, @"\)\s*(?=insert\s)", ");", I);
@@ -189,10 +219,18 @@ namespace SqlServerStandIn
                 if (m.Success) t = "select " + m.Groups[1].Value + t.Substring(m.Length) + " limit " + m.Groups[2].Value;
                 t = Regex.Replace(t, @"\bnewid\s*\(\s*\)", NewId, I);
                 t = Regex.Replace(t, @"\bgetdate\s*\(\s*\)", "(datetime('now','localtime'))", I);
+                t = Regex.Replace(t, @"(?<!')'\d{4}[-/]\d{1,2}[-/]\d{1,2}( \d{1,2}:\d{1,2}(:\d{1,2}(\.\d+)?)?)?'(?!')", StoredDate);
                 t = Regex.Replace(t, @"\bint\s+identity\s*\(\s*\d+\s*,\s*\d+\s*\)", "integer", I);
                 parts.Add(t);
             }
             return string.Join(";\n", parts.ToArray());
+        }
+
+        static string StoredDate(Match m)
+        {
+            DateTime d;
+            if (!DateTime.TryParse(m.Value.Trim('\''), CultureInfo.InvariantCulture, DateTimeStyles.None, out d)) return m.Value;
+            return "'" + d.ToString("yyyy-MM-dd HH:mm:ss.FFFFFFF", CultureInfo.InvariantCulture) + "'";
         }
 
         // Splits on ';' outside quoted text.
