@@ -48,6 +48,10 @@ namespace Tests
             Assert.Equal("贰角玖分", comClass.moneyConvertToCn(0.29));
             Assert.Equal("壹仟零伍元叁角整", comClass.moneyConvertToCn(1005.30));
             Assert.Equal("壹佰贰拾叁亿肆仟伍佰陆拾柒万捌仟玖佰零壹元整", comClass.moneyConvertToCn(12345678901));
+            Assert.Equal("壹亿壹仟万元整", comClass.moneyConvertToCn(110000000));
+            Assert.Equal("壹拾贰亿叁仟肆佰伍拾万元整", comClass.moneyConvertToCn(1234500000));
+            Assert.Equal("壹拾贰亿叁仟肆佰伍拾万壹仟贰佰叁拾肆元整", comClass.moneyConvertToCn(1234501234));
+            Assert.Equal("壹仟零伍元零柒分", comClass.moneyConvertToCn(1005.07));
             Assert.Equal("壹拾贰元伍角", new comClass().DaXieMoney(12.5, false));
             Assert.Equal("TEN ONLY ", comClass.moneyConvertToEn(10));
             Assert.Equal("ONE HUNDRED  TEN ONLY ", comClass.moneyConvertToEn(110));

@@ -442,7 +442,8 @@ namespace PelreRen.Net.Forms
                                 if (nLen >= 11)
                                 {
                                     ps2 = "";
-                                    jj++;
+                                    ps = unit.Substring(i, 1);
+                                    jj = 0;
                                 }
                                 else
                                 {
