@@ -229,6 +229,16 @@ namespace Tests
             item.Selected = true;
         }
 
+        // A click in the middle of a grid's cell, as the user gives it.
+        static void Click(DataGridView grid, int row, string column)
+        {
+            System.Drawing.Rectangle r = grid.GetCellDisplayRectangle(grid.Columns[column].Index, row, false);
+            MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, r.X + r.Width / 2, r.Y + r.Height / 2, 0);
+            grid.Focus();
+            foreach (string m in new[] { "OnMouseDown", "OnMouseUp", "OnMouseClick" })
+                typeof(DataGridView).GetMethod(m, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { e });
+        }
+
         [Fact]
         public void GroupRightsAreTickedPerCatalogAndSavedOrDiscarded()
         {
@@ -236,12 +246,10 @@ namespace Tests
             Script<GroupPermissionForm>(f =>
             {
                 tabs = Get<TabControl>(f, "tabControl").TabPages.Cast<TabPage>().Select(t => t.Text).ToArray();
-                Pick(f, "采购组");
-                Get<DataGridView>(f, "BaseDataGrid1").Rows[1].Cells["Show"].Value = true;   // 结转汇总
+                Press(f, "btnAll");   // the first group's 系统维护
                 Get<TabControl>(f, "tabControl").SelectedIndex = 1;
-                Press(f, "btnAll");
-                Pick(f, "销售组");
                 Press(f, "btnNone");
+                Pick(f, "采购组");
                 Press(f, "btnOK");
             });
             new GroupPermissionForm().ShowDialog();
@@ -249,38 +257,48 @@ namespace Tests
             Assert.Equal(new[] { "系统维护", "单据" }, tabs);
             Assert.Equal(new[] { "您真的要保存以上操作吗？", "信息保存成功" }, Ui.Messages);
             string of = "GroupPermission where GroupID = '";
-            Assert.Equal(true, Value("select Show from " + of + buyers + "' and FunctionID = 2"));
-            Assert.Equal(1L, Count(of + buyers + "' and FunctionID = 3 and Show = 1 and Edit = 1 and Del = 1 and Acc = 1 and Audit = 1 and Sign = 1"));
+            Assert.Equal(2L, Count(of + sales + "' and FunctionID in (1, 2) and Show = 1 and Edit = 1 and Del = 1 and Acc = 1 and Audit = 1 and Sign = 1"));
             Assert.Equal(1L, Count(of + sales + "' and FunctionID = 3 and Show = 0 and Edit = 0"));
-            Assert.Equal(true, Value("select Show from " + of + sales + "' and FunctionID = 1"));
+            Assert.Equal(1L, Count(of + buyers + "' and FunctionID = 3 and Show = 1 and Edit = 1"));
 
             Ui.Reset();
             Ui.Answer(DialogResult.No);
-            Script<GroupPermissionForm>(f => { Pick(f, "销售组"); Press(f, "btnAll"); Press(f, "btnOK"); });
+            Script<GroupPermissionForm>(f => { Pick(f, "采购组"); Press(f, "btnAll"); Press(f, "btnOK"); });
             new GroupPermissionForm().ShowDialog();
             Rethrow();
-            Assert.Equal(false, Value("select Show from " + of + sales + "' and FunctionID = 2"));
+            Assert.Equal(false, Value("select Show from " + of + buyers + "' and FunctionID = 2"));
         }
 
         [Fact]
         public void UserRightsSavedAnswerPermissionAtOnce()
         {
+            Sql("update FuncCatalog set IsEdit = 1, IsDel = 1, IsAcc = 1 where CatalogID = 1");   // four tick columns fill the grid
             SignIn(zs, "zs", "张三", false);
-            Assert.True(User.Permission("ClearData", "read"));
-            Assert.False(User.Permission("结转汇总", "Read"));
+            Assert.False(User.Permission("结转汇总", "Acc"));
             Script<UserPermissionForm>(f =>
             {
                 Pick(f, "张三");
-                DataGridView grid = Get<DataGridView>(f, "BaseDataGrid");
-                grid.Rows[0].Cells["Show"].Value = false;
-                grid.Rows[1].Cells["Show"].Value = true;
+                Click(Get<DataGridView>(f, "BaseDataGrid"), 1, "Acc");   // a row that is not the current one
+                Get<Button>(f, "btnOK").Focus();
                 Press(f, "btnOK");
             });
             new UserPermissionForm().ShowDialog();
             Rethrow();
             Assert.Equal(new[] { "您真的要保存以上操作吗？", "数据保存成功" }, Ui.Messages);
-            Assert.False(User.Permission("ClearData", "read"));
-            Assert.True(User.Permission("结转汇总", "Read"));
+            Assert.True(User.Permission("结转汇总", "Acc"));
+
+            Script<UserPermissionForm>(f =>
+            {
+                Pick(f, "张三");
+                Press(f, "btnAll");
+                Get<TabControl>(f, "tabControl").SelectedIndex = 1;
+                Press(f, "btnNone");
+                Press(f, "btnOK");
+            });
+            new UserPermissionForm().ShowDialog();
+            Rethrow();
+            Assert.True(User.Permission("ClearData", "Del"));
+            Assert.False(User.Permission("销售单", "read"));
         }
 
         [Fact]

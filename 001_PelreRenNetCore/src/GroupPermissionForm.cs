@@ -475,8 +475,10 @@ namespace PelreRen.Net.Core
 		private void btnOK_Click(object sender, EventArgs e)
 		{
 			
-			// Mono's grid keeps the current row's edit pending when it loses focus; .NET ends it there.
+			// Mono's grid keeps the current row's edit pending when it loses focus, and 全选/全不选 leave
+			// every row they set in edit: all edits are ended so that GetChanges sees them.
 			this.BindingContext[dv].EndCurrentEdit();
+			foreach (DataRow row in ds.Tables["GroupPermission"].Rows) row.EndEdit();
 			// With nothing edited, the form closes with OK and shows no prompt.
 			if(!ds.HasChanges())
 			{

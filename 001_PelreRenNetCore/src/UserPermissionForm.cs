@@ -104,6 +104,7 @@ namespace PelreRen.Net.Core
       this.BaseDataGrid.AllowUserToResizeRows = false;
       this.BaseDataGrid.Location = new System.Drawing.Point (125, 25);
       this.BaseDataGrid.Name = "BaseDataGrid";
+      this.BaseDataGrid.RowHeadersVisible = false;
       this.BaseDataGrid.Size = new System.Drawing.Size (375, 280);
       this.BaseDataGrid.TabIndex = 1;
       this.BaseDataGrid.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler (this.BaseDataGrid_CellValueChanged);
@@ -412,8 +413,10 @@ namespace PelreRen.Net.Core
 
     private void btnOK_Click (object sender, EventArgs e)
     {
-      // Mono's grid keeps the current row's edit pending when it loses focus; .NET ends it there.
+      // Mono's grid keeps the current row's edit pending when it loses focus, and 全选/全不选 leave
+      // every row they set in edit: all edits are ended so that GetChanges sees them.
       this.BindingContext[dv].EndCurrentEdit ();
+      foreach (DataRow row in ds.Tables["UserPermission"].Rows) row.EndEdit ();
       // With nothing changed, the form closes without asking.
       if (ds.HasChanges () == false)
       {
