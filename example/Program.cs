@@ -6,7 +6,8 @@ namespace Example
 {
     /// <summary>
     /// The example: loads the script functions, makes the first data set when there is none,
-    /// signs in and opens the operators screen.
+    /// signs in, brings the data set's function tables in line with FuncData.Xml and opens the
+    /// operators screen.
     /// </summary>
     static class Program
     {
@@ -19,6 +20,8 @@ namespace Example
             Init init = new Init();
             if (init.CreateNewDatabase() < 0) return;
             if (!init.Login("")) return;
+            // As the program's start does, the data set's function tables are brought in line with FuncData.Xml.
+            new Config().ReadFuncDef(User.DataBaseName);
             SetUser.UserSet();
             init.Logout();
         }

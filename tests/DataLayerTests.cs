@@ -25,12 +25,18 @@ namespace Tests
             Assert.True(da.ExecSQL("master", "create database " + Db));
             Assert.True(da.ExecSQL(Db, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../001_PelreRenNetCore/data/Velvotec.sql"))));
             new User().AddNewDatabaseName(Db, "数据层测试");
+            int port = FreePort();
+            CommonServer.Server.Start(port);
+            RemoteUrl = "tcp://127.0.0.1:" + port;
+        }
+
+        public static int FreePort()
+        {
             TcpListener l = new TcpListener(IPAddress.Loopback, 0);
             l.Start();
             int port = ((IPEndPoint)l.LocalEndpoint).Port;
             l.Stop();
-            CommonServer.Server.Start(port);
-            RemoteUrl = "tcp://127.0.0.1:" + port;
+            return port;
         }
 
         public void Dispose()

@@ -76,7 +76,12 @@ namespace Tests
 
         static void SignInAs(string user, string password)
         {
-            Ui.When<LoginForm>(form => { Choose(form, user, password); Ui.Field<Button>(form, "btnOK").PerformClick(); });
+            Ui.When<LoginForm>(form =>
+            {
+                Choose(form, user, password);
+                Ui.Field<Button>(form, "btnOK").PerformClick();
+                if (form.DialogResult != DialogResult.OK) form.DialogResult = DialogResult.Cancel;   // refused: the dialog is left
+            });
         }
 
         static void Cancel<T>() where T : Form
@@ -84,12 +89,14 @@ namespace Tests
             Ui.When<T>(d => Ui.Field<Button>(d, "btnCancel").PerformClick());
         }
 
-        void Address()
+        void Address() { Address(f.RemoteUrl); }
+
+        static void Address(string url)
         {
             Ui.When<InputIP>(d =>
             {
                 Ui.Field<TextBox>(d, "txtIP").Text = "127.0.0.1";
-                Ui.Field<TextBox>(d, "txtPort").Text = new Uri(f.RemoteUrl).Port.ToString();
+                Ui.Field<TextBox>(d, "txtPort").Text = new Uri(url).Port.ToString();
                 Ui.Field<Button>(d, "btnOK").PerformClick();
             });
         }
@@ -100,25 +107,20 @@ namespace Tests
         public void ExampleMakesTheFirstDataSetSignsInTheAdministratorAndOpensOperators()
         {
             List();
-            PelreRen.XmlComponent.XmlComponent.ReadFuncInfo(Path.Combine(Bin, "FuncInfo.txt"));
-            Init init = new Init();
-            Assert.Equal(0, init.CreateNewDatabase());
-            Assert.Equal("Velvotec", User.DataBaseName);
-            Assert.Equal("网亿天下系统数据库", new Proxy.User("").GetDatabaseRemark("Velvotec"));
-
+            string cwd = Environment.CurrentDirectory, code = null;
+            object currency = null;
             SignInAs("系统管理员", "");
-            bool shown = false;
-            Ui.When<SetUser>(s => { shown = true; s.Close(); });
-            Assert.True(init.Login(""));
-            Assert.Equal("Administrator", User.Code);
-            Assert.True(User.IsSys);
-            Assert.Equal("Velvotec", User.DataBaseName);
+            Ui.When<SetUser>(s => { code = User.Code; currency = DefaultValue.GetDefault("Currency"); s.Close(); });
+            Type.GetType("Example.Program, example").GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
+            Environment.CurrentDirectory = cwd;
+            Assert.Equal("Administrator", code);
+            Assert.Equal(1, currency);
+            Assert.Equal("网亿天下系统数据库", new Proxy.User("").GetDatabaseRemark("Velvotec"));
             Assert.Equal(true, da.GetDBFieldValue("Velvotec", "select IsSys from ManageUsers where Usercode = 'Administrator' and Password is null and GroupID = (select GroupID from UserGroup where Name = 'System')"));
             Assert.Equal(1L, Count("Velvotec", "AdminMaster"));
-            Assert.Equal(1, DefaultValue.GetDefault("Currency"));
             Assert.Equal(8L, Count("Velvotec", "InvoicesType"));
-            SetUser.UserSet();
-            Assert.True(shown);
+            Assert.Equal(2L, Count("Velvotec", "Func"));   // the function tables of FuncData.Xml
+            Assert.Equal(5L, Count("Velvotec", "SysOption"));
         }
 
         [Fact]
@@ -255,6 +257,46 @@ namespace Tests
             Assert.False(PelreRen.Net.Core.Version.IsRemoting);
             Assert.Equal("Administrator", User.Code);
             Assert.Equal(host, User.HostName);
+        }
+
+        // A CommonServer in an application domain of its own, with the tests' settings but the data
+        // folder testdata/server: its data sets are not the local ones.
+        static string ServerOfItsOwn()
+        {
+            string folder = Path.Combine(Data, "server"), config = Path.Combine(folder, "server.config");
+            if (Directory.Exists(folder)) Directory.Delete(folder, true);
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(config, File.ReadAllText(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile).Replace("\"testdata\"", "\"testdata/server\""));
+            AppDomain server = AppDomain.CreateDomain("CommonServer", null, new AppDomainSetup { ApplicationBase = Bin, ConfigurationFile = config });
+            server.SetData("port", DataLayerFixture.FreePort());
+            server.DoCallBack(StartServer);
+            return "tcp://127.0.0.1:" + server.GetData("port");
+        }
+
+        static void StartServer() { CommonServer.Server.Start((int)AppDomain.CurrentDomain.GetData("port")); }
+
+        [Fact]
+        public void ReloginWhileSwitchedToTheServerSignsInThere()
+        {
+            string server = ServerOfItsOwn();
+            Proxy.DataAccess remote = new Proxy.DataAccess(server);
+            Assert.True(remote.ExecSQL("master", "create database SignInS"));
+            Assert.True(remote.ExecSQL("SignInS", File.ReadAllText(Path.Combine(Bin, "Velvotec.sql"))));
+            Assert.True(remote.ExecSQL("SignInS", "insert into ManageUsers (Usercode, Username, Password) values ('ls', '李四', '1')"));
+            new Proxy.User(server).AddNewDatabaseName("SignInS", "服务器账套");
+            WithOperator("SignInB");
+            Init init = new Init();
+            SignInAs("系统管理员", "");
+            Assert.True(init.Login(""));
+            Address(server);
+            SignInAs("李四", "1");
+            Assert.True(init.RemotingLogin());
+            Assert.True(init.RedirectLogin());
+            SignInAs("李四", "1");
+            Assert.True(init.Relogin());
+            Assert.Equal("ls", User.Code);
+            Assert.Equal("SignInS", User.DataBaseName);
+            Directory.Delete(Path.Combine(Data, "server"), true);
         }
 
         [Fact]

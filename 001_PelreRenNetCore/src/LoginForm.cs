@@ -41,7 +41,7 @@ namespace PelreRen.Net.Core
 
             try
             {
-                da = new PelreRen.DataAccessProxy.DataAccess(url);
+                da = url == null || url == "" ? new PelreRen.DataAccessProxy.DataAccess() : new PelreRen.DataAccessProxy.DataAccess(url);
                 ds.Merge(da.DataSetDirectLoad(DataBaseName, "ManageUsers", "select ManageUsers.*, Filiale.Code as FilialeCode, Filiale.Name as FilialeName from ManageUsers left join Filiale on ManageUsers.FilialeID = Filiale.FilialeID"));
             }
             catch (System.Net.Sockets.SocketException ex)
