@@ -131,15 +131,17 @@ namespace SqlServerStandIn
         public override object ExecuteScalar() { Ready(); return inner.ExecuteScalar(); }
         protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior) { Ready(); return inner.ExecuteReader(behavior); }
 
-        // Runs SQL of its own on the same connection, apart from the caller's parameters.
-        object Run(string sql, params object[] values)
+        // A command of its own on the same connection, apart from the caller's parameters.
+        SqliteCommand Own(string sql, params object[] values)
         {
             SqliteCommand c = connection.Inner.CreateCommand();
             c.CommandText = sql;
             c.Transaction = inner.Transaction;
             for (int i = 0; i < values.Length; i++) c.Parameters.Add(new SqliteParameter("@p" + i, values[i]));
-            return c.ExecuteScalar();
+            return c;
         }
+
+        object Run(string sql, params object[] values) { return Own(sql, values).ExecuteScalar(); }
 
         // Handles what SQLite has no statement for, then hands the rewritten text to SQLite.
         void Ready()
@@ -184,10 +186,7 @@ namespace SqlServerStandIn
         string AlterColumn(string table, string column, string definition)
         {
             List<string> columns = new List<string>(), keys = new List<string>();
-            SqliteCommand c = connection.Inner.CreateCommand();
-            c.CommandText = "pragma table_info([" + table + "])";
-            c.Transaction = inner.Transaction;
-            using (SqliteDataReader r = c.ExecuteReader())
+            using (SqliteDataReader r = Own("pragma table_info([" + table + "])").ExecuteReader())
                 while (r.Read())
                 {
                     string name = r.GetString(1);
