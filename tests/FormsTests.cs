@@ -177,6 +177,17 @@ namespace Tests
             Assert.Equal("varchar(50)", Value("select type from pragma_table_info('T_Sample') where name = 'Name'"));
             Assert.Equal("a", Value("select Note from V_Sample where ID = 1"));
             Assert.Equal("2", Value("select count(*) from T_Sample"));
+
+            m.SqlExeTables("insert OperateLog (OpText) values ('x'); insert OperateLog (OpText) values ('y')");
+            string before = Value("select count(*) from OperateLog");
+            m.MendDataType("OperateLog", "OpText varchar(1000)");
+            Assert.Equal("varchar(1000)", Value("select type from pragma_table_info('OperateLog') where name = 'OpText'"));
+            Assert.Equal(before, Value("select count(*) from OperateLog"));
+            m.SqlExeTables("insert OperateLog (OpText) values ('z')");
+            Assert.NotEqual("", Value("select OpTime from OperateLog where OpText = 'z'"));
+            m.MendDataType("OperateLog", "Module varchar(50) not null");
+            Assert.Equal(before, Value("select count(*) - 1 from OperateLog"));
+            Assert.Equal("0", Value("select [notnull] from pragma_table_info('OperateLog') where name = 'Module'"));
         }
 
         [Fact]

@@ -171,7 +171,10 @@ namespace SqlServerStandIn
                 sql = "";
             }
             else if ((m = Regex.Match(sql, @"^\s*alter\s+table\s+\[?(\w+)\]?\s+alter\s+column\s+\[?(\w+)\]?\s+(.*?)[\s;]*$", I | RegexOptions.Singleline)).Success)
-                sql = AlterColumn(m.Groups[1].Value, m.Groups[2].Value, m.Groups[3].Value);
+            {
+                AlterColumn(m.Groups[1].Value, m.Groups[2].Value, m.Groups[3].Value);
+                sql = "";
+            }
             else if (connection.IsMaster && Regex.IsMatch(sql, @"\bsysdatabases\b", I))
             {
                 Run("create temp table if not exists sysdatabases (name text collate nocase); delete from temp.sysdatabases");
@@ -182,8 +185,9 @@ namespace SqlServerStandIn
         }
 
         // ALTER COLUMN: SQLite cannot change a column's type, so the table is made again from its
-        // columns with the new definition of that one, and the rows are copied back.
-        string AlterColumn(string table, string column, string definition)
+        // columns with the new definition of that one, and the rows are copied back; a change that
+        // fails is undone, as SQL Server leaves the table as it was.
+        void AlterColumn(string table, string column, string definition)
         {
             List<string> columns = new List<string>(), keys = new List<string>();
             using (SqliteDataReader r = Own("pragma table_info([" + table + "])").ExecuteReader())
@@ -192,12 +196,22 @@ namespace SqlServerStandIn
                     string name = r.GetString(1);
                     if (r.GetInt32(5) > 0) keys.Add("[" + name + "]");
                     columns.Add("[" + name + "] " + (name.ToLower() == column.ToLower() ? definition
-                        : r.GetString(2) + (r.GetInt32(3) == 1 ? " not null" : "")) + (r.IsDBNull(4) ? "" : " default " + r.GetString(4)));
+                        : r.GetString(2) + (r.GetInt32(3) == 1 ? " not null" : "")) + (r.IsDBNull(4) ? "" : " default (" + r.GetString(4) + ")"));
                 }
             if (columns.Count == 0) throw new StandInException("Cannot find the object \"" + table + "\".");
             if (keys.Count > 0) columns.Add("primary key (" + string.Join(", ", keys.ToArray()) + ")");
-            return "create temp table sys_copy as select * from [" + table + "]; drop table [" + table + "]; create table [" + table + "] ("
-                + string.Join(", ", columns.ToArray()) + "); insert into [" + table + "] select * from temp.sys_copy; drop table temp.sys_copy";
+            Run("savepoint sys_alter");
+            try
+            {
+                Own("create temp table sys_copy as select * from [" + table + "]; drop table [" + table + "]; create table [" + table + "] ("
+                    + string.Join(", ", columns.ToArray()) + "); insert into [" + table + "] select * from temp.sys_copy; drop table temp.sys_copy").ExecuteNonQuery();
+            }
+            catch
+            {
+                Run("rollback to sys_alter");
+                throw;
+            }
+            finally { Run("release sys_alter"); }
         }
 
         // T-SQL to SQLite, statement by statement: INSERT without INTO, TOP n, NEWID(), GETDATE(),
