@@ -111,7 +111,8 @@ namespace Velvotec.Net.Office.RPT {
 				db.Execute(sql);
 				db.CommitTrans();
 			}
-			catch (Exception e) { db.RollbackTrans();  db.Close(); throw e;  }
+			catch (Exception e) { db.RollbackTrans();  throw e;  }
+			finally { db.Close(); }
 		}
 
 		private DataSet CreateDataView(string tbl, string sql) {
