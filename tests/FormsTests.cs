@@ -46,6 +46,7 @@ namespace Tests
         public void MoneyInWords()
         {
             Assert.Equal("贰角玖分", comClass.moneyConvertToCn(0.29));
+            Assert.Equal("壹元壹角伍分", comClass.moneyConvertToCn(1.15));
             Assert.Equal("壹仟零伍元叁角整", comClass.moneyConvertToCn(1005.30));
             Assert.Equal("壹佰贰拾叁亿肆仟伍佰陆拾柒万捌仟玖佰零壹元整", comClass.moneyConvertToCn(12345678901));
             Assert.Equal("壹亿壹仟万元整", comClass.moneyConvertToCn(110000000));
@@ -55,6 +56,7 @@ namespace Tests
             Assert.Equal("壹拾贰元伍角", new comClass().DaXieMoney(12.5, false));
             Assert.Equal("TEN ONLY ", comClass.moneyConvertToEn(10));
             Assert.Equal("ONE HUNDRED  TEN ONLY ", comClass.moneyConvertToEn(110));
+            Assert.Equal("TEN MILLION TEN THOUSAND TEN ONLY ", comClass.moneyConvertToEn(10010010));
             Assert.Equal("FORTY AND TWENTY NINE CENTS ", comClass.moneyConvertToEn(40.29));
             Assert.Equal("TWELVE BILLION THREE HUNDRED FORTY FIVE MILLION SIX HUNDRED SEVENTY EIGHT THOUSAND NINE HUNDRED  ONE ONLY ",
                 comClass.moneyConvertToEn(12345678901));
