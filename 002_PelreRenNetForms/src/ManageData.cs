@@ -58,8 +58,14 @@ namespace PelreRen.Net.Forms
             }
             catch (Exception)
             {
-                ci.Execute(string.Format("create view {0} as {1}", ViewName, Sql));
-                ci.Close();
+                try
+                {
+                    ci.Execute(string.Format("create view {0} as {1}", ViewName, Sql));
+                }
+                finally
+                {
+                    ci.Close();
+                }
             }
         }
 
