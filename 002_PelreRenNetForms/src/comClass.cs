@@ -192,7 +192,7 @@ namespace PelreRen.Net.Forms
                         s = grid.GetRowCellValue(i, "CheckMarkSelection").ToString();
                     }
                     catch
-                    { }
+                    { s = ""; }
                     finally
                     {
                         // The cell is compared as text, which relies on a Boolean's ToString()
