@@ -258,13 +258,15 @@ namespace Tests
             Assert.Equal("2024-05-02 02:00:30", Core.DateTime.Add("2024-05-01 00:00:00", "1;2;0;30"));
             Assert.Equal("01:00:00", Core.DateTime.AddHours("23:00:00", 2));
             Assert.Equal("-1;-2;0;0", Core.DateTime.SubtractDateTime("2024-05-01 00:00:00", "2024-05-02 02:00:00"));
-            Assert.False(Core.DateTime.Compare("2024-1-5", "2024-01-05"));
+            Assert.True(Core.DateTime.Compare("2024-1-5", "2024-01-05"));
             Assert.True(Core.DateTime.IsLeapYear("2024-03-01"));
+            Assert.True(Core.DateTime.IsLeapYear("3/1/2024"));
             Assert.Throws<Exception>(() => Core.DateTime.Add("2024-05-01", "1;2"));
             Assert.Throws<Exception>(() => Core.DateTime.SubtractDateTime("2024-05-01", "12:00:00"));
 
             Assert.Equal(3m, Core.Math.LogBase(8, 2));
             Assert.Equal(12, Core.Convert.ConvertToValue(typeof(int), "12"));
+            Assert.Equal("12", Core.Convert.ConvertToValue(typeof(string), (object)12));
             Assert.Equal(new DateTime(2024, 5, 1), Core.Convert.ConvertToValue(typeof(DateTime), (object)"2024-05-01"));
             Assert.Equal(0m, Core.Convert.NullToZero(DBNull.Value));
 
@@ -275,8 +277,11 @@ namespace Tests
             t.Rows.Add(10m, "a");
             t.Rows.Add(DBNull.Value, "b");
             t.Rows.Add(20m, "c");
-            Assert.Equal(10m, Core.DataSet.Avg(ds, "T", "N"));   // a null counts in the row total
+            t.Rows.InsertAt(t.NewRow(), 0);   // a first row with no values
+            Assert.Equal(30m, Core.DataSet.Sum(ds, "T", "N"));
+            Assert.Equal(15m, Core.DataSet.Avg(ds, "T", "N"));
             Assert.Equal(10m, Core.DataSet.Min(ds, "T", "N"));
+            Assert.Equal(20m, Core.DataSet.Max(ds, "T", "N"));
             Assert.Throws<Exception>(() => Core.DataSet.Sum(ds, "T", "S"));
             Assert.Equal("c", Core.DataSet.Dlookup(ds, "T", "S", "N > 15"));
             Assert.Null(Core.DataSet.GetTableValue(ds, "T", "N", "S = 'b'"));
@@ -284,6 +289,8 @@ namespace Tests
 
             Assert.False(Core.Other.MaskNumber('5', typeof(decimal), "1.2"));
             Assert.True(Core.Other.MaskNumber('.', typeof(decimal), "1.2"));
+            Assert.False(Core.Other.MaskNumber('-', typeof(decimal), "12"));
+            Assert.False(Core.Other.MaskNumber('\b', typeof(int), "12"));
             Assert.False(Core.Other.MaskNumber('-', typeof(DateTime), "2024-05"));
             Assert.Equal("第一行", Core.Other.GetTxtString(Write("Branch.txt", "\n  第一行 \n第二行")));
 

@@ -148,9 +148,7 @@ namespace PelreRen.Net.Core
                     }
                     else if (tType == typeof(string))
                     {
-                        // A string target returns the original object, not its text, so a
-                        // non-string value comes back with its own type.
-                        oRtn = oValue;
+                        oRtn = System.Convert.ToString(oValue);
                     }
                     else if (tType == typeof(short))
                     {

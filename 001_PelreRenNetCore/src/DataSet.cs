@@ -54,11 +54,12 @@ namespace PelreRen.Net.Core
             // then fails before this check is reached.
             if (!CanProcess(dataSet.Tables[table].Columns[column])) throw new Exception("该字段不是可计算字段。");
             // Each value goes through Convert.ToDecimal, so every row must hold a value that
-            // converts to decimal.
+            // converts to decimal or DBNull, which is skipped.
             decimal decT = 0;
             int i = dataSet.Tables[table].Rows.Count;
             for (int j = 0; j < i; j++)
-                decT += System.Convert.ToDecimal(dataSet.Tables[table].Rows[j][column]);
+                if (!(dataSet.Tables[table].Rows[j][column].GetType() == typeof(System.DBNull)))
+                    decT += System.Convert.ToDecimal(dataSet.Tables[table].Rows[j][column]);
             return decT;
         }
     }
@@ -83,18 +84,20 @@ namespace PelreRen.Net.Core
             if (!CanProcess(dataSet.Tables[table].Columns[column])) throw new Exception("该字段不是可计算字段。");
             decimal decT = 0;
             int i = dataSet.Tables[table].Rows.Count;
-            // DBNull cells are skipped when adding, but the row count i still includes them.
+            int n = 0;
+            // DBNull cells are skipped when adding, and n counts only the rows that hold a value.
             for (int j = 0; j < i; j++)
                 if (!(dataSet.Tables[table].Rows[j][column].GetType() == typeof(System.DBNull)))
                 {
                     decT += System.Convert.ToDecimal(dataSet.Tables[table].Rows[j][column]);
+                    n++;
                 }
-            // An empty table returns 0 rather than dividing by zero.
-            if (i != 0)
+            // A table with no values returns 0 rather than dividing by zero.
+            if (n != 0)
             {
-                // Divides by all rows, so nulls lower the mean. For example, values 10, 20 and one
-                // DBNull give 30 / 3 = 10.
-                decT /= (decimal)i;
+                // Divides by the rows with a value. For example, values 10, 20 and one DBNull give
+                // 30 / 2 = 15.
+                decT /= (decimal)n;
             }
             return decT;
         }
@@ -118,11 +121,13 @@ namespace PelreRen.Net.Core
         {
             if (!CanProcess(dataSet.Tables[table].Columns[column])) throw new Exception("该字段不是可计算字段。");
             int i = dataSet.Tables[table].Rows.Count;
-            // There is no first row to seed the minimum from, so an empty table throws.
-            if (i == 0) throw new Exception("该数据表无字段。");
-            // Row 0 seeds the running minimum, and the loop then starts at row 1.
-            decimal decT = System.Convert.ToDecimal(dataSet.Tables[table].Rows[0][column]);
-            for (int j = 1; j < i; j++)
+            int k = 0;
+            while (k < i && dataSet.Tables[table].Rows[k][column].GetType() == typeof(System.DBNull)) k++;
+            // There is no row with a value to seed the minimum from, so an empty table throws.
+            if (k == i) throw new Exception("该数据表无字段。");
+            // The first row with a value seeds the running minimum, and the loop then starts after it.
+            decimal decT = System.Convert.ToDecimal(dataSet.Tables[table].Rows[k][column]);
+            for (int j = k + 1; j < i; j++)
                 if (dataSet.Tables[table].Rows[j][column].GetType() == typeof(System.DBNull))
                 {
                     // DBNull cells take no part in the comparison.
@@ -155,11 +160,13 @@ namespace PelreRen.Net.Core
         {
             if (!CanProcess(dataSet.Tables[table].Columns[column])) throw new Exception("该字段不是可计算字段。");
             int i = dataSet.Tables[table].Rows.Count;
-            // An empty table throws, because row 0 seeds the running maximum.
-            if (i == 0) throw new Exception("该数据表无记录。");
-            decimal decT = System.Convert.ToDecimal(dataSet.Tables[table].Rows[0][column]);
-            // Starts at 1 because row 0 is already the seed.
-            for (int j = 1; j < i; j++)
+            int k = 0;
+            while (k < i && dataSet.Tables[table].Rows[k][column].GetType() == typeof(System.DBNull)) k++;
+            // A table with no value throws, because the first row with a value seeds the running maximum.
+            if (k == i) throw new Exception("该数据表无记录。");
+            decimal decT = System.Convert.ToDecimal(dataSet.Tables[table].Rows[k][column]);
+            // Starts after row k because it is already the seed.
+            for (int j = k + 1; j < i; j++)
                 if (dataSet.Tables[table].Rows[j][column].GetType() == typeof(System.DBNull))
                 {
                     continue;

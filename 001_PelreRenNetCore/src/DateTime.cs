@@ -392,9 +392,8 @@ namespace PelreRen.Net.Core
             {
                 throw new Exception("该日期时间书写格式错误或缺少时间运算所需的“日期”信息。");
             }
-            // Assumes the text starts with a four-digit year, such as "2024-02-01".
-            string s = dateTime.Substring(0, 4);
-            return System.DateTime.IsLeapYear(int.Parse(s));
+            // The year is taken from the parsed date, so "2024-02-01" and "3/1/2024" both give 2024.
+            return System.DateTime.IsLeapYear(System.DateTime.Parse(dateTime).Year);
         }
     }
   /// <summary>
@@ -571,9 +570,8 @@ namespace PelreRen.Net.Core
             {
                 throw new Exception("该日期时间书写格式错误或缺少运算所需的日期（时间）。");
             }
-            // Compares the text exactly, so "2024-1-5" and "2024-01-05" are not equal even though
-            // they are the same date.
-            return (dateTime1 == dateTime2);
+            // Compares the parsed values, so "2024-1-5" and "2024-01-05" are equal.
+            return (System.DateTime.Parse(dateTime1) == System.DateTime.Parse(dateTime2));
         }
     }
   /// <summary>

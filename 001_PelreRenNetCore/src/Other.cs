@@ -37,6 +37,7 @@ namespace PelreRen.Net.Core{
 		{
 			int index;
 
+			if(Char.IsControl(KeyChar)) return false;
 			if(t == typeof(decimal) || t == typeof(float) || t == typeof(double))
 			{
 				index = Text.IndexOf(".");
@@ -52,7 +53,7 @@ namespace PelreRen.Net.Core{
 				index = Text.IndexOf("-");
 				if(index < 0)
 				{
-					if(Char.IsDigit(KeyChar)) return false;
+					if(Char.IsDigit(KeyChar) || KeyChar == '-') return false;
 				}
 				else
 				{
