@@ -219,6 +219,7 @@ namespace Tests
             t.Rows.Add(false, "Other", true, null, Insert("F3"));
             t.Rows.Add(false, "Save", false, null, Insert("F4"));
             t.Rows.Add(false, "Save", true, "Me.Text = \"草稿\"", "false");
+            t.Rows.Add(false, "Save", true, null, "null");   // an action with no value goes on to the next row
             t.Rows.Add(DBNull.Value, "Save", true, null, "Me.Text + \"!\"");
             string file = Path.Combine(dir, "Flow.xml");
             flow.WriteXml(file, XmlWriteMode.WriteSchema);
