@@ -117,6 +117,7 @@ namespace PelreRen.Net.Core{
 				if(myrk != null)
 				{
 					object obj = myrk.GetValue("Path");
+					myrk.Close();
 					if(obj != null)
 					{
 						//取SQL SERVER 实例安装目录
@@ -167,6 +168,7 @@ namespace PelreRen.Net.Core{
 				if(myrk != null)
 				{
 					object obj = myrk.GetValue("Path");
+					myrk.Close();
 					if(obj != null)
 					{
 						//取SQL SERVER 安装目录
@@ -198,6 +200,7 @@ namespace PelreRen.Net.Core{
 				myrk = Registry.LocalMachine.OpenSubKey(str);
 				if(myrk != null)
 				{
+					myrk.Close();
 					return strInstanceName;
 
 				}
@@ -226,6 +229,7 @@ namespace PelreRen.Net.Core{
 				if(myrk != null)
 				{
 					object obj = myrk.GetValue("SQLPath");
+					myrk.Close();
 					if(obj != null)
 					{
 						//取SQL SERVER 安装目录
@@ -266,6 +270,7 @@ namespace PelreRen.Net.Core{
 					return arlInstance;
 				}
 				arrStr = myrk.GetSubKeyNames();
+				myrk.Close();
 				foreach(string strInstance in arrStr)
 				{
 					//自定义实例名
@@ -277,7 +282,10 @@ namespace PelreRen.Net.Core{
 						continue;
 					}
 					
-					strInstancePath = myrk.GetValue("SQLPath").ToString() + "\\BINN";
+					object objPath = myrk.GetValue("SQLPath");
+					myrk.Close();
+					if(objPath == null) continue;
+					strInstancePath = objPath.ToString() + "\\BINN";
 					arlInstance.Add(new SQLInstanceStruct(strInstance.ToLower(),strInstancePath));
 				}
 			}
@@ -471,8 +479,9 @@ namespace PelreRen.Net.Core{
 					
 				}
 			}
-			catch
+			catch(Exception e)
 			{
+				MessageBox.Show(e.Message,"提示",MessageBoxButtons.OK, MessageBoxIcon.Information);
 			}
 		}
 
@@ -491,6 +500,11 @@ namespace PelreRen.Net.Core{
 					string[] arr = strSQLInstance.Split('\\');
 					sql_service_name = "MSSQL$" + arr[1];
 					agent_service_name = "SQLAgent$" + arr[1];
+				}
+				else
+				{
+					sql_service_name = "MSSQL$" + strSQLInstance;
+					agent_service_name = "SQLAgent$" + strSQLInstance;
 				}
 			}
 				
@@ -730,10 +744,10 @@ namespace PelreRen.Net.Core{
 				objProcess.EnableRaisingEvents = true;
 				objProcess.SynchronizingObject = null;
 				objProcess.StartInfo.FileName = fileNameInstall;
-				objProcess.StartInfo.Arguments = fileNameService;
+				objProcess.StartInfo.Arguments = "\"" + fileNameService + "\"";
 				objProcess.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
-				objProcess.Start();
 				IsRunning = true;
+				objProcess.Start();
 				while(IsRunning == true)
 					System.Threading.Thread.Sleep(1000);
 				objProcess.Close();
