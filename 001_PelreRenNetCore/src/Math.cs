@@ -34,9 +34,7 @@ namespace PelreRen.Net.Core
         {
             lock (typeof(Math))
             {
-                // Goes through double, so decimals beyond double precision may lose digits before
-                // rounding.
-                return (decimal)System.Math.Ceiling((double)num);
+                return System.Math.Ceiling(num);
             }
         }
 
@@ -50,7 +48,7 @@ namespace PelreRen.Net.Core
         {
             lock (typeof(Math))
             {
-                return (decimal)System.Math.Floor((double)num);
+                return System.Math.Floor(num);
             }
         }
 

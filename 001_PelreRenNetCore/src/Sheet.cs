@@ -142,6 +142,7 @@ namespace PelreRen.Net.Core{
 			}
 			catch
 			{
+				throw;
 			}
 			
 			return null;

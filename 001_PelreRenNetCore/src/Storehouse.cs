@@ -102,7 +102,7 @@ namespace PelreRen.Net.Core{
 			}
 			catch
 			{
-				
+				throw;
 			}
 
 			return 	dBalQuantity;
@@ -138,7 +138,7 @@ namespace PelreRen.Net.Core{
 			}
 			catch
 			{
-				
+				throw;
 			}
 
 			return 	dBalQuantity;
@@ -172,7 +172,7 @@ namespace PelreRen.Net.Core{
 			}
 			catch
 			{
-				return null;
+				throw;
 			}
 		}
 	}

@@ -209,7 +209,7 @@ namespace PelreRen.Net.Core
                     // The "#" placeholders drop a leading zero, so 0.5 becomes ".50" and 12.345
                     // rounds to "12.35". Integer digits sit at positions j = 4 and up, which caps
                     // the unit table at 12 integer digits.
-                    string temp = Decimal.Round(result, 2).ToString("###############.00");
+                    string temp = Decimal.Round(result, 2, MidpointRounding.AwayFromZero).ToString("###############.00");
 
                     string objvalue = "";
                     string strmsg = "";
