@@ -241,12 +241,12 @@ namespace PelreRen.DataAccess
             }
         }
 
-        /// <summary>The first cell of the result, or null.</summary>
-        public object GetDBFieldValue(string db, string sql)
+        /// <summary>The first cell of the result, or null; values are the parameters @p0, @p1 …</summary>
+        public object GetDBFieldValue(string db, string sql, params object[] values)
         {
             using (DbConnection c = Open(db, null, null))
             {
-                object v = Command(c, sql).ExecuteScalar();
+                object v = Command(c, sql, values).ExecuteScalar();
                 return v == DBNull.Value ? null : v;
             }
         }

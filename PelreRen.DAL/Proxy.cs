@@ -107,7 +107,7 @@ namespace PelreRen.DataAccessProxy
         public bool ExecSQL(string db, string sql) { return obj.ExecSQL(db, sql); }
         public bool ExecuteSQL(string host, string sql) { return obj.ExecuteSQL(host, sql); }
         public int ExecSP(string db, string sp, string paramNames, object[] values) { return obj.ExecSP(db, sp, paramNames, values); }
-        public object GetDBFieldValue(string db, string sql) { return obj.GetDBFieldValue(db, sql); }
+        public object GetDBFieldValue(string db, string sql, params object[] values) { return obj.GetDBFieldValue(db, sql, values); }
         public object GetFieldValue(string host, string sql) { return obj.GetFieldValue(host, sql); }
         public object GetDBTableID(string db, string table) { return obj.GetDBTableID(db, table); }
         public object GetTableID(string host, string table) { return obj.GetTableID(host, table); }

@@ -158,9 +158,11 @@ namespace Tests
             List("SignInA", "SignInB");
             Ui.When<SelectedDatabaseName>(d => { Ui.Field<ListBox>(d, "lbDatabase").SelectedIndex = 1; Ui.Field<Button>(d, "btnOK").PerformClick(); });
             DialogResult afterWrong = DialogResult.OK;
+            bool passwordsLoaded = true;
             // Posted, so that the message box comes up outside the driver's handler and is answered.
             Ui.When<LoginForm>(form => form.BeginInvoke((Action)delegate
             {
+                passwordsLoaded = Ui.Field<System.Data.DataSet>(form, "ds").Tables["ManageUsers"].Columns.Contains("Password");
                 Choose(form, "张三", "12");
                 Ui.Field<Button>(form, "btnOK").PerformClick();
                 afterWrong = form.DialogResult;
@@ -169,6 +171,7 @@ namespace Tests
             }));
             Assert.True(new Init().Login(""));
             Assert.Equal(DialogResult.None, afterWrong);
+            Assert.False(passwordsLoaded);
             Assert.Equal(new[] { "用户名或口令不正确！请重新输入" }, Ui.Messages);
             Assert.Equal("SignInB", User.DataBaseName);
             Assert.Equal("SignInB账套", User.DataBaseRemark);
@@ -209,6 +212,7 @@ namespace Tests
             Assert.Equal("Administrator", User.Code);
             Assert.Equal(2L, da.GetFieldValue(User.HostName, "select count(*) from ManageUsers"));   // the host is signed in again
 
+            da.ExecSQL("SignInB", "insert into ManageUsers (Usercode, Username, Password) values ('张三', 'A', '9')");   // listed first, its code is 张三 too
             SignInAs("张三", "123");
             Assert.True(init.Relogin());
             Assert.Equal("zs", User.Code);

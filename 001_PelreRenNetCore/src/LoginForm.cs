@@ -42,7 +42,8 @@ namespace PelreRen.Net.Core
             try
             {
                 da = url == null || url == "" ? new PelreRen.DataAccessProxy.DataAccess() : new PelreRen.DataAccessProxy.DataAccess(url);
-                ds.Merge(da.DataSetDirectLoad(DataBaseName, "ManageUsers", "select ManageUsers.*, Filiale.Code as FilialeCode, Filiale.Name as FilialeName from ManageUsers left join Filiale on ManageUsers.FilialeID = Filiale.FilialeID"));
+                // No password is loaded: CheckPassword asks the data set about the chosen user alone.
+                ds.Merge(da.DataSetDirectLoad(DataBaseName, "ManageUsers", "select ManageUsers.UserID, ManageUsers.Usercode, ManageUsers.Username, ManageUsers.FilialeID, ManageUsers.IsSys, ManageUsers.IsPos, Filiale.Code as FilialeCode, Filiale.Name as FilialeName from ManageUsers left join Filiale on ManageUsers.FilialeID = Filiale.FilialeID"));
             }
             catch (System.Net.Sockets.SocketException ex)
             {
@@ -320,7 +321,10 @@ namespace PelreRen.Net.Core
                 int j = -1;
                 for (int i = 0; i < dv.Count; i++)
                 {
-                    if (dv[i]["Password"].ToString() == txbPwd.Text)
+                    // The data set matches the typed password against this row alone (an empty one reads as "") and sends
+                    // it back only then; it is compared once more here, exactly, as a server may ignore case.
+                    object pwd = da.GetDBFieldValue(DataBaseName, "select coalesce(Password, '') from ManageUsers where UserID = @p0 and coalesce(Password, '') = @p1", dv[i]["UserID"], txbPwd.Text);
+                    if (pwd != null && pwd.ToString() == txbPwd.Text)
                     {
                         j = i;
                         break;
@@ -330,6 +334,8 @@ namespace PelreRen.Net.Core
                 if (j != -1)
                 {
                     ret = true;
+                    // Save signs in the first row of the view: the user whose password matched.
+                    dv.RowFilter = "UserID = '" + dv[j]["UserID"].ToString() + "'";
                 }
                 else
                 {
@@ -338,8 +344,10 @@ namespace PelreRen.Net.Core
                     txbPwd.Focus();
                 }
             }
-            catch
-            {}
+            catch (Exception ex)
+            {
+                System.Windows.Forms.MessageBox.Show(ex.Message, "警告", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
+            }
 			return ret;
 		}
 
