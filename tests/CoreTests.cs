@@ -176,6 +176,8 @@ namespace Tests
             file.Tables["Func"].Rows.Add(3, "SetUser", "操作员", 1);
             file.Tables["Func"].Rows.Find(2)["Caption"] = "期末结转";
             file.Tables["SysOption"].Rows.Find(5).Delete();
+            file.Tables["SysOption"].Rows.Find(4)["Value"] = DBNull.Value;   // a value left empty
+            file.Tables["OptionCatalog"].Rows.Find(2)["Caption"] = "小数位数";
             file.WriteXml("FuncData.Xml");
             da.ExecSQL(Db, "update SysOption set Value = 4 where Name = 'Price'");
             Assert.True(config.ReadFuncDef(Db));
@@ -183,6 +185,8 @@ namespace Tests
             Assert.Equal("期末结转", Value("select Caption from Func where FunctionID = 2"));
             Assert.Equal(0L, Value("select count(*) from SysOption where SysOptionID = 5"));
             Assert.Equal(2, Value("select Value from SysOption where Name = 'Price'"));
+            Assert.Equal(2, Value("select Value from SysOption where Name = 'Quantity'"));
+            Assert.Equal("小数位数", Value("select Caption from OptionCatalog where CatalogID = 2"));
         }
 
         [Fact]

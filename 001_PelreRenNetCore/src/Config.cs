@@ -205,6 +205,8 @@ namespace PelreRen.Net.Core
 					if( drsc.Length > 0 )
 					{
 						//存在则更新属性
+						if( drsc[0]["Caption"].ToString() != dr["Caption"].ToString() )
+							drsc[0]["Caption"] = dr["Caption"];
 						if( System.Convert.ToString(drsc[0]["IsBool"]) != System.Convert.ToString(dr["IsBool"]) )
 							drsc[0]["IsBool"] = dr["IsBool"];
 						if( System.Convert.ToBoolean(drsc[0]["IsHidden"]) != System.Convert.ToBoolean(dr["IsHidden"]) )
@@ -232,13 +234,14 @@ namespace PelreRen.Net.Core
 							drsc[0]["Name"] = dr["Name"];
 						if( drsc[0]["Caption"].ToString() != dr["Caption"].ToString() )
 							drsc[0]["Caption"] = dr["Caption"];
-						if( System.Convert.ToInt32(drsc[0]["CatalogID"]) != System.Convert.ToInt32(dr["CatalogID"]) )
+						if( System.Convert.ToString(drsc[0]["CatalogID"]) != System.Convert.ToString(dr["CatalogID"]) )
 							drsc[0]["CatalogID"] = dr["CatalogID"];
-						// Convert.ToInt32 throws on DBNull. An option with no numeric value in
-						// either source ends the whole sync in the catch block below.
-						if( System.Convert.ToInt32(drsc[0]["Value"]) != System.Convert.ToInt32(dr["Value"]) )
+						// Values are compared as text, so an empty one (DBNull) does not throw. An
+						// empty value in the file leaves the database's, as an insert leaves the
+						// column's default.
+						if( dr["Value"] != DBNull.Value && System.Convert.ToString(drsc[0]["Value"]) != System.Convert.ToString(dr["Value"]) )
 							drsc[0]["Value"] = dr["Value"];
-						if( System.Convert.ToBoolean(drsc[0]["BoolValue"]) != System.Convert.ToBoolean(dr["BoolValue"]) )
+						if( dr["BoolValue"] != DBNull.Value && System.Convert.ToString(drsc[0]["BoolValue"]) != System.Convert.ToString(dr["BoolValue"]) )
 							drsc[0]["BoolValue"] = dr["BoolValue"];
 						if( System.Convert.ToString(drsc[0]["StringValue"]) != System.Convert.ToString(dr["StringValue"]) )
 							drsc[0]["StringValue"] = dr["StringValue"];
@@ -510,7 +513,7 @@ namespace PelreRen.Net.Core
 				{
 					// The file is opened and closed at once only to find out whether it can be
 					// read. An IOException falls through to a restore from the backup.
-					sr=new StreamReader(new FileStream(sCurrentLoad+"\\"+ sFileName,FileMode.Open));
+					sr=new StreamReader(new FileStream(sCurrentLoad+"\\"+ sFileName,FileMode.Open,FileAccess.Read));
 					sr.Close();
 
 					//当前目录存在，而且打开正常，备份非必须
@@ -595,7 +598,7 @@ namespace PelreRen.Net.Core
 				{
 					AbleToBak=true;	//第一次判断备份目录是否存在，为True
 					//到达备份目录，尝试判断以下是否异常
-					sr=new StreamReader(new FileStream(sBakLoad +"\\"+sBakFile,FileMode.Open));
+					sr=new StreamReader(new FileStream(sBakLoad +"\\"+sBakFile,FileMode.Open,FileAccess.Read));
 					sr.Close();
 
 					//打开备份目录的文件正常
