@@ -372,6 +372,17 @@ namespace Tests
             if (Directory.Exists(dir)) Directory.Delete(dir, true);
             Directory.CreateDirectory(dir);
             string xml = Path.Combine(dir, Process.GetCurrentProcess().ProcessName + ".xml");
+            File.WriteAllText(xml, "<Config/>");                                      // no AccessMode: nothing is saved
+            DialogResult afterBadFile = DialogResult.None;
+            Ui.When<SelectHost>(d => Later(d, () =>
+            {
+                Get<ComboBox>(d, "cbComputer").Text = "SRV0";
+                Press(d, "btOK");
+                afterBadFile = d.DialogResult;
+                Press(d, "button1");
+            }));
+            Assert.Equal(DialogResult.Cancel, new SelectHost().ShowDialog());
+            Assert.Equal(DialogResult.None, afterBadFile);
             File.WriteAllText(xml, "<Config><AccessMode>Native</AccessMode></Config>");
             bool searching = true;
             int listed = -1;
@@ -394,7 +405,7 @@ namespace Tests
             Assert.False(searching);
             Assert.Equal(0, listed);                                                    // the network cannot be listed here
             Assert.Equal(DialogResult.OK, first);
-            Assert.Equal(new[] { "服务器名不能为空，请重新选择", "服务器名不能为空，请重新选择" }, Ui.Messages);
+            Assert.Equal(new[] { "配制文件格式不正确，请与管理员联系", "服务器名不能为空，请重新选择", "服务器名不能为空，请重新选择" }, Ui.Messages);
             XmlDocument doc = new XmlDocument();
             doc.Load(xml);
             Assert.Equal("127.0.0.1", doc.GetElementsByTagName("AccessMode")[0].InnerText);

@@ -258,10 +258,11 @@ namespace PelreRen.Net.Core
             catch
             {
                 MessageBox.Show("配制文件格式不正确，请与管理员联系", "welnelin W7", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                return;
             }
 
-            // Both success and a caught error reach this point, so the dialog returns OK in either
-            // case.
+            // Only a save that went through reaches this point, so OK means the server was saved;
+            // after an error the dialog stays open.
             this.DialogResult = DialogResult.OK;
             Close();
         }
@@ -270,13 +271,15 @@ namespace PelreRen.Net.Core
         {
             ArrayList arrComputer = new ArrayList();
 
-            DirectoryEntry root = new DirectoryEntry("WinNT:");
+            using (DirectoryEntry root = new DirectoryEntry("WinNT:"))
             foreach (DirectoryEntry domain in root.Children)
             {
                 foreach (DirectoryEntry computer in domain.Children)
                 {
                     arrComputer.Add(computer.Name);
+                    computer.Dispose();
                 }
+                domain.Dispose();
             }
 
             return arrComputer;
