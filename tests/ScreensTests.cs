@@ -140,6 +140,16 @@ namespace Tests
             Assert.Contains("您真的要删除用户(ls)李小四吗？", Ui.Messages);
             Assert.Equal(0L, Count("ManageUsers where Usercode = 'ls'"));
             Assert.Equal(3L, Count("UserPermission"));                                  // only 张三's are left
+
+            // 张三 saved with fewer rights rows than 销售组 has, then with more: one row per function of the group.
+            foreach (string change in new[] { "delete from UserPermission where FunctionID = 2", "insert UserPermission (UserID, FunctionID, Show) values ('" + zs + "', 4, 1)" })
+            {
+                Sql(change);
+                Script<SetUser>(f => { Ui.When<EditOperator>(d => Later(d, () => Press(d, "btnOK"))); Node(f, "(zs)张三"); Tool(f, "tbEdit"); });
+                SetUser.UserSet();
+                Rethrow();
+                Assert.Equal(new[] { 1L, 2L, 3L }, da.DataSetDirectLoad(Db, "p", "select FunctionID from UserPermission order by FunctionID").Tables[0].Rows.Cast<System.Data.DataRow>().Select(r => Convert.ToInt64(r[0])));
+            }
         }
 
         [Fact]

@@ -189,6 +189,7 @@ public class SetUser : System.Windows.Forms.Form
 		{
 			SetUser newUser=new SetUser();
 			newUser.ShowDialog();
+			newUser.Dispose();
 		}
 
 		private void SetUser_Load(object sender, System.EventArgs e)
@@ -211,11 +212,13 @@ public class SetUser : System.Windows.Forms.Form
 				this.ds.Merge(da.DataSetDirectLoad(User.HostName, User.DataBaseName, "GroupPermission", "select * from GroupPermission"));
 				//Filale
 				this.ds.Merge(da.DataSetDirectLoad(User.HostName, User.DataBaseName, "Filiale", "select FilialeID, Name from Filiale"));
-				// The placeholder row goes first in Filiale and exists only in memory.
+				// The placeholder row goes first in Filiale and exists only in memory: accepted, it is
+				// no change to save.
 				DataRow dr=this.ds.Tables["Filiale"].NewRow();
 				dr["FilialeID"]="(空)";
 				dr["Name"]="(空)";
 				this.ds.Tables["Filiale"].Rows.InsertAt(dr,0);
+				dr.AcceptChanges();
 			}
 			catch(SqlException err)
 			{
@@ -293,6 +296,7 @@ public class SetUser : System.Windows.Forms.Form
 			EditOperator Fm_Operatoradd= new EditOperator(this.ds);
 			Fm_Operatoradd.OnMessage +=new PelreRen.Net.Core.EditOperator.Message(txtMessage);
 			Fm_Operatoradd.ShowDialog();
+			Fm_Operatoradd.Dispose();
 		}
 
 		//编辑
@@ -311,6 +315,7 @@ public class SetUser : System.Windows.Forms.Form
 				string UserCode=UName.Substring(1,LastIndex-1);
 				Fm_Operatoradd.Write(this.ds, (Guid)this.treeView.SelectedNode.Tag,UserCode,UserName);
 				Fm_Operatoradd.ShowDialog();
+				Fm_Operatoradd.Dispose();
 			}
 		}
 
@@ -420,11 +425,11 @@ public class SetUser : System.Windows.Forms.Form
 					bool AccID = System.Convert.ToBoolean(dv[i]["Acc"]);
 					bool AuditID = System.Convert.ToBoolean(dv[i]["Audit"]);
 					int FunctionID = System.Convert.ToInt32(dv[i]["FunctionID"]);
-					// When the user already has at least as many permission rows as the group, the
-					// user's rows are overwritten by position; otherwise one new row is added per
-					// group row. For example, 5 group rows and 5 user rows gives 5 overwrites,
-					// while 5 group rows and 3 user rows gives 5 new rows.
-					if(dv.Count<=x)
+					// The user's rows are overwritten by position, a new row is added for each group
+					// row beyond them, and the user's rows beyond the group's are deleted below. For
+					// example, 5 group rows and 3 user rows gives 3 overwrites and 2 new rows, while
+					// 3 group rows and 5 user rows gives 3 overwrites and 2 deletions.
+					if(i<x)
 					{
 						dvUser[i]["UserID"] = UserID;
 						dvUser[i]["FunctionID"] = FunctionID;
@@ -452,6 +457,8 @@ public class SetUser : System.Windows.Forms.Form
 						dt.Rows.Add(newRow);
 					}
 				}
+				for(int i=x-1;i>=dv.Count;i--)
+					dvUser[i].Delete();
 			}
 			catch (Exception er)
 			{

@@ -445,6 +445,7 @@ namespace PelreRen.Net.Core
 			f.OnMessage +=new EditUserGroup.Message(txtMessage);
 			IsAdd = true;
 			f.ShowDialog();
+			f.Dispose();
 		}
 		#endregion
 
