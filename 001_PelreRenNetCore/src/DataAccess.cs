@@ -135,9 +135,9 @@ namespace PelreRen.Net.Core
             try
             {
                 // The SQL is rewritten using form bf first. A null or empty result returns with
-                // the wait cursor still showing.
+                // the default cursor back.
                 string strSQL = XmlFormYaccClass.RegexSql(SQL, bf);
-                if (strSQL == null || strSQL == "") return;
+                if (strSQL == null || strSQL == "") { System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default; return; }
                 PelreRen.DataAccessProxy.DataAccess wd = new PelreRen.DataAccessProxy.DataAccess();
                 wd.ExecSQL(DatabaseName, strSQL);
             }

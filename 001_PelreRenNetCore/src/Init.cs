@@ -952,7 +952,7 @@ namespace PelreRen.Net.Core
                         string tmp = System.Convert.ToString(mObj2).Replace("'", "''");
                         bool bRes = true;
                         bRes = mDataAccess2.ExecSQL(DatabaseName, "insert ManageUsers (GroupID, Usercode, Username,IsSys) values('" + tmp + "', 'Administrator','系统管理员',1)");
-                        bRes = mDataAccess2.ExecSQL(DatabaseName, "insert AdminMaster (MarkID, Number, Usercode, Username, Password,Seatdept) values('0E4DD054C4B29DAEE06C3E4831DE9613', '00001', 'Administrator','系统管理员','8AF7817A713B4027',1)");
+                        bRes &= mDataAccess2.ExecSQL(DatabaseName, "insert AdminMaster (MarkID, Number, Usercode, Username, Password,Seatdept) values('0E4DD054C4B29DAEE06C3E4831DE9613', '00001', 'Administrator','系统管理员','8AF7817A713B4027',1)");
                         if (!bRes)
                         {
                             return false;

@@ -1050,8 +1050,7 @@ namespace PelreRen.Net.Core
 
         /// <summary>
         /// Puts back the half saved by Backup for the active login. Calling it without an earlier
-        /// Backup in the same mode sets the fields to null. The remote run ID is not restored, even
-        /// though Backup saves it.
+        /// Backup in the same mode sets the fields to null.
         /// </summary>
         public static void Restore()
         {
@@ -1081,6 +1080,7 @@ namespace PelreRen.Net.Core
                 strRemotingDataBaseRemark=strRemotingDataBaseRemarkBak;
                 bIsRemotingSys=bIsRemotingSysBak;
                 bIsRemotingPos=bIsRemotingPosBak;
+                strRemotingRunID=strRemotingRunIDBak;
 
                 Collection.ArrayListCopy(alRemotingPerm,alRemotingPermBak);
             }
