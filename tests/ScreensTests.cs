@@ -140,6 +140,16 @@ namespace Tests
             Assert.Contains("您真的要删除用户(ls)李小四吗？", Ui.Messages);
             Assert.Equal(0L, Count("ManageUsers where Usercode = 'ls'"));
             Assert.Equal(3L, Count("UserPermission"));                                  // only 张三's are left
+
+            // 张三 saved with fewer rights rows than 销售组 has, then with more: one row per function of the group.
+            foreach (string change in new[] { "delete from UserPermission where FunctionID = 2", "insert UserPermission (UserID, FunctionID, Show) values ('" + zs + "', 4, 1)" })
+            {
+                Sql(change);
+                Script<SetUser>(f => { Ui.When<EditOperator>(d => Later(d, () => Press(d, "btnOK"))); Node(f, "(zs)张三"); Tool(f, "tbEdit"); });
+                SetUser.UserSet();
+                Rethrow();
+                Assert.Equal(new[] { 1L, 2L, 3L }, da.DataSetDirectLoad(Db, "p", "select FunctionID from UserPermission order by FunctionID").Tables[0].Rows.Cast<System.Data.DataRow>().Select(r => Convert.ToInt64(r[0])));
+            }
         }
 
         [Fact]
@@ -372,6 +382,17 @@ namespace Tests
             if (Directory.Exists(dir)) Directory.Delete(dir, true);
             Directory.CreateDirectory(dir);
             string xml = Path.Combine(dir, Process.GetCurrentProcess().ProcessName + ".xml");
+            File.WriteAllText(xml, "<Config/>");                                      // no AccessMode: nothing is saved
+            DialogResult afterBadFile = DialogResult.None;
+            Ui.When<SelectHost>(d => Later(d, () =>
+            {
+                Get<ComboBox>(d, "cbComputer").Text = "SRV0";
+                Press(d, "btOK");
+                afterBadFile = d.DialogResult;
+                Press(d, "button1");
+            }));
+            Assert.Equal(DialogResult.Cancel, new SelectHost().ShowDialog());
+            Assert.Equal(DialogResult.None, afterBadFile);
             File.WriteAllText(xml, "<Config><AccessMode>Native</AccessMode></Config>");
             bool searching = true;
             int listed = -1;
@@ -394,7 +415,7 @@ namespace Tests
             Assert.False(searching);
             Assert.Equal(0, listed);                                                    // the network cannot be listed here
             Assert.Equal(DialogResult.OK, first);
-            Assert.Equal(new[] { "服务器名不能为空，请重新选择", "服务器名不能为空，请重新选择" }, Ui.Messages);
+            Assert.Equal(new[] { "配制文件格式不正确，请与管理员联系", "服务器名不能为空，请重新选择", "服务器名不能为空，请重新选择" }, Ui.Messages);
             XmlDocument doc = new XmlDocument();
             doc.Load(xml);
             Assert.Equal("127.0.0.1", doc.GetElementsByTagName("AccessMode")[0].InnerText);
