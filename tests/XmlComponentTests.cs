@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
@@ -17,6 +19,8 @@ namespace Tests
             void OnButtonClick(object sender, EventArgs e) { Clicks++; }
             public string Greet(string who, object[] rest) { return "hi " + who + rest.Length; }
         }
+
+        class Holder { public ArrayList Bag { get; set; } = new ArrayList(); }
 
         class Sheet : PelreRen.XmlComponent.SheetDef
         {
@@ -59,6 +63,23 @@ namespace Tests
             Assert.True(XC.SetProperty(new ListBox(), "Items", "a;b"));
             Assert.Throws<Exception>(() => XC.SetProperty(label, "NoSuchProperty", "x"));
             Assert.Throws<Exception>(() => XC.SetProperty(label, "Width", "wide"));
+
+            // Serialized property values load only as the property's own type.
+            var holder = new Holder();
+            string bag = XConvert.ConvertToString(new ArrayList { "a", 1 }), odd = XConvert.ConvertToString(new ArrayList { new Hashtable() });
+            Assert.True(XC.SetProperty(holder, "Bag", bag));
+            Assert.Equal(new ArrayList { "a", 1 }, holder.Bag);
+            Assert.ThrowsAny<Exception>(() => XC.SetProperty(holder, "Bag", odd));
+            PropertyDescriptor prop = TypeDescriptor.GetProperties(holder)["Bag"];
+            var attr = new System.Xml.XmlDocument().CreateAttribute("Bag");
+            attr.Value = bag;
+            Assert.Equal(2, ((ArrayList)XC.GetPropertyValue(holder, prop, attr)).Count);
+            attr.Value = odd;
+            Assert.ThrowsAny<Exception>(() => XC.GetPropertyValue(holder, prop, attr));
+            var errors = new ArrayList();
+            XC.ReadBinary(attr, prop, holder, errors);
+            Assert.Single(errors);
+            Assert.Equal(2, holder.Bag.Count);
         }
 
         [Fact]

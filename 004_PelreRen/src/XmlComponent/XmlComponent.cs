@@ -1320,6 +1320,7 @@ namespace PelreRen.XmlComponent
             {
                 byte[] bytePropValue = System.Convert.FromBase64String(PropertyValue);
                 System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bf = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                bf.Binder = new PropertyTypeBinder(tProp);
                 System.IO.MemoryStream ms = new System.IO.MemoryStream(bytePropValue);
                 objValue = (object)bf.Deserialize(ms);
             }
@@ -2188,6 +2189,7 @@ namespace PelreRen.XmlComponent
                     // Convert using the BinaryFormatter
                     System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bf
                         = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                    bf.Binder = new PropertyTypeBinder(prop.PropertyType);
                     System.IO.MemoryStream ms = new System.IO.MemoryStream(inBytes);
                     val = bf.Deserialize(ms);
                 }
@@ -2290,6 +2292,7 @@ namespace PelreRen.XmlComponent
                     // Convert using the BinaryFormatter
                     System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bf
                         = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                    bf.Binder = new PropertyTypeBinder(current.GetType());
                     System.IO.MemoryStream ms = new System.IO.MemoryStream(vbytes);
                     val = bf.Deserialize(ms);
                 }
@@ -2326,6 +2329,44 @@ namespace PelreRen.XmlComponent
                 val = null;
             }
             return val;
+        }
+
+        /// <summary>
+        /// 反序列化时只允许属性的类型，以及该类型的可序列化字段所需的类型
+        /// </summary>
+        private class PropertyTypeBinder : System.Runtime.Serialization.SerializationBinder
+        {
+            private ArrayList types = new ArrayList();
+
+            public PropertyTypeBinder(Type t)
+            {
+                Admit(t);
+            }
+
+            private void Admit(Type t)
+            {
+                if (t == null || types.Contains(t)) return;
+                types.Add(t);
+                if (t.HasElementType) Admit(t.GetElementType());
+                foreach (Type g in t.GetGenericArguments()) Admit(g);
+                for (Type b = t; b != null; b = b.BaseType)
+                {
+                    foreach (FieldInfo f in b.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    {
+                        if (!f.IsNotSerialized) Admit(f.FieldType);
+                    }
+                }
+            }
+
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                string name = new AssemblyName(assemblyName).Name;
+                foreach (Type t in types)
+                {
+                    if (t.FullName == typeName && t.Assembly.GetName().Name == name) return t;
+                }
+                throw new System.Runtime.Serialization.SerializationException("数据中的类型" + typeName + "不是属性所需的类型");
+            }
         }
     }
 }
