@@ -87,6 +87,8 @@ namespace Tests
         {
             DataRow row = form.DataSet.Tables["Goods"].Rows[1];
             Assert.Equal(10m, XmlFormYaccClass.ItemParse("@Qty * 2", form, row));
+            Assert.Equal(5m, XmlFormYaccClass.ItemParse("5", form, row));
+            Assert.Equal(4m, XmlFormYaccClass.ToSheetParse("4", form, row, row));
             Assert.Equal("Ink/Pen", XmlFormYaccClass.ToSheetParse("@Name + \"/\" + #Name", form, form.DataSet.Tables["Goods"].Rows[0], row));
             Assert.Throws<Exception>(() => XmlFormYaccClass.Parse("@Qty", form));
 

@@ -24,6 +24,8 @@ namespace Tests
         [InlineData("1 /* a */ + /* b */ 2 // c", 3)]
         [InlineData("2024-5", 2019)]
         [InlineData("1.5*2", 3)]
+        [InlineData("5", 5)]
+        [InlineData("1+1;7", 7)]
         public void Numbers(string expr, int expected)
         {
             Assert.Equal((decimal)expected, Assert.IsType<decimal>(XmlFormYaccClass.Parse(expr)));
@@ -82,6 +84,8 @@ namespace Tests
         [InlineData("1 2")]
         [InlineData("1/0")]
         [InlineData("\"a\" - 1")]
+        [InlineData("x")]
+        [InlineData("1;x")]
         public void Errors(string expr)
         {
             Exception e = Assert.ThrowsAny<Exception>(() => XmlFormYaccClass.Parse(expr));

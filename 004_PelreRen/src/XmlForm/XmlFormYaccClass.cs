@@ -215,7 +215,7 @@ using System.Drawing.Design;
             foreach (string expr1 in list)
             {
                 expr = expr1.Trim();
-                if (expr.Length > 1)
+                if (expr.Length > 0)
                 {
                     if (!(expr[expr.Length - 1] == ';')) expr += ";";
 
@@ -292,7 +292,7 @@ using System.Drawing.Design;
             foreach (string expr1 in list)
             {
                 expr = expr1.Trim();
-                if (expr.Length > 1)
+                if (expr.Length > 0)
                 {
                     if (!(expr[expr.Length - 1] == ';')) expr += ";";
 
@@ -367,7 +367,7 @@ using System.Drawing.Design;
             foreach (string expr1 in list)
             {
                 expr = expr1.Trim();
-                if (expr.Length > 1)
+                if (expr.Length > 0)
                 {
                     if (!(expr[expr.Length - 1] == ';')) expr += ";";
 
@@ -438,7 +438,7 @@ using System.Drawing.Design;
             foreach (string expr1 in list)
             {
                 expr = expr1.Trim();
-                if (expr.Length > 1)
+                if (expr.Length > 0)
                 {
                     if (!(expr[expr.Length - 1] == ';')) expr += ";";
 
