@@ -244,13 +244,13 @@ using System.Drawing.Design;
                     catch (System.Exception e)
                     {
                         oRes = null;
-                        strParseError = "表达式" + expr + "语法分析出错：" + ys.ErrorMessage + "，" + e.Message + "\n";
+                        strParseError += "表达式" + expr + "语法分析出错：" + ys.ErrorMessage + "，" + e.Message + "\n";
                         hasParseError = true;
                         continue;
                     }
                     if (ys.wasError() || ys.wasAborted())
                     {
-                        strParseError = "表达式" + expr + "语法分析出错：" + ys.ErrorMessage + "\n";
+                        strParseError += "表达式" + expr + "语法分析出错：" + ys.ErrorMessage + "\n";
                         hasParseError = true;
                     }
                     else
@@ -320,13 +320,13 @@ using System.Drawing.Design;
                     catch (System.Exception e)
                     {
                         oRes = null;
-                        strParseError = "表达式" + expr + "语法分析出错：" + ys.ErrorMessage + "，" + e.Message + "\n";
+                        strParseError += "表达式" + expr + "语法分析出错：" + ys.ErrorMessage + "，" + e.Message + "\n";
                         hasParseError = true;
                         continue;
                     }
                     if (ys.wasError() || ys.wasAborted())
                     {
-                        strParseError = "表达式" + expr + "语法分析出错：" + ys.ErrorMessage + "\n";
+                        strParseError += "表达式" + expr + "语法分析出错：" + ys.ErrorMessage + "\n";
                         hasParseError = true;
                     }
                     else
@@ -394,13 +394,13 @@ using System.Drawing.Design;
                     catch (System.Exception e)
                     {
                         oRes = null;
-                        strParseError = "表达式" + expr + "语法分析出错：" + ys.ErrorMessage + "，" + e.Message + "\n";
+                        strParseError += "表达式" + expr + "语法分析出错：" + ys.ErrorMessage + "，" + e.Message + "\n";
                         hasParseError = true;
                         continue;
                     }
                     if (ys.wasError() || ys.wasAborted())
                     {
-                        strParseError = "表达式" + expr + "语法分析出错：" + ys.ErrorMessage + "\n";
+                        strParseError += "表达式" + expr + "语法分析出错：" + ys.ErrorMessage + "\n";
                         hasParseError = true;
                     }
                     else
@@ -461,13 +461,13 @@ using System.Drawing.Design;
                     catch (System.Exception e)
                     {
                         oRes = null;
-                        strParseError = "表达式" + expr + "语法分析出错：" + ys.ErrorMessage + "，" + e.Message + "\n";
+                        strParseError += "表达式" + expr + "语法分析出错：" + ys.ErrorMessage + "，" + e.Message + "\n";
                         hasParseError = true;
                         continue;
                     }
                     if (ys.wasError() || ys.wasAborted())
                     {
-                        strParseError = "表达式" + expr + "语法分析出错：" + ys.ErrorMessage + "\n";
+                        strParseError += "表达式" + expr + "语法分析出错：" + ys.ErrorMessage + "\n";
                         hasParseError = true;
                     }
                     else
