@@ -1594,7 +1594,7 @@ using System.Drawing.Design;
             object objectCreated1 = null;
 
             string[] funcN=PropertyName.Split('.');
-            string sFunc=funcN[funcN.Length-2]+"."+funcN[funcN.Length-1];
+            string sFunc=funcN.Length>1?funcN[funcN.Length-2]+"."+funcN[funcN.Length-1]:PropertyName;
 
             try
             {
