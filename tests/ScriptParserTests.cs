@@ -42,6 +42,8 @@ namespace Tests
         [InlineData("\"a\" = \"a\"", true)]
         [InlineData("\"a\" < \"b\"", true)]
         [InlineData("2024-05-01 > 2024/4/30", true)]
+        [InlineData("true = true", true)]
+        [InlineData("(1=1) != true", false)]
         public void Booleans(string expr, bool expected)
         {
             Assert.Equal(expected, Assert.IsType<bool>(XmlFormYaccClass.Parse(expr)));

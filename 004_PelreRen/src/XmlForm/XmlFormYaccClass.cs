@@ -1365,7 +1365,7 @@ using System.Drawing.Design;
             {
                 if (op == "=")
                 {
-                    if (Element2.Value == Element1.Value)
+                    if (Element2.Value.Equals(Element1.Value))
                     {
                         StackElement.Value = true;
                     }
@@ -1376,7 +1376,7 @@ using System.Drawing.Design;
                 }
                 else
                 {
-                    if (Element2.Value != Element1.Value)
+                    if (!Element2.Value.Equals(Element1.Value))
                     {
                         StackElement.Value = true;
                     }
