@@ -828,7 +828,7 @@ using System.Drawing.Design;
             }
             if (IsNumerical(Element.Value))
             {
-                DecimalValue = (decimal)Element.Value;
+                DecimalValue = Convert.ToDecimal(Element.Value);
                 StackElement.Value = decimal.Negate(DecimalValue);
             }
             else
