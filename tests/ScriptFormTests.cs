@@ -54,6 +54,8 @@ namespace Tests
             Assert.Same(form.DataSet, XmlFormYaccClass.Parse("DataSet", form));
             Assert.Equal("Goods", XmlFormYaccClass.Parse("Me.Text", form));
             Assert.Equal((decimal)-form.Width, XmlFormYaccClass.Parse("-Me.Width", form));
+            form.DataSet.Tables.Add("GoodsLine");
+            form.BindingSourceCollection.Insert(0, new BindingSource(form.DataSet, "GoodsLine"));
             Assert.Equal(2m, XmlFormYaccClass.Parse("Count", form));
             Assert.Equal("Pen", XmlFormYaccClass.Parse("Cols[\"Name\"]", form));
             Assert.Equal(6m, XmlFormYaccClass.Parse("Cols['Qty'] * 2", form));

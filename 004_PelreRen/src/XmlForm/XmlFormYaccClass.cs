@@ -2223,7 +2223,7 @@ using System.Drawing.Design;
             object oRes = null;
             foreach (System.Windows.Forms.BindingSource bs in xmlForm.BindingSourceCollection)
             {
-                if (bs.DataMember.IndexOf(TableName) != -1)
+                if (bs.DataMember.Trim() == TableName)
                 {
                     oRes = Convert.ToDecimal(bs.Count);
                     return oRes;
