@@ -112,6 +112,8 @@ namespace Tests
             Assert.Equal("where 1=1 ", XmlFormYaccClass.RegexSql("where 1=1 {and Name='[null]'}", null));
             Assert.Equal("where 1=1 ", XmlFormYaccClass.RegexSql("where 1=1 {and Name='[\"all\"]'}", null));
             Assert.Equal("where a='O''Neil'", XmlFormYaccClass.RegexSql("where a='{[\"O'Neil\"]}'", null));
+            Assert.Equal("where 1=1 and Qty between 1 and 5", XmlFormYaccClass.RegexSql("where 1=1 {and Qty between [1] and [2+3]}", null));
+            Assert.Equal("where 1=1 ", XmlFormYaccClass.RegexSql("where 1=1 {and a=[1] and b='[null]'}", null));
         }
     }
 }

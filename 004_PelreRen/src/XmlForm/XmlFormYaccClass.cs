@@ -98,11 +98,12 @@ using System.Drawing.Design;
         {
             if (Sql == null) return null;
             System.Text.RegularExpressions.Regex rg = new System.Text.RegularExpressions.Regex(@"{[^{}]*}");
-            System.Text.RegularExpressions.Regex rg1 = new System.Text.RegularExpressions.Regex(@"\[[^\?]*\]");
+            System.Text.RegularExpressions.Regex rg1 = new System.Text.RegularExpressions.Regex(@"\[(?>[^\[\]\?]+|\[(?<d>)|\](?<-d>))*(?(d)(?!))\]");
             System.Text.RegularExpressions.Match m = rg.Match(Sql);
             System.Text.RegularExpressions.Match m1;
             for (; m.Success; m = m.NextMatch())
             {
+                string block = m.Value;
                 m1 = rg1.Match(m.Value);
                 for (; m1.Success; m1 = m1.NextMatch())
                 {
@@ -145,15 +146,15 @@ using System.Drawing.Design;
                             }
                             if (oSubRes == null)
                             {
-                                Sql = Sql.Replace(m.Value, "");
+                                block = "";
                             }
                             else
                             {
-                                Sql = Sql.Replace(m1.Value, ToSqlText(oSubRes));
+                                block = block.Replace(m1.Value, ToSqlText(oSubRes));
                             }
                             continue;
                         }
-                        Sql = Sql.Replace(m1.Value, ToSqlText(oSubRes));
+                        block = block.Replace(m1.Value, ToSqlText(oSubRes));
                         continue;
                     }
                     try
@@ -166,14 +167,15 @@ using System.Drawing.Design;
                     }
                     if (oSubRes == null)
                     {
-                        Sql = Sql.Replace(m.Value, "");
+                        block = "";
                     }
                     else
                     {
-                        Sql = Sql.Replace(m1.Value, ToSqlText(oSubRes));
+                        block = block.Replace(m1.Value, ToSqlText(oSubRes));
                         continue;
                     }
                 }
+                Sql = Sql.Replace(m.Value, block);
             }
             string res = Sql.Replace("{", "");
             res = res.Replace("}", "");
