@@ -1985,7 +1985,7 @@ using System.Drawing.Design;
                 return StackElement;
             }
             XmlForm xl = GetForm((string)Element1.Value);
-            StackElement.Value = GetControlProperty(xl, xl.Name, strTemp2);
+            StackElement.Value = GetControlProperty(xl, xl == null ? null : xl.Name, strTemp2);
             return StackElement;
         }
         XmlFormYaccStackElement FormsObject()
@@ -2073,7 +2073,7 @@ using System.Drawing.Design;
             string strTemp1 = ConvertToString(Strlexeme1.lexeme());
             StackElement.setLexeme(new SSLexLexeme("Forms[" + strTemp1 + "].Count", Strlexeme2.token()));
             XmlForm xl = GetForm((string)Element1.Value);
-            StackElement.Value = GetTableRecordCount(xl, xl.MainTableName);
+            StackElement.Value = GetTableRecordCount(xl, xl == null ? null : xl.MainTableName);
             return StackElement;
         }
 
@@ -2337,6 +2337,7 @@ using System.Drawing.Design;
             XmlFormYaccStackElement lastELe = (XmlFormYaccStackElement)elementFromProduction(2);
             SSLexLexeme Strlexeme = lastELe.lexeme();
             StackElement.setLexeme(new SSLexLexeme("Parent.DataSet", Strlexeme.token()));
+            if (IsMeAndParentNull()) return StackElement;
             StackElement.Value = MainForm.ParentSheet.DataSet;
             return StackElement;
         }
