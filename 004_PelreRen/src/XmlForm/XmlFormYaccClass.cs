@@ -2289,8 +2289,10 @@ using System.Drawing.Design;
                     objValue = BindRow[FieldName];
                 }
             }
-            catch
+            catch (System.Exception e)
             {
+                ErrorMessage = "取表" + TableName + "的列" + FieldName + "时出错：" + e.Message;
+                setAbort();
             }
             return objValue;
 
@@ -2316,8 +2318,10 @@ using System.Drawing.Design;
                             objValue = drv[FieldName];
                         }
                     }
-                    catch
+                    catch (System.Exception e)
                     {
+                        ErrorMessage = "取表" + TableName + "的列" + FieldName + "时出错：" + e.Message;
+                        setAbort();
                     }
                     return true;
                 }
