@@ -119,8 +119,8 @@ namespace Tests
         public void TheComponentSchemaIsLoadedAndCreatesComponents()
         {
             string file = Path.GetTempFileName();
-            File.WriteAllText(file, "<Markup><Root Type=\"System.Windows.Forms.Form, System.Windows.Forms\" IsRoot=\"true\" Visible=\"false\" RootText=\"Text\"/>" +
-                "<TextBox Type=\"System.Windows.Forms.TextBox, System.Windows.Forms\" Visible=\"false\" Category=\"Edit\"/>" +
+            File.WriteAllText(file, "<Markup><Root Type=\"System.Windows.Forms.Form, System.Windows.Forms\" IsRoot=\"true\" Visible=\"false\" RootText=\"Text\">" +
+                "<Panel><TextBox Type=\"System.Windows.Forms.TextBox, System.Windows.Forms\" Visible=\"false\" Category=\"Edit\"/></Panel><Label/></Root>" +
                 "<Hidden Type=\"System.Windows.Forms.Timer, System.Windows.Forms\"/></Markup>");
             Assert.True(XC.LoadXmlComponentSchema(file));
             Assert.True(XC.IsRootTagElement("Root"));
@@ -128,6 +128,8 @@ namespace Tests
             Assert.IsType<TextBox>(XC.Create("TextBox"));
             Assert.Null(XC.Create("Hidden", null));
             Assert.Null(XC.Create("Unknown"));
+            Assert.NotNull(XC.GetXmlTagSchema("Panel"));
+            Assert.NotNull(XC.GetXmlTagSchema("Label"));
             File.Delete(file);
         }
 

@@ -206,7 +206,7 @@ namespace PelreRen.XmlComponent
                 }
                 if (n.ChildNodes.Count != 0)						//节点存在子节点
                 {
-                    obj = n.FirstChild;									//返回节点的第一个子节点
+                    obj = n;											//以该节点为父节点
                     LoadXmlComponent(obj);								//递归调用函数，把所有子节点找出
                 }
             }
