@@ -145,6 +145,11 @@ namespace Tests
             Assert.Equal("销售订单", XC.GetCation("Order"));
             Assert.Equal("Order.xml", XC.GetXmlName("Order"));
             Assert.Contains("Caption=\"销售订单\"", File.ReadAllText(file));
+            Assert.Equal(0, XC.AddNewSheetDef(new Sheet("Other", "其他"), file));
+            Assert.False(XC.EditSheetDef(new Sheet("Other", "其他"), new Sheet("Order", "其他"), file));
+            Assert.True(XC.EditSheetDef(new Sheet("Other", "其他"), new Sheet("Other2", "其他"), file));
+            Assert.Equal("Other2.xml", XC.GetXmlName("Other2"));
+            Assert.Null(XC.GetXmlName("Other"));
             Assert.True(XC.DeleteSheetDef("Order", file));
             Assert.False(XC.DeleteSheetDef("Order", file));
             Assert.DoesNotContain("Order", File.ReadAllText(file));

@@ -394,13 +394,20 @@ namespace PelreRen.XmlComponent
                 return false;
             }
 
+            if (NewDef.SheetName != OldDef.SheetName && slSheetDefList.ContainsKey(NewDef.SheetName))
+            {
+                return false;
+            }
+
             SheetDef def = slSheetDefList[OldDef.SheetName] as SheetDef;
+            slSheetDefList.Remove(OldDef.SheetName);
             def.SheetType = NewDef.SheetType;
             def.OpenMode = NewDef.OpenMode;
             def.SheetName = NewDef.SheetName;
             def.Caption = NewDef.Caption;
             def.XmlName = NewDef.XmlName;
             def.XsdName = NewDef.XsdName;
+            slSheetDefList.Add(def.SheetName, def);
             Save(fileName);
             return true;
         }
