@@ -95,14 +95,13 @@ namespace PelreRen.XmlComponent
             string strTitle = "提示";
             //1)读Markup.Reform.xml
             System.Xml.XmlDocument doc = new System.Xml.XmlDocument();	//创建一个xml文档对象
-            System.Xml.XmlTextReader reader;
+            System.Xml.XmlTextReader reader = null;
             try
             {
                 //用xml文本方式读Markup.Reform.xml文件，防止特殊字符的影响，并且检测Markup.Reform.xml是否符合xml标准。
                 reader = new System.Xml.XmlTextReader(FileName);
                 reader.Read();
                 doc.Load(reader);
-                reader.Close();
             }
             catch (System.Xml.XmlException err)
             {
@@ -113,6 +112,11 @@ namespace PelreRen.XmlComponent
             {
                 MessageBox.Show(e.Message, strTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return false;
+            }
+            finally
+            {
+                if (reader != null)
+                    reader.Close();
             }
 
             //2）读树形模式
@@ -229,12 +233,18 @@ namespace PelreRen.XmlComponent
                 System.Xml.XmlWriterSettings settings = new System.Xml.XmlWriterSettings();
                 settings.Indent = true;
                 System.Xml.XmlWriter writer = System.Xml.XmlWriter.Create(xmlFileName, settings);
-                writer.WriteStartDocument();
-                writer.WriteStartElement(strRootTag);
-                writer.WriteAttributeString("Name", sheetName);
-                writer.WriteEndElement();
-                writer.WriteEndDocument();
-                writer.Close();
+                try
+                {
+                    writer.WriteStartDocument();
+                    writer.WriteStartElement(strRootTag);
+                    writer.WriteAttributeString("Name", sheetName);
+                    writer.WriteEndElement();
+                    writer.WriteEndDocument();
+                }
+                finally
+                {
+                    writer.Close();
+                }
             }
         }
         #endregion
@@ -1001,6 +1011,10 @@ namespace PelreRen.XmlComponent
                 throw new Exception("控件或对象" + tstrType + "找到不止一个具有" + PropertyName + "名称的属性，属性必须唯一");
             }
             catch (ArgumentNullException)
+            {
+                throw new Exception("在控件或对象" + tstrType + "中，没有的属性：" + PropertyName);
+            }
+            if (pi == null)
             {
                 throw new Exception("在控件或对象" + tstrType + "中，没有的属性：" + PropertyName);
             }
