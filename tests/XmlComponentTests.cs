@@ -172,6 +172,22 @@ namespace Tests
             Assert.Equal("1.5", XConvert.ConvertToString((object)1.5m));
             Assert.Equal("12", XConvert.ConvertStringByInt32(12));
             Assert.Throws<FormatException>(() => XConvert.ConvertToInt32("x"));
+
+            // Text written by ConvertToString reads back the same on a machine with comma decimals and day-first dates.
+            var culture = System.Globalization.CultureInfo.CurrentCulture;
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                var when = new DateTime(2024, 5, 1, 10, 30, 0);
+                Assert.Equal(when, XConvert.ConvertToValue(typeof(DateTime), XConvert.ConvertToString((object)when)));
+                Assert.Equal(1.5m, XConvert.ConvertToValue(typeof(decimal), XConvert.ConvertToString((object)1.5m)));
+                Assert.Equal(2.25, XConvert.ConvertToValue(typeof(double), XConvert.ConvertToString((object)2.25)));
+                Assert.Equal("1.5", XConvert.ConvertToValue(typeof(string), (object)1.5m));
+            }
+            finally
+            {
+                System.Globalization.CultureInfo.CurrentCulture = culture;
+            }
         }
     }
 }

@@ -55,9 +55,8 @@ namespace PelreRen.XmlComponent
           if ( tType == typeof( System.DBNull ) ) {
             oValue = strValue;
           } else if ( tType == typeof( System.Boolean ) ) {
-            // These System.Convert string overloads parse with the current thread culture, unlike
-            // ConvertToString, which writes invariant text; decimals and dates written on one
-            // culture may fail or misread on another.
+            // Decimals and dates are parsed with the invariant culture, as ConvertToString writes
+            // them, so text written on one culture reads the same on another.
             oValue = System.Convert.ToBoolean( strValue );
           } else if ( tType == typeof( System.Byte ) ) {
             oValue = System.Convert.ToByte( strValue );
@@ -80,14 +79,14 @@ namespace PelreRen.XmlComponent
           } else if ( tType == typeof( UInt64 ) ) {
             oValue = System.Convert.ToUInt64( strValue );
           } else if ( tType == typeof( Decimal ) ) {
-            oValue = System.Convert.ToDecimal( strValue );
+            oValue = System.Convert.ToDecimal( strValue, CultureInfo.InvariantCulture );
           } else if ( tType == typeof( Single ) ) {
-            oValue = System.Convert.ToSingle( strValue );
+            oValue = System.Convert.ToSingle( strValue, CultureInfo.InvariantCulture );
           } else if ( tType == typeof( Double ) ) {
-            oValue = System.Convert.ToDouble( strValue );
+            oValue = System.Convert.ToDouble( strValue, CultureInfo.InvariantCulture );
           } else if ( tType == typeof( DateTime ) ) {
             // Any type not listed falls through and returns null without throwing.
-            oValue = System.Convert.ToDateTime( strValue );
+            oValue = System.Convert.ToDateTime( strValue, CultureInfo.InvariantCulture );
           }
         } catch ( Exception e ) {
           throw e;
@@ -128,9 +127,8 @@ namespace PelreRen.XmlComponent
           } else if ( tType == typeof( System.Char ) ) {
             v = System.Convert.ToChar( oValue );
           } else if ( tType == typeof( String ) ) {
-            // For String the object is returned as is, not turned into text, so the result may not
-            // be a string.
-            v = oValue;
+            // For String the value is turned into invariant text, as ConvertToString writes it.
+            v = System.Convert.ToString( oValue, CultureInfo.InvariantCulture );
           } else if ( tType == typeof( Int16 ) ) {
             v = System.Convert.ToInt16( oValue );
           } else if ( tType == typeof( UInt16 ) ) {
