@@ -29,6 +29,10 @@ namespace Tests
         public void Numbers(string expr, int expected)
         {
             Assert.Equal((decimal)expected, Assert.IsType<decimal>(XmlFormYaccClass.Parse(expr)));
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE"); // comma decimals: script numbers keep their point
+            try { Assert.Equal((decimal)expected, XmlFormYaccClass.Parse(expr)); }
+            finally { CultureInfo.CurrentCulture = culture; }
         }
 
         [Theory]

@@ -183,6 +183,10 @@ namespace Tests
                 Assert.Equal(1.5m, XConvert.ConvertToValue(typeof(decimal), XConvert.ConvertToString((object)1.5m)));
                 Assert.Equal(2.25, XConvert.ConvertToValue(typeof(double), XConvert.ConvertToString((object)2.25)));
                 Assert.Equal("1.5", XConvert.ConvertToValue(typeof(string), (object)1.5m));
+                Assert.Equal(10.5f, XConvert.ConvertToFont("Arial,10.5,false,false,false,false").Size);
+                var label = new Label();
+                Assert.True(XC.SetProperty(label, "Font", "Arial,10.5,false,false,false,false"));
+                Assert.Equal(10.5f, label.Font.Size);
             }
             finally
             {

@@ -657,7 +657,7 @@ namespace PelreRen.XmlComponent
                     if (Pa[3].Trim().ToLower() == "true") fontstyle = fontstyle | FontStyle.Italic;
                     if (Pa[4].Trim().ToLower() == "true") fontstyle = fontstyle | FontStyle.Strikeout;
                     if (Pa[5].Trim().ToLower() == "true") fontstyle = fontstyle | FontStyle.Underline;
-                    tFont = new Font(Pa[0], System.Convert.ToSingle(Pa[1]), fontstyle);
+                    tFont = new Font(Pa[0], System.Convert.ToSingle(Pa[1], CultureInfo.InvariantCulture), fontstyle);
                     Fo = tFont;
                 }
             }

@@ -1237,7 +1237,7 @@ namespace PelreRen.XmlComponent
                     Pa = PropertyValue.Split(',');
                     if (Pa.Length == 6)
                     {
-                        System.Drawing.Font tFont = new System.Drawing.Font(Pa[0], System.Convert.ToSingle(Pa[1]));
+                        System.Drawing.Font tFont = new System.Drawing.Font(Pa[0], System.Convert.ToSingle(Pa[1], System.Globalization.CultureInfo.InvariantCulture));
                         if (Pa[2].Trim().ToLower() == "true") tFont = new System.Drawing.Font(tFont, tFont.Style | System.Drawing.FontStyle.Bold);		//加粗
                         if (Pa[3].Trim().ToLower() == "true") tFont = new System.Drawing.Font(tFont, tFont.Style | System.Drawing.FontStyle.Italic);		//斜体
                         if (Pa[4].Trim().ToLower() == "true") tFont = new System.Drawing.Font(tFont, tFont.Style | System.Drawing.FontStyle.Strikeout);	// 加上删除线

@@ -1400,7 +1400,7 @@ using System.Drawing.Design;
             XmlFormYaccStackElement StackElement = (XmlFormYaccStackElement)elementFromProduction(0);
             SSLexLexeme StrLexeme = StackElement.lexeme();
             string StrNum = ConvertToString(StrLexeme.lexeme());
-            StackElement.Value = Convert.ToDecimal(StrNum);
+            StackElement.Value = Convert.ToDecimal(StrNum, System.Globalization.CultureInfo.InvariantCulture);
             return StackElement;
         }
         XmlFormYaccStackElement BooleanToken()
