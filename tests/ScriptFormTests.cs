@@ -53,6 +53,9 @@ namespace Tests
             Assert.Same(form, XmlFormYaccClass.Parse("Me", form));
             Assert.Same(form.DataSet, XmlFormYaccClass.Parse("DataSet", form));
             Assert.Equal("Goods", XmlFormYaccClass.Parse("Me.Text", form));
+            Assert.Equal((decimal)-form.Width, XmlFormYaccClass.Parse("-Me.Width", form));
+            form.DataSet.Tables.Add("GoodsLine");
+            form.BindingSourceCollection.Insert(0, new BindingSource(form.DataSet, "GoodsLine"));
             Assert.Equal(2m, XmlFormYaccClass.Parse("Count", form));
             Assert.Equal("Pen", XmlFormYaccClass.Parse("Cols[\"Name\"]", form));
             Assert.Equal(6m, XmlFormYaccClass.Parse("Cols['Qty'] * 2", form));
@@ -87,6 +90,8 @@ namespace Tests
         {
             DataRow row = form.DataSet.Tables["Goods"].Rows[1];
             Assert.Equal(10m, XmlFormYaccClass.ItemParse("@Qty * 2", form, row));
+            Assert.Equal(5m, XmlFormYaccClass.ItemParse("5", form, row));
+            Assert.Equal(4m, XmlFormYaccClass.ToSheetParse("4", form, row, row));
             Assert.Equal("Ink/Pen", XmlFormYaccClass.ToSheetParse("@Name + \"/\" + #Name", form, form.DataSet.Tables["Goods"].Rows[0], row));
             Assert.Throws<Exception>(() => XmlFormYaccClass.Parse("@Qty", form));
 
@@ -107,6 +112,8 @@ namespace Tests
             Assert.Equal("where 1=1 ", XmlFormYaccClass.RegexSql("where 1=1 {and Name='[null]'}", null));
             Assert.Equal("where 1=1 ", XmlFormYaccClass.RegexSql("where 1=1 {and Name='[\"all\"]'}", null));
             Assert.Equal("where a='O''Neil'", XmlFormYaccClass.RegexSql("where a='{[\"O'Neil\"]}'", null));
+            Assert.Equal("where 1=1 and Qty between 1 and 5", XmlFormYaccClass.RegexSql("where 1=1 {and Qty between [1] and [2+3]}", null));
+            Assert.Equal("where 1=1 ", XmlFormYaccClass.RegexSql("where 1=1 {and a=[1] and b='[null]'}", null));
         }
     }
 }

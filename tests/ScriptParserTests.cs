@@ -24,9 +24,15 @@ namespace Tests
         [InlineData("1 /* a */ + /* b */ 2 // c", 3)]
         [InlineData("2024-5", 2019)]
         [InlineData("1.5*2", 3)]
+        [InlineData("5", 5)]
+        [InlineData("1+1;7", 7)]
         public void Numbers(string expr, int expected)
         {
             Assert.Equal((decimal)expected, Assert.IsType<decimal>(XmlFormYaccClass.Parse(expr)));
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE"); // comma decimals: script numbers keep their point
+            try { Assert.Equal((decimal)expected, XmlFormYaccClass.Parse(expr)); }
+            finally { CultureInfo.CurrentCulture = culture; }
         }
 
         [Theory]
@@ -40,6 +46,8 @@ namespace Tests
         [InlineData("\"a\" = \"a\"", true)]
         [InlineData("\"a\" < \"b\"", true)]
         [InlineData("2024-05-01 > 2024/4/30", true)]
+        [InlineData("true = true", true)]
+        [InlineData("(1=1) != true", false)]
         public void Booleans(string expr, bool expected)
         {
             Assert.Equal(expected, Assert.IsType<bool>(XmlFormYaccClass.Parse(expr)));
@@ -82,6 +90,8 @@ namespace Tests
         [InlineData("1 2")]
         [InlineData("1/0")]
         [InlineData("\"a\" - 1")]
+        [InlineData("x")]
+        [InlineData("1;x")]
         public void Errors(string expr)
         {
             Exception e = Assert.ThrowsAny<Exception>(() => XmlFormYaccClass.Parse(expr));

@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
@@ -17,6 +19,8 @@ namespace Tests
             void OnButtonClick(object sender, EventArgs e) { Clicks++; }
             public string Greet(string who, object[] rest) { return "hi " + who + rest.Length; }
         }
+
+        class Holder { public ArrayList Bag { get; set; } = new ArrayList(); }
 
         class Sheet : PelreRen.XmlComponent.SheetDef
         {
@@ -59,6 +63,23 @@ namespace Tests
             Assert.True(XC.SetProperty(new ListBox(), "Items", "a;b"));
             Assert.Throws<Exception>(() => XC.SetProperty(label, "NoSuchProperty", "x"));
             Assert.Throws<Exception>(() => XC.SetProperty(label, "Width", "wide"));
+
+            // Serialized property values load only as the property's own type.
+            var holder = new Holder();
+            string bag = XConvert.ConvertToString(new ArrayList { "a", 1 }), odd = XConvert.ConvertToString(new ArrayList { new Hashtable() });
+            Assert.True(XC.SetProperty(holder, "Bag", bag));
+            Assert.Equal(new ArrayList { "a", 1 }, holder.Bag);
+            Assert.ThrowsAny<Exception>(() => XC.SetProperty(holder, "Bag", odd));
+            PropertyDescriptor prop = TypeDescriptor.GetProperties(holder)["Bag"];
+            var attr = new System.Xml.XmlDocument().CreateAttribute("Bag");
+            attr.Value = bag;
+            Assert.Equal(2, ((ArrayList)XC.GetPropertyValue(holder, prop, attr)).Count);
+            attr.Value = odd;
+            Assert.ThrowsAny<Exception>(() => XC.GetPropertyValue(holder, prop, attr));
+            var errors = new ArrayList();
+            XC.ReadBinary(attr, prop, holder, errors);
+            Assert.Single(errors);
+            Assert.Equal(2, holder.Bag.Count);
         }
 
         [Fact]
@@ -98,8 +119,8 @@ namespace Tests
         public void TheComponentSchemaIsLoadedAndCreatesComponents()
         {
             string file = Path.GetTempFileName();
-            File.WriteAllText(file, "<Markup><Root Type=\"System.Windows.Forms.Form, System.Windows.Forms\" IsRoot=\"true\" Visible=\"false\" RootText=\"Text\"/>" +
-                "<TextBox Type=\"System.Windows.Forms.TextBox, System.Windows.Forms\" Visible=\"false\" Category=\"Edit\"/>" +
+            File.WriteAllText(file, "<Markup><Root Type=\"System.Windows.Forms.Form, System.Windows.Forms\" IsRoot=\"true\" Visible=\"false\" RootText=\"Text\">" +
+                "<Panel><TextBox Type=\"System.Windows.Forms.TextBox, System.Windows.Forms\" Visible=\"false\" Category=\"Edit\"/></Panel><Label/></Root>" +
                 "<Hidden Type=\"System.Windows.Forms.Timer, System.Windows.Forms\"/></Markup>");
             Assert.True(XC.LoadXmlComponentSchema(file));
             Assert.True(XC.IsRootTagElement("Root"));
@@ -107,6 +128,8 @@ namespace Tests
             Assert.IsType<TextBox>(XC.Create("TextBox"));
             Assert.Null(XC.Create("Hidden", null));
             Assert.Null(XC.Create("Unknown"));
+            Assert.NotNull(XC.GetXmlTagSchema("Panel"));
+            Assert.NotNull(XC.GetXmlTagSchema("Label"));
             File.Delete(file);
         }
 
@@ -122,6 +145,11 @@ namespace Tests
             Assert.Equal("销售订单", XC.GetCation("Order"));
             Assert.Equal("Order.xml", XC.GetXmlName("Order"));
             Assert.Contains("Caption=\"销售订单\"", File.ReadAllText(file));
+            Assert.Equal(0, XC.AddNewSheetDef(new Sheet("Other", "其他"), file));
+            Assert.False(XC.EditSheetDef(new Sheet("Other", "其他"), new Sheet("Order", "其他"), file));
+            Assert.True(XC.EditSheetDef(new Sheet("Other", "其他"), new Sheet("Other2", "其他"), file));
+            Assert.Equal("Other2.xml", XC.GetXmlName("Other2"));
+            Assert.Null(XC.GetXmlName("Other"));
             Assert.True(XC.DeleteSheetDef("Order", file));
             Assert.False(XC.DeleteSheetDef("Order", file));
             Assert.DoesNotContain("Order", File.ReadAllText(file));
@@ -144,6 +172,26 @@ namespace Tests
             Assert.Equal("1.5", XConvert.ConvertToString((object)1.5m));
             Assert.Equal("12", XConvert.ConvertStringByInt32(12));
             Assert.Throws<FormatException>(() => XConvert.ConvertToInt32("x"));
+
+            // Text written by ConvertToString reads back the same on a machine with comma decimals and day-first dates.
+            var culture = System.Globalization.CultureInfo.CurrentCulture;
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                var when = new DateTime(2024, 5, 1, 10, 30, 0);
+                Assert.Equal(when, XConvert.ConvertToValue(typeof(DateTime), XConvert.ConvertToString((object)when)));
+                Assert.Equal(1.5m, XConvert.ConvertToValue(typeof(decimal), XConvert.ConvertToString((object)1.5m)));
+                Assert.Equal(2.25, XConvert.ConvertToValue(typeof(double), XConvert.ConvertToString((object)2.25)));
+                Assert.Equal("1.5", XConvert.ConvertToValue(typeof(string), (object)1.5m));
+                Assert.Equal(10.5f, XConvert.ConvertToFont("Arial,10.5,false,false,false,false").Size);
+                var label = new Label();
+                Assert.True(XC.SetProperty(label, "Font", "Arial,10.5,false,false,false,false"));
+                Assert.Equal(10.5f, label.Font.Size);
+            }
+            finally
+            {
+                System.Globalization.CultureInfo.CurrentCulture = culture;
+            }
         }
     }
 }

@@ -95,14 +95,13 @@ namespace PelreRen.XmlComponent
             string strTitle = "提示";
             //1)读Markup.Reform.xml
             System.Xml.XmlDocument doc = new System.Xml.XmlDocument();	//创建一个xml文档对象
-            System.Xml.XmlTextReader reader;
+            System.Xml.XmlTextReader reader = null;
             try
             {
                 //用xml文本方式读Markup.Reform.xml文件，防止特殊字符的影响，并且检测Markup.Reform.xml是否符合xml标准。
                 reader = new System.Xml.XmlTextReader(FileName);
                 reader.Read();
                 doc.Load(reader);
-                reader.Close();
             }
             catch (System.Xml.XmlException err)
             {
@@ -113,6 +112,11 @@ namespace PelreRen.XmlComponent
             {
                 MessageBox.Show(e.Message, strTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return false;
+            }
+            finally
+            {
+                if (reader != null)
+                    reader.Close();
             }
 
             //2）读树形模式
@@ -206,7 +210,7 @@ namespace PelreRen.XmlComponent
                 }
                 if (n.ChildNodes.Count != 0)						//节点存在子节点
                 {
-                    obj = n.FirstChild;									//返回节点的第一个子节点
+                    obj = n;											//以该节点为父节点
                     LoadXmlComponent(obj);								//递归调用函数，把所有子节点找出
                 }
             }
@@ -229,12 +233,18 @@ namespace PelreRen.XmlComponent
                 System.Xml.XmlWriterSettings settings = new System.Xml.XmlWriterSettings();
                 settings.Indent = true;
                 System.Xml.XmlWriter writer = System.Xml.XmlWriter.Create(xmlFileName, settings);
-                writer.WriteStartDocument();
-                writer.WriteStartElement(strRootTag);
-                writer.WriteAttributeString("Name", sheetName);
-                writer.WriteEndElement();
-                writer.WriteEndDocument();
-                writer.Close();
+                try
+                {
+                    writer.WriteStartDocument();
+                    writer.WriteStartElement(strRootTag);
+                    writer.WriteAttributeString("Name", sheetName);
+                    writer.WriteEndElement();
+                    writer.WriteEndDocument();
+                }
+                finally
+                {
+                    writer.Close();
+                }
             }
         }
         #endregion
@@ -394,13 +404,20 @@ namespace PelreRen.XmlComponent
                 return false;
             }
 
+            if (NewDef.SheetName != OldDef.SheetName && slSheetDefList.ContainsKey(NewDef.SheetName))
+            {
+                return false;
+            }
+
             SheetDef def = slSheetDefList[OldDef.SheetName] as SheetDef;
+            slSheetDefList.Remove(OldDef.SheetName);
             def.SheetType = NewDef.SheetType;
             def.OpenMode = NewDef.OpenMode;
             def.SheetName = NewDef.SheetName;
             def.Caption = NewDef.Caption;
             def.XmlName = NewDef.XmlName;
             def.XsdName = NewDef.XsdName;
+            slSheetDefList.Add(def.SheetName, def);
             Save(fileName);
             return true;
         }
@@ -997,6 +1014,10 @@ namespace PelreRen.XmlComponent
             {
                 throw new Exception("在控件或对象" + tstrType + "中，没有的属性：" + PropertyName);
             }
+            if (pi == null)
+            {
+                throw new Exception("在控件或对象" + tstrType + "中，没有的属性：" + PropertyName);
+            }
             if (!pi.CanRead) return null;
             MethodInfo Mi = pi.GetGetMethod();								//检索对象的get属性对应 一个公共 或不公开的 get属性和方法取得对象的反射对象 
             if (Mi == null) return null;
@@ -1216,7 +1237,7 @@ namespace PelreRen.XmlComponent
                     Pa = PropertyValue.Split(',');
                     if (Pa.Length == 6)
                     {
-                        System.Drawing.Font tFont = new System.Drawing.Font(Pa[0], System.Convert.ToSingle(Pa[1]));
+                        System.Drawing.Font tFont = new System.Drawing.Font(Pa[0], System.Convert.ToSingle(Pa[1], System.Globalization.CultureInfo.InvariantCulture));
                         if (Pa[2].Trim().ToLower() == "true") tFont = new System.Drawing.Font(tFont, tFont.Style | System.Drawing.FontStyle.Bold);		//加粗
                         if (Pa[3].Trim().ToLower() == "true") tFont = new System.Drawing.Font(tFont, tFont.Style | System.Drawing.FontStyle.Italic);		//斜体
                         if (Pa[4].Trim().ToLower() == "true") tFont = new System.Drawing.Font(tFont, tFont.Style | System.Drawing.FontStyle.Strikeout);	// 加上删除线
@@ -1320,6 +1341,7 @@ namespace PelreRen.XmlComponent
             {
                 byte[] bytePropValue = System.Convert.FromBase64String(PropertyValue);
                 System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bf = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                bf.Binder = new PropertyTypeBinder(tProp);
                 System.IO.MemoryStream ms = new System.IO.MemoryStream(bytePropValue);
                 objValue = (object)bf.Deserialize(ms);
             }
@@ -2188,6 +2210,7 @@ namespace PelreRen.XmlComponent
                     // Convert using the BinaryFormatter
                     System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bf
                         = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                    bf.Binder = new PropertyTypeBinder(prop.PropertyType);
                     System.IO.MemoryStream ms = new System.IO.MemoryStream(inBytes);
                     val = bf.Deserialize(ms);
                 }
@@ -2290,6 +2313,7 @@ namespace PelreRen.XmlComponent
                     // Convert using the BinaryFormatter
                     System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bf
                         = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                    bf.Binder = new PropertyTypeBinder(current.GetType());
                     System.IO.MemoryStream ms = new System.IO.MemoryStream(vbytes);
                     val = bf.Deserialize(ms);
                 }
@@ -2326,6 +2350,44 @@ namespace PelreRen.XmlComponent
                 val = null;
             }
             return val;
+        }
+
+        /// <summary>
+        /// 反序列化时只允许属性的类型，以及该类型的可序列化字段所需的类型
+        /// </summary>
+        private class PropertyTypeBinder : System.Runtime.Serialization.SerializationBinder
+        {
+            private ArrayList types = new ArrayList();
+
+            public PropertyTypeBinder(Type t)
+            {
+                Admit(t);
+            }
+
+            private void Admit(Type t)
+            {
+                if (t == null || types.Contains(t)) return;
+                types.Add(t);
+                if (t.HasElementType) Admit(t.GetElementType());
+                foreach (Type g in t.GetGenericArguments()) Admit(g);
+                for (Type b = t; b != null; b = b.BaseType)
+                {
+                    foreach (FieldInfo f in b.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    {
+                        if (!f.IsNotSerialized) Admit(f.FieldType);
+                    }
+                }
+            }
+
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                string name = new AssemblyName(assemblyName).Name;
+                foreach (Type t in types)
+                {
+                    if (t.FullName == typeName && t.Assembly.GetName().Name == name) return t;
+                }
+                throw new System.Runtime.Serialization.SerializationException("数据中的类型" + typeName + "不是属性所需的类型");
+            }
         }
     }
 }

@@ -98,11 +98,12 @@ using System.Drawing.Design;
         {
             if (Sql == null) return null;
             System.Text.RegularExpressions.Regex rg = new System.Text.RegularExpressions.Regex(@"{[^{}]*}");
-            System.Text.RegularExpressions.Regex rg1 = new System.Text.RegularExpressions.Regex(@"\[[^\?]*\]");
+            System.Text.RegularExpressions.Regex rg1 = new System.Text.RegularExpressions.Regex(@"\[(?>[^\[\]\?]+|\[(?<d>)|\](?<-d>))*(?(d)(?!))\]");
             System.Text.RegularExpressions.Match m = rg.Match(Sql);
             System.Text.RegularExpressions.Match m1;
             for (; m.Success; m = m.NextMatch())
             {
+                string block = m.Value;
                 m1 = rg1.Match(m.Value);
                 for (; m1.Success; m1 = m1.NextMatch())
                 {
@@ -145,15 +146,15 @@ using System.Drawing.Design;
                             }
                             if (oSubRes == null)
                             {
-                                Sql = Sql.Replace(m.Value, "");
+                                block = "";
                             }
                             else
                             {
-                                Sql = Sql.Replace(m1.Value, ToSqlText(oSubRes));
+                                block = block.Replace(m1.Value, ToSqlText(oSubRes));
                             }
                             continue;
                         }
-                        Sql = Sql.Replace(m1.Value, ToSqlText(oSubRes));
+                        block = block.Replace(m1.Value, ToSqlText(oSubRes));
                         continue;
                     }
                     try
@@ -166,14 +167,15 @@ using System.Drawing.Design;
                     }
                     if (oSubRes == null)
                     {
-                        Sql = Sql.Replace(m.Value, "");
+                        block = "";
                     }
                     else
                     {
-                        Sql = Sql.Replace(m1.Value, ToSqlText(oSubRes));
+                        block = block.Replace(m1.Value, ToSqlText(oSubRes));
                         continue;
                     }
                 }
+                Sql = Sql.Replace(m.Value, block);
             }
             string res = Sql.Replace("{", "");
             res = res.Replace("}", "");
@@ -215,7 +217,7 @@ using System.Drawing.Design;
             foreach (string expr1 in list)
             {
                 expr = expr1.Trim();
-                if (expr.Length > 1)
+                if (expr.Length > 0)
                 {
                     if (!(expr[expr.Length - 1] == ';')) expr += ";";
 
@@ -244,13 +246,13 @@ using System.Drawing.Design;
                     catch (System.Exception e)
                     {
                         oRes = null;
-                        strParseError = "表达式" + expr + "语法分析出错：" + ys.ErrorMessage + "，" + e.Message + "\n";
+                        strParseError += "表达式" + expr + "语法分析出错：" + ys.ErrorMessage + "，" + e.Message + "\n";
                         hasParseError = true;
                         continue;
                     }
                     if (ys.wasError() || ys.wasAborted())
                     {
-                        strParseError = "表达式" + expr + "语法分析出错：" + ys.ErrorMessage + "\n";
+                        strParseError += "表达式" + expr + "语法分析出错：" + ys.ErrorMessage + "\n";
                         hasParseError = true;
                     }
                     else
@@ -292,7 +294,7 @@ using System.Drawing.Design;
             foreach (string expr1 in list)
             {
                 expr = expr1.Trim();
-                if (expr.Length > 1)
+                if (expr.Length > 0)
                 {
                     if (!(expr[expr.Length - 1] == ';')) expr += ";";
 
@@ -320,13 +322,13 @@ using System.Drawing.Design;
                     catch (System.Exception e)
                     {
                         oRes = null;
-                        strParseError = "表达式" + expr + "语法分析出错：" + ys.ErrorMessage + "，" + e.Message + "\n";
+                        strParseError += "表达式" + expr + "语法分析出错：" + ys.ErrorMessage + "，" + e.Message + "\n";
                         hasParseError = true;
                         continue;
                     }
                     if (ys.wasError() || ys.wasAborted())
                     {
-                        strParseError = "表达式" + expr + "语法分析出错：" + ys.ErrorMessage + "\n";
+                        strParseError += "表达式" + expr + "语法分析出错：" + ys.ErrorMessage + "\n";
                         hasParseError = true;
                     }
                     else
@@ -367,7 +369,7 @@ using System.Drawing.Design;
             foreach (string expr1 in list)
             {
                 expr = expr1.Trim();
-                if (expr.Length > 1)
+                if (expr.Length > 0)
                 {
                     if (!(expr[expr.Length - 1] == ';')) expr += ";";
 
@@ -394,13 +396,13 @@ using System.Drawing.Design;
                     catch (System.Exception e)
                     {
                         oRes = null;
-                        strParseError = "表达式" + expr + "语法分析出错：" + ys.ErrorMessage + "，" + e.Message + "\n";
+                        strParseError += "表达式" + expr + "语法分析出错：" + ys.ErrorMessage + "，" + e.Message + "\n";
                         hasParseError = true;
                         continue;
                     }
                     if (ys.wasError() || ys.wasAborted())
                     {
-                        strParseError = "表达式" + expr + "语法分析出错：" + ys.ErrorMessage + "\n";
+                        strParseError += "表达式" + expr + "语法分析出错：" + ys.ErrorMessage + "\n";
                         hasParseError = true;
                     }
                     else
@@ -438,7 +440,7 @@ using System.Drawing.Design;
             foreach (string expr1 in list)
             {
                 expr = expr1.Trim();
-                if (expr.Length > 1)
+                if (expr.Length > 0)
                 {
                     if (!(expr[expr.Length - 1] == ';')) expr += ";";
 
@@ -461,13 +463,13 @@ using System.Drawing.Design;
                     catch (System.Exception e)
                     {
                         oRes = null;
-                        strParseError = "表达式" + expr + "语法分析出错：" + ys.ErrorMessage + "，" + e.Message + "\n";
+                        strParseError += "表达式" + expr + "语法分析出错：" + ys.ErrorMessage + "，" + e.Message + "\n";
                         hasParseError = true;
                         continue;
                     }
                     if (ys.wasError() || ys.wasAborted())
                     {
-                        strParseError = "表达式" + expr + "语法分析出错：" + ys.ErrorMessage + "\n";
+                        strParseError += "表达式" + expr + "语法分析出错：" + ys.ErrorMessage + "\n";
                         hasParseError = true;
                     }
                     else
@@ -828,7 +830,7 @@ using System.Drawing.Design;
             }
             if (IsNumerical(Element.Value))
             {
-                DecimalValue = (decimal)Element.Value;
+                DecimalValue = Convert.ToDecimal(Element.Value);
                 StackElement.Value = decimal.Negate(DecimalValue);
             }
             else
@@ -1365,7 +1367,7 @@ using System.Drawing.Design;
             {
                 if (op == "=")
                 {
-                    if (Element2.Value == Element1.Value)
+                    if (Element2.Value.Equals(Element1.Value))
                     {
                         StackElement.Value = true;
                     }
@@ -1376,7 +1378,7 @@ using System.Drawing.Design;
                 }
                 else
                 {
-                    if (Element2.Value != Element1.Value)
+                    if (!Element2.Value.Equals(Element1.Value))
                     {
                         StackElement.Value = true;
                     }
@@ -1398,7 +1400,7 @@ using System.Drawing.Design;
             XmlFormYaccStackElement StackElement = (XmlFormYaccStackElement)elementFromProduction(0);
             SSLexLexeme StrLexeme = StackElement.lexeme();
             string StrNum = ConvertToString(StrLexeme.lexeme());
-            StackElement.Value = Convert.ToDecimal(StrNum);
+            StackElement.Value = Convert.ToDecimal(StrNum, System.Globalization.CultureInfo.InvariantCulture);
             return StackElement;
         }
         XmlFormYaccStackElement BooleanToken()
@@ -1594,7 +1596,7 @@ using System.Drawing.Design;
             object objectCreated1 = null;
 
             string[] funcN=PropertyName.Split('.');
-            string sFunc=funcN[funcN.Length-2]+"."+funcN[funcN.Length-1];
+            string sFunc=funcN.Length>1?funcN[funcN.Length-2]+"."+funcN[funcN.Length-1]:PropertyName;
 
             try
             {
@@ -1983,7 +1985,7 @@ using System.Drawing.Design;
                 return StackElement;
             }
             XmlForm xl = GetForm((string)Element1.Value);
-            StackElement.Value = GetControlProperty(xl, xl.Name, strTemp2);
+            StackElement.Value = GetControlProperty(xl, xl == null ? null : xl.Name, strTemp2);
             return StackElement;
         }
         XmlFormYaccStackElement FormsObject()
@@ -2071,7 +2073,7 @@ using System.Drawing.Design;
             string strTemp1 = ConvertToString(Strlexeme1.lexeme());
             StackElement.setLexeme(new SSLexLexeme("Forms[" + strTemp1 + "].Count", Strlexeme2.token()));
             XmlForm xl = GetForm((string)Element1.Value);
-            StackElement.Value = GetTableRecordCount(xl, xl.MainTableName);
+            StackElement.Value = GetTableRecordCount(xl, xl == null ? null : xl.MainTableName);
             return StackElement;
         }
 
@@ -2223,7 +2225,7 @@ using System.Drawing.Design;
             object oRes = null;
             foreach (System.Windows.Forms.BindingSource bs in xmlForm.BindingSourceCollection)
             {
-                if (bs.DataMember.IndexOf(TableName) != -1)
+                if (bs.DataMember.Trim() == TableName)
                 {
                     oRes = Convert.ToDecimal(bs.Count);
                     return oRes;
@@ -2287,8 +2289,10 @@ using System.Drawing.Design;
                     objValue = BindRow[FieldName];
                 }
             }
-            catch
+            catch (System.Exception e)
             {
+                ErrorMessage = "取表" + TableName + "的列" + FieldName + "时出错：" + e.Message;
+                setAbort();
             }
             return objValue;
 
@@ -2314,8 +2318,10 @@ using System.Drawing.Design;
                             objValue = drv[FieldName];
                         }
                     }
-                    catch
+                    catch (System.Exception e)
                     {
+                        ErrorMessage = "取表" + TableName + "的列" + FieldName + "时出错：" + e.Message;
+                        setAbort();
                     }
                     return true;
                 }
@@ -2335,6 +2341,7 @@ using System.Drawing.Design;
             XmlFormYaccStackElement lastELe = (XmlFormYaccStackElement)elementFromProduction(2);
             SSLexLexeme Strlexeme = lastELe.lexeme();
             StackElement.setLexeme(new SSLexLexeme("Parent.DataSet", Strlexeme.token()));
+            if (IsMeAndParentNull()) return StackElement;
             StackElement.Value = MainForm.ParentSheet.DataSet;
             return StackElement;
         }
