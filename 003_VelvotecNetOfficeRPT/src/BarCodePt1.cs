@@ -33,37 +33,33 @@ namespace Velvotec.Net.Office.RPT {
 		private XRTableRow xrTableRow1;
 		private XRTableCell EnName;
 		private XRTableCell PackSl;
-		private string GetValues="";
+		private string numberFilter="";
 		private int mDetailTableColumnCount = 10;
 		readonly string[] sCustomers = new string[] { "CustomerID", "CompanyName", "ContactName", "ContactTitle", "Address", "City", "Region", "PostalCode", "Country", "Phone" };
 
 		private System.ComponentModel.IContainer components = null;
 
 		public BarCodePt1() { InitializeComponent(); }
-		public BarCodePt1(WaitDialogForm cls,string id,int lang) {
-			GetValues="";
-			mDetailTableColumnCount = 10;
-			components = null;
-			GetValues=id;
+		public BarCodePt1(WaitDialogForm waitDialog,string id,int lang) {
 			InitializeComponent(); 
 			DataSet ds = new DataSet();
 			string sql = null;
-			string strid=id.Replace(",", "").Replace(".", "").Replace(" ", "").Trim().Replace("\r", ",").Replace("\n", "").Replace(",,", ",").Replace("'", "''");
-			GetValues=string.Format("and Number in ('{0}')", Common.splitStrNum(strid));
+			string ids=id.Replace(",", "").Replace(".", "").Replace(" ", "").Trim().Replace("\r", ",").Replace("\n", "").Replace(",,", ",").Replace("'", "''");
+			numberFilter=string.Format("and Number in ('{0}')", Common.splitStrNum(ids));
 
-			string[] AccountInfo = PelreRen.Net.Data.ConfigDatabase.getSngRecordString(string.Format("select top 1 Telephone, Email_add from AdminMaster where (Number='{0}')", Convert.ToString(LoginInfo.CurrentUser.LoginID).Replace("'", "''")));
-			string[] Itemp=ConfigDatabase.getSngRecordString("select English,ItemValue from WY_MIS_Register where ItemType='p'");
-			string[] nums=GetValues.Replace("and Number in ('", "").Replace(")", "").Replace("'", "").Trim(',').Split(',');	
+			string[] AccountInfo = PelreRen.Net.Data.ConfigDatabase.getSngRecordString(string.Format("select top 1 Telephone, Email_add from AdminMaster where (Number='{0}')", LoginInfo.CurrentUser.LoginID.Replace("'", "''")));
+			string[] priceCode=ConfigDatabase.getSngRecordString("select English,ItemValue from WY_MIS_Register where ItemType='p'");
+			string[] nums=numberFilter.Replace("and Number in ('", "").Replace(")", "").Replace("'", "").Trim(',').Split(',');	
 			for(int k=0;k < nums.Length;k++){
-				string price= ConfigDatabase.getSngRecordString("select Price1*"+Itemp[0]+" FROM View_Products where Number='"+nums[k]+"'")[0];
-				string strprice=PelreRen.Net.Data.Core.Configs.swNumberic(PelreRen.Net.Data.Core.Configs.DecimalBit(price, 2),Itemp[1]);
-				UpdateMarkID(strprice,nums[k]);
+				string price= ConfigDatabase.getSngRecordString("select Price1*"+priceCode[0]+" FROM View_Products where Number='"+nums[k]+"'")[0];
+				string codedPrice=PelreRen.Net.Data.Core.Configs.swNumberic(PelreRen.Net.Data.Core.Configs.DecimalBit(price, 2),priceCode[1]);
+				UpdateMarkID(codedPrice,nums[k]);
 			}
-			SqlConnection oDSN = new SqlConnection(ConfigDatabase.dbConn);
+			SqlConnection connection = new SqlConnection(ConfigDatabase.dbConn);
 			
 			try {
-				string sql_1= "SELECT C_name as 中文名称, E_name as 英文名称, C_adds as 中文地址, E_adds as 英文地址, '电话：'+Tel+'-'+@tel+'\u3000传真：'+Fax+'\u3000电子邮箱：'+@email as 中文信息, 'TEL：'+Tel+'-'+@tel+'\u3000FAX：'+Fax+'\u3000E-mail：'+@email as 英文信息, Logoimg as 企业LOGO FROM WY_MIS_SystemInfo";
-				string sql_2="SELECT * FROM View_TempGoods where 1=1 "+GetValues;
+				string headerSql= "SELECT C_name as 中文名称, E_name as 英文名称, C_adds as 中文地址, E_adds as 英文地址, '电话：'+Tel+'-'+@tel+'\u3000传真：'+Fax+'\u3000电子邮箱：'+@email as 中文信息, 'TEL：'+Tel+'-'+@tel+'\u3000FAX：'+Fax+'\u3000E-mail：'+@email as 英文信息, Logoimg as 企业LOGO FROM WY_MIS_SystemInfo";
+				string masterSql="SELECT * FROM View_TempGoods where 1=1 "+numberFilter;
 					sql = @"SELECT FillID, Number as 样品编号, WareID as 货号, CnUnit as 中文单位, EnUnit as 英文单位, CnPack as 中文包装, LEFT(EnPack,15) as 英文包装, LEFT(CnName,15) as 中文名称, LEFT(EnName,25) as 英文名称, Ware_l as 产品长, Ware_w as 产品宽, Ware_h as 产品高, 'PCS MEAS.："
 				+"'+CAST(Ware_l AS varchar) +'×'+ CAST(Ware_w AS varchar) +'×'+ CAST(Ware_h AS varchar) as 产品规格, Pack_l as 外箱长, Pack_w as 外箱宽, Pack_h as 外箱高, " 
 				+" CAST(CAST(Pack_l as int) AS varchar) +'×'+ CAST(CAST(Pack_w as int) AS varchar) +'×'+ CAST(CAST(Pack_h as int) AS varchar) as 外箱规格, MarkID as 识别编码, PackDs as 打数, "
@@ -71,26 +67,26 @@ namespace Velvotec.Net.Office.RPT {
 				+"case when PackTj>0 then CAST(CAST(27/PackTj as int) AS varchar)+'/20GP '+CAST(CAST(57/PackTj as int) AS varchar)+'/40GP '+CAST(CAST(66/PackTj as int) AS varchar)+'/40HG' end as 货柜装量, " 
 				+"CAST(PackTj AS varchar) +'/'+ CAST(PackCj AS varchar) as 体积材积, Price1 as 厂价, Price2 as 报价, Explain as 中文备注, Remarks as 英文备注, case when MendDate is null then "
 				+"CONVERT(varchar(100), SaveDate, 23) else CONVERT(varchar(100), MendDate, 23) end as 修改日期 FROM ";
-				if (lang == 1) sql = sql + " View_TempGoods where 1=1 " + GetValues + " Order by Number ASC";
-				else sql   = sql + " View_Products where 1=1 " + GetValues + " Order by Number ASC";
-				oDSN.Open();
-				SqlDataAdapter oCmdEmp  =new SqlDataAdapter(sql_1, oDSN);
+				if (lang == 1) sql = sql + " View_TempGoods where 1=1 " + numberFilter + " Order by Number ASC";
+				else sql   = sql + " View_Products where 1=1 " + numberFilter + " Order by Number ASC";
+				connection.Open();
+				SqlDataAdapter adapter  =new SqlDataAdapter(headerSql, connection);
 				try {
-					oCmdEmp.SelectCommand.Parameters.AddWithValue("@tel", AccountInfo[0] ?? "");
-					oCmdEmp.SelectCommand.Parameters.AddWithValue("@email", AccountInfo[1] ?? "");
-					oCmdEmp.Fill(ds, "公司表头");
+					adapter.SelectCommand.Parameters.AddWithValue("@tel", AccountInfo[0] ?? "");
+					adapter.SelectCommand.Parameters.AddWithValue("@email", AccountInfo[1] ?? "");
+					adapter.Fill(ds, "公司表头");
 				}
-				finally { if (oCmdEmp != null) ((IDisposable)oCmdEmp).Dispose(); }
+				finally { adapter.Dispose(); }
 
-				oCmdEmp = new SqlDataAdapter(sql_2, oDSN);
-				try { oCmdEmp.Fill(ds, "报价主表"); }
-				finally { if (oCmdEmp != null) ((IDisposable)oCmdEmp).Dispose(); }
+				adapter = new SqlDataAdapter(masterSql, connection);
+				try { adapter.Fill(ds, "报价主表"); }
+				finally { adapter.Dispose(); }
 
-				oCmdEmp = new SqlDataAdapter(sql, oDSN);
-				try { oCmdEmp.Fill(ds, "报价从表");  }
-				finally { if (oCmdEmp != null) ((IDisposable)oCmdEmp).Dispose(); }
-				oDSN.Close();
-			}  finally { if (oDSN != null) ((IDisposable)oDSN).Dispose();  }
+				adapter = new SqlDataAdapter(sql, connection);
+				try { adapter.Fill(ds, "报价从表");  }
+				finally { adapter.Dispose(); }
+				connection.Close();
+			}  finally { connection.Dispose();  }
 			this.DataSource = ds;
 			this.DataMember = "公司表头";
 			表体.DataSource=ds;
@@ -100,7 +96,7 @@ namespace Velvotec.Net.Office.RPT {
 			this.PackXg.DataBindings.Add("Text", ds, "报价从表.外箱规格");
 			this.CodeID.DataBindings.Add("Text", ds, "报价从表.识别编码");
 			this.PackSl.DataBindings.Add("Text", ds, "报价从表.每箱数量");
-			cls.Close();
+			waitDialog.Close();
 		}
 
 		public void UpdateMarkID(string MarkID,string Num){
@@ -116,20 +112,20 @@ namespace Velvotec.Net.Office.RPT {
 		}
 
 		private DataSet CreateDataView(string tbl, string sql) {
-			using (SqlConnection oDSN  = new SqlConnection(this.connectionString)) {
-				string sqlCommm ="SELECT top 100 AutoID,BillID as 单据编号,Client,Mark_zm,Mark_cm FROM WI_TMS_PriceOrder";
-				string sql2 = @"SELECT AutoID, IsDele, IsSell, IsCase, BillNo, FillID, Number, WareID, CnUnit, EnUnit, CnPack, EnPack, CnName, EnName, Ware_l, Ware_w, Ware_h, Pack_l, Pack_w, Pack_h, 
+			using (SqlConnection connection  = new SqlConnection(this.connectionString)) {
+				string orderSql ="SELECT top 100 AutoID,BillID as 单据编号,Client,Mark_zm,Mark_cm FROM WI_TMS_PriceOrder";
+				string priceListSql = @"SELECT AutoID, IsDele, IsSell, IsCase, BillNo, FillID, Number, WareID, CnUnit, EnUnit, CnPack, EnPack, CnName, EnName, Ware_l, Ware_w, Ware_h, Pack_l, Pack_w, Pack_h, 
                       PackLh, PackDs, PackSl, PackMz, PackJz, PackTj, PackCj, BoxSum, SumBox, Price1, Price2, Price3, Price4, Price5, Price6, Profit, Belong, Box_No, Payday, Jhdate, 
                       Indate, Ckdate, Barcode, Explain, Remarks, Akdesire, Spdesire, Ckdesire, Ckresult, Opnotion, Feedback, ImageUrl, Custom_1, Custom_2, Endboxup, Notboxup, 
                       SendGoods, SendState, Goodstime FROM WI_TMS_PriceList";
                 DataSet ds = new DataSet();
-				SqlDataAdapter oCmdEmp = new SqlDataAdapter(sqlCommm, oDSN);
-				try { oCmdEmp.Fill(ds, "WI_TMS_PriceOrder"); }
-				finally { if (oCmdEmp != null) ((IDisposable)oCmdEmp).Dispose(); }
+				SqlDataAdapter adapter = new SqlDataAdapter(orderSql, connection);
+				try { adapter.Fill(ds, "WI_TMS_PriceOrder"); }
+				finally { adapter.Dispose(); }
 
-				oCmdEmp = new SqlDataAdapter(sql2, oDSN);
-				try { oCmdEmp.Fill(ds, "WI_TMS_PriceList"); }
-				finally { if (oCmdEmp != null) ((IDisposable)oCmdEmp).Dispose(); }
+				adapter = new SqlDataAdapter(priceListSql, connection);
+				try { adapter.Fill(ds, "WI_TMS_PriceList"); }
+				finally { adapter.Dispose(); }
 
 				DataColumn parentCol = ds.Tables["WI_TMS_PriceOrder"].Columns["AutoID"];
 				DataColumn detailCol = ds.Tables["WI_TMS_PriceList"].Columns["Belong"];
@@ -153,7 +149,7 @@ namespace Velvotec.Net.Office.RPT {
 		}
 
 		private void InitializeComponent() {
-           NetYiw.Win.FastPrinting.BarCode.EAN128Generator barCodeGeneratorCode128 = new NetYiw.Win.FastPrinting.BarCode.EAN128Generator();
+           NetYiw.Win.FastPrinting.BarCode.EAN128Generator ean128Generator = new NetYiw.Win.FastPrinting.BarCode.EAN128Generator();
 		   表头 = new DetailBand();
 		   TopMargin = new TopMarginBand();
 		   BottomMargin = new BottomMarginBand();
@@ -288,12 +284,12 @@ namespace Velvotec.Net.Office.RPT {
 		   this.xrBarCode1.StylePriority.UseBorderWidth = false;
 		   this.xrBarCode1.StylePriority.UseFont = false;
 		   this.xrBarCode1.StylePriority.UsePadding = false;
-		   this.xrBarCode1.Symbology = barCodeGeneratorCode128;
+		   this.xrBarCode1.Symbology = ean128Generator;
 		   this.xrBarCode1.Text = "WSA123456";
 			// 
 			// xrTableRow10
 			// 
-		   this.xrTableRow10.Borders = ((BorderSide)((BorderSide.Left | BorderSide.Right)));
+		   this.xrTableRow10.Borders = BorderSide.Left | BorderSide.Right;
 		   this.xrTableRow10.Cells.AddRange(new XRTableCell[] {
             this.PackID,
             this.PackXg});
@@ -336,7 +332,7 @@ namespace Velvotec.Net.Office.RPT {
 			// 
 			// xrTableRow15
 			// 
-		   this.xrTableRow15.Borders = ((BorderSide)((BorderSide.Left | BorderSide.Right)));
+		   this.xrTableRow15.Borders = BorderSide.Left | BorderSide.Right;
 		   this.xrTableRow15.Cells.AddRange(new XRTableCell[] {
             this.PackSl});
 		   this.xrTableRow15.Font = new System.Drawing.Font("Arial", 7F);
@@ -361,7 +357,7 @@ namespace Velvotec.Net.Office.RPT {
 			// 
 			// xrTableRow1
 			// 
-		   this.xrTableRow1.Borders = ((BorderSide)((BorderSide.Left | BorderSide.Right)));
+		   this.xrTableRow1.Borders = BorderSide.Left | BorderSide.Right;
 		   this.xrTableRow1.Cells.AddRange(new XRTableCell[] {
             this.EnName});
 		   this.xrTableRow1.Font = new System.Drawing.Font("Arial", 7F);
