@@ -392,13 +392,13 @@ namespace PelreRen.Net.Core
                     sDatabaseName = "Velvotec";
                     sDatabaseRemark = "网亿天下系统数据库";
                 }
-                PelreRen.DataAccessProxy.DataAccess mTmp;
-                if (url == null || url == "") mTmp = new PelreRen.DataAccessProxy.DataAccess();
-                else mTmp = new PelreRen.DataAccessProxy.DataAccess(url);
+                PelreRen.DataAccessProxy.DataAccess mDataAccess;
+                if (url == null || url == "") mDataAccess = new PelreRen.DataAccessProxy.DataAccess();
+                else mDataAccess = new PelreRen.DataAccessProxy.DataAccess(url);
                 // TestDatabaseConnect must return at least 1 for the data set to be accepted; the
                 // single and fallback cases are checked, while a choice made in the selection form
                 // is not.
-                if (mTmp.TestDatabaseConnect(sDatabaseName)<1)
+                if (mDataAccess.TestDatabaseConnect(sDatabaseName)<1)
                 { 
                     MessageBox.Show("账套(" + sDatabaseName + ")" + sDatabaseRemark + "不存在", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     return null;
@@ -467,15 +467,15 @@ namespace PelreRen.Net.Core
             StreamReader mReader = new StreamReader(mFileReadStream);
             try
             {
-                string str;
-                while ((str = mReader.ReadLine()) != null)
+                string sLine;
+                while ((sLine = mReader.ReadLine()) != null)
                 {
-                    str = str.Trim();
-                    if (str == "") continue;	//空行跳过
+                    sLine = sLine.Trim();
+                    if (sLine == "") continue;	//空行跳过
                     // Only the first two colon-separated parts are used: "cond:prog" runs prog
                     // when cond is true, a line with no colon runs unconditionally, and any text
                     // after a second colon is ignored.
-                    string[] mParam = str.Split(new char[] { ':' });
+                    string[] mParam = sLine.Split(new char[] { ':' });
                     if (mParam.Length < 1) continue;	//格式错误,跳过
                     string sCondition = null;
                     string sProgram = null;
@@ -488,7 +488,7 @@ namespace PelreRen.Net.Core
                     {
                         sProgram = mParam[0];
                     }
-                    bool p = true;
+                    bool bRun = true;
                     if (sCondition != null)
                     {
                         if (sCondition.Trim() != "")
@@ -496,22 +496,22 @@ namespace PelreRen.Net.Core
                             try
                             {
                                 System.Object mTestObj = XmlFormYaccClass.Parse(sCondition);
-                                // A condition that evaluates to null leaves p true, so the entry
+                                // A condition that evaluates to null leaves bRun true, so the entry
                                 // still runs; a non-null result must convert to a boolean.
-                                if (mTestObj != null) p = System.Convert.ToBoolean(mTestObj);
+                                if (mTestObj != null) bRun = System.Convert.ToBoolean(mTestObj);
                             }
                             catch (Exception ex)
                             {
                                 // A failing condition skips only this line's entry; later lines
                                 // still run, but the method reports false overall.
                                 bRet = false;
-                                p = false;//出错则不继续执行
+                                bRun = false;//出错则不继续执行
                                 if (sCondition == null) sCondition = "";
                                 MessageBox.Show("启动加载条件" + sCondition + "出错，" + ex.Message, "警告", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                             }
                         }
                     }
-                    if (p && sProgram != null)
+                    if (bRun && sProgram != null)
                     {
                         if (sProgram.Trim() != "")
                         {
@@ -564,15 +564,15 @@ namespace PelreRen.Net.Core
         public bool SetInit(string DatabaseName, bool CreateDomainName)
         {
             bool bRet = true;
-            PelreRen.DataAccessProxy.DataAccess mDataAccesses;
+            PelreRen.DataAccessProxy.DataAccess mDataAccess;
             object mValue;
             object mVersionNo;
             //获取账套版本配置
             try
             {
-                mDataAccesses = new PelreRen.DataAccessProxy.DataAccess();
-                mValue = mDataAccesses.GetDBFieldValue(DatabaseName, "select top 1 VersionName from Version");
-                mVersionNo = mDataAccesses.GetDBFieldValue(DatabaseName, "select top 1 Version from Version");
+                mDataAccess = new PelreRen.DataAccessProxy.DataAccess();
+                mValue = mDataAccess.GetDBFieldValue(DatabaseName, "select top 1 VersionName from Version");
+                mVersionNo = mDataAccess.GetDBFieldValue(DatabaseName, "select top 1 Version from Version");
 
                 // A missing version row means the standard edition; DBVerNo is then left as it
                 // was.
@@ -784,27 +784,27 @@ namespace PelreRen.Net.Core
         /// <summary> 
         /// 设置默认值 
         /// </summary>
-        public bool SetDefault(string DatabaseName, string TableName, string CondtionSQL, string InsrtSQL)
+        public bool SetDefault(string DatabaseName, string TableName, string ConditionSQL, string InsertSQL)
         {
             // Null or blank table name or condition returns false without querying; a null or
             // blank insert only looks up an existing value.
-            if (TableName == null || CondtionSQL == null) return false;
-            TableName = TableName.Trim(); CondtionSQL = CondtionSQL.Trim();
-            if (InsrtSQL != null) InsrtSQL = InsrtSQL.Trim();
-            if (TableName == "" || CondtionSQL == "") return false;
+            if (TableName == null || ConditionSQL == null) return false;
+            TableName = TableName.Trim(); ConditionSQL = ConditionSQL.Trim();
+            if (InsertSQL != null) InsertSQL = InsertSQL.Trim();
+            if (TableName == "" || ConditionSQL == "") return false;
 
             try
             {
-                PelreRen.DataAccessProxy.DataAccess mDataAccesses = new PelreRen.DataAccessProxy.DataAccess();
-                object mValue = mDataAccesses.GetDBFieldValue(DatabaseName, CondtionSQL);
+                PelreRen.DataAccessProxy.DataAccess mDataAccess = new PelreRen.DataAccessProxy.DataAccess();
+                object mValue = mDataAccess.GetDBFieldValue(DatabaseName, ConditionSQL);
                 // The insert runs only when the condition finds nothing, so repeated sign-ins do
                 // not duplicate rows.
-                if (mValue == null && InsrtSQL != null && InsrtSQL != "")
+                if (mValue == null && InsertSQL != null && InsertSQL != "")
                 {
-                    mDataAccesses.ExecSQL(DatabaseName, InsrtSQL);
+                    mDataAccess.ExecSQL(DatabaseName, InsertSQL);
                     // The condition is run again so the stored default is the value actually in
                     // the database, not a value assumed from the insert.
-                    mValue = mDataAccesses.GetDBFieldValue(DatabaseName, CondtionSQL);
+                    mValue = mDataAccess.GetDBFieldValue(DatabaseName, ConditionSQL);
                 }
                 // True only when a value was found and stored in DefaultValue; any exception also
                 // yields false.
@@ -830,9 +830,9 @@ namespace PelreRen.Net.Core
 
             try
             {
-                PelreRen.DataAccessProxy.DataAccess mDataAccesses = new PelreRen.DataAccessProxy.DataAccess();
-                if (mDataAccesses != null)
-                    return mDataAccesses.GetDBTableID(DatabaseName, TableName);
+                PelreRen.DataAccessProxy.DataAccess mDataAccess = new PelreRen.DataAccessProxy.DataAccess();
+                if (mDataAccess != null)
+                    return mDataAccess.GetDBTableID(DatabaseName, TableName);
             }
             catch { }
             return null;
@@ -845,12 +845,12 @@ namespace PelreRen.Net.Core
         {
             // Return codes: -1 error, 0 a new data set was created, 1 exactly one exists and was
             // selected, 2 several exist and the caller must let the user choose.
-            PelreRen.DataAccessProxy.DataAccess mDataAccesses;
+            PelreRen.DataAccessProxy.DataAccess mDataAccess;
             PelreRen.DataAccessProxy.User mUser;
             ArrayList mAccountList;
             try
             {
-                mDataAccesses = new PelreRen.DataAccessProxy.DataAccess();
+                mDataAccess = new PelreRen.DataAccessProxy.DataAccess();
                 mUser = new PelreRen.DataAccessProxy.User();
                 mAccountList = mUser.GetDatabaseNameList();
             }
@@ -865,18 +865,18 @@ namespace PelreRen.Net.Core
             { //如果没有则建一个账套
                 //创建账套名称
                 //Velvotec开始，如果存在，则自动递增名称
-                string argAccountName = "Velvotec";
-                string argAccountRemark = "网亿天下系统数据库";
-                string velvotec = "Velvotec";
-                int webCount = 0;
-                object tmpValue = null;
+                string sAccountName = "Velvotec";
+                string sAccountRemark = "网亿天下系统数据库";
+                string sBaseName = "Velvotec";
+                int iSuffix = 0;
+                object mExisting = null;
                 // Probe master for a free name: Velvotec, then Velvotec1, Velvotec2 and so on until
                 // no database with that name exists.
                 while (true)
                 {
                     try
                     {
-                        tmpValue = mDataAccesses.GetDBFieldValue("master", "select [name] from sysdatabases where [name]='" + argAccountName.Replace("'", "''") + "'");
+                        mExisting = mDataAccess.GetDBFieldValue("master", "select [name] from sysdatabases where [name]='" + sAccountName.Replace("'", "''") + "'");
                     }
                     catch
                     {
@@ -885,24 +885,24 @@ namespace PelreRen.Net.Core
                         return -1;
                     }
 
-                    if (tmpValue == null) break;
-                    webCount++;
-                    argAccountName = velvotec + webCount.ToString();
+                    if (mExisting == null) break;
+                    iSuffix++;
+                    sAccountName = sBaseName + iSuffix.ToString();
                 }
                 EditAccount mEditAccount = new EditAccount();
-                if (mEditAccount.CreateDB(argAccountName, argAccountRemark))
+                if (mEditAccount.CreateDB(sAccountName, sAccountRemark))
                 {
                     try
                     {
                         // The new data set is registered and made current only after the physical
                         // database was created.
-                        mUser.AddNewDatabaseName(argAccountName, argAccountRemark);
-                        User.DataBaseName = argAccountName;
-                        User.DataBaseRemark = argAccountRemark;
+                        mUser.AddNewDatabaseName(sAccountName, sAccountRemark);
+                        User.DataBaseName = sAccountName;
+                        User.DataBaseRemark = sAccountRemark;
                     }
                     catch (Exception ex)
                     {
-                        MessageBox.Show("建账套(" + argAccountName + ")" + argAccountRemark + "出错：" + ex.Message, "网亿天下 W7", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        MessageBox.Show("建账套(" + sAccountName + ")" + sAccountRemark + "出错：" + ex.Message, "网亿天下 W7", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         return -1;
                     }
                     return 0;
@@ -1045,23 +1045,23 @@ namespace PelreRen.Net.Core
         /// <summary> 
         /// 设置默认值 
         /// </summary>
-        public bool SetDefaultValue(string DatabaseName, string TableName, string CondtionSQL, string InsrtSQL)
+        public bool SetDefaultValue(string DatabaseName, string TableName, string ConditionSQL, string InsertSQL)
         {
-            if (TableName == null || CondtionSQL == null) return false;
-            TableName = TableName.Trim(); CondtionSQL = CondtionSQL.Trim();
-            if (InsrtSQL != null) InsrtSQL = InsrtSQL.Trim();
-            if (TableName == "" || CondtionSQL == "") return false;
+            if (TableName == null || ConditionSQL == null) return false;
+            TableName = TableName.Trim(); ConditionSQL = ConditionSQL.Trim();
+            if (InsertSQL != null) InsertSQL = InsertSQL.Trim();
+            if (TableName == "" || ConditionSQL == "") return false;
 
             try
             {
                 // Unlike SetDefault, the lookup runs through DataAccess.Sql on the current
                 // connection and the insert is sent with the host name instead of a data set name.
-                object mValue = DataAccess.Sql(CondtionSQL);
-                if (mValue == null && InsrtSQL != null && InsrtSQL != "")
+                object mValue = DataAccess.Sql(ConditionSQL);
+                if (mValue == null && InsertSQL != null && InsertSQL != "")
                 {
-                    PelreRen.DataAccessProxy.DataAccess mTmp = new PelreRen.DataAccessProxy.DataAccess();
-                    mTmp.ExecuteSQL(User.HostName, InsrtSQL);
-                    mValue = DataAccess.Sql(CondtionSQL);
+                    PelreRen.DataAccessProxy.DataAccess mDataAccess = new PelreRen.DataAccessProxy.DataAccess();
+                    mDataAccess.ExecuteSQL(User.HostName, InsertSQL);
+                    mValue = DataAccess.Sql(ConditionSQL);
                 }
                 if (mValue != null)
                 {
