@@ -143,7 +143,7 @@ namespace PelreRen.Net.Core
         private static string strPassword;//当前用户口令
         private static string strPasswordBak;//当前用户口令
         private static string strHostName;//当前用户主机名
-        private static string lIPAddress;//当前用户机器预设地址
+        private static string strIPAddress;//当前用户机器预设地址
         private static string strSqlServerInstance;//SqlServerInstance
         private static string strSqlServerInstanceBak;//当前SqlServerInstance
         private static string strDataBaseName;//DataBaseName
@@ -481,14 +481,14 @@ namespace PelreRen.Net.Core
             {
                 lock(typeof(User))
                 {
-                    return lIPAddress;
+                    return strIPAddress;
                 }
             }
             set
             {
                 lock(typeof(User))
                 {
-                    lIPAddress=value;
+                    strIPAddress=value;
                 }
             }
         }
@@ -950,39 +950,39 @@ namespace PelreRen.Net.Core
                 if(func==null) return false;
                 if(strtype==null) return false;
                 
-                string strf=func.Trim();
+                string strFunc=func.Trim();
                 // Function names are compared case-sensitively after trimming, while the check
                 // type is lower-cased, so "Edit" and "edit" give the same answer.
-                string strt=strtype.Trim().ToLower();
+                string strType=strtype.Trim().ToLower();
 
-                ArrayList alp;
-                bool isp;
+                ArrayList alList;
+                bool bIsAdmin;
                 if (!DataAccess.IsRemotingLogin())
                 {
-                    alp=alPerm;
-                    isp=bIsSys;
+                    alList=alPerm;
+                    bIsAdmin=bIsSys;
                 }
                 else
                 {
-                    alp=alRemotingPerm;
-                    isp=bIsRemotingSys;
+                    alList=alRemotingPerm;
+                    bIsAdmin=bIsRemotingSys;
                 }
 
                 // A super administrator passes every check before the list is searched, so such a
                 // user needs no permission rows.
-                if(isp)
+                if(bIsAdmin)
                 {
                     return true;
                 }
-                foreach(PermissionStruct pms in alp)
+                foreach(PermissionStruct pms in alList)
                 {
                     // An entry matches on either its caption or its function name, and the first
                     // match decides the result. An unknown check type on a matching entry breaks
                     // out of the switch and the search goes on with later entries, so it can end
                     // in false.
-                    if((pms.Caption==strf)||(pms.Func==strf))
+                    if((pms.Caption==strFunc)||(pms.Func==strFunc))
                     {
-                        switch(strt)
+                        switch(strType)
                         {
                             case "read":
                                 return pms.Read;
@@ -1114,8 +1114,8 @@ namespace PelreRen.Net.Core
         /// </summary>
         public static bool ReadWebAccount(string strFileName)
         {
-            bool flag=true;
-            string strString=null;
+            bool bRet=true;
+            string strLine=null;
             FileStream fs=null;
             StreamReader sr=null;
 
@@ -1129,17 +1129,16 @@ namespace PelreRen.Net.Core
                     fs=new FileStream(strFileName,System.IO.FileMode.OpenOrCreate,System.IO.FileAccess.Read);
                     sr=new StreamReader(fs);
                     // Leading blank or whitespace-only lines are skipped; the loop stops at the
-                    // first non-empty line or at end of file, leaving strString null in the second
+                    // first non-empty line or at end of file, leaving strLine null in the second
                     // case.
                     while (true)
                     {
-                        strString = sr.ReadLine();
-                        if (strString != null)
+                        strLine = sr.ReadLine();
+                        if (strLine != null)
                         {
-                            strString = strString.Trim();
-                            if ((strString != "") )
+                            strLine = strLine.Trim();
+                            if ((strLine != "") )
                             {
-                                strString = strString.Trim();
                                 break;
                             }
                         }
@@ -1171,25 +1170,25 @@ namespace PelreRen.Net.Core
                 // false.
                 strDataBaseName="Velvotec";
                 strDataBaseRemark="";
-                if(strString!=null)
+                if(strLine!=null)
                 {
                     // Only the first line that is non-blank after trimming is used, split on
                     // commas: "Shop, Main branch" gives database "Shop" and remark "Main branch".
                     // A line with no comma sets only the name and leaves the remark empty, and any
                     // fields after the second are ignored.
-                    string[] sp=strString.Split(new char[]{','});
-                    strDataBaseName=sp[0].Trim();
-                    if(sp.Length>1)
+                    string[] arrFields=strLine.Split(new char[]{','});
+                    strDataBaseName=arrFields[0].Trim();
+                    if(arrFields.Length>1)
                     {
-                        strDataBaseRemark=sp[1].Trim();
+                        strDataBaseRemark=arrFields[1].Trim();
                     }
                 }
                 else
                 {
-                    flag=false;
+                    bRet=false;
 
                 }
-                return flag;
+                return bRet;
             }
         }
     }
