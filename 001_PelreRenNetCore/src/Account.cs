@@ -38,8 +38,8 @@ namespace PelreRen.Net.Core
         private static ArrayList alYearAcc = new ArrayList();
         private static ArrayList alYearAccBak = new ArrayList();
 
-        private static int intCount = new int();
-        private static int intCountBak = new int();
+        private static int intCount = 0;
+        private static int intCountBak = 0;
         /// <summary>
         /// The Remoting fields are a separate set of state, used when DataAccess.IsRemotingLogin is
         /// true, so local and remote sessions do not overwrite each other.
@@ -49,8 +49,8 @@ namespace PelreRen.Net.Core
         private static ArrayList alRemotingYearAcc = new ArrayList();
         private static ArrayList alRemotingYearAccBak = new ArrayList();
 
-        private static int intRemotingCount = new int();
-        private static int intRemotingCountBak = new int();
+        private static int intRemotingCount = 0;
+        private static int intRemotingCountBak = 0;
 
         /// <summary>
         /// 构造函数
@@ -155,13 +155,10 @@ namespace PelreRen.Net.Core
                     MonthAcc.Clear();
                     for (int i = 0; i < ds.Tables["AccountTotalDate"].Rows.Count; ++i)
                     {
-                        System.DateTime dtBeginDate = new System.DateTime();
-                        System.DateTime dtEndDate = new System.DateTime();
-
                         // Convert.ToDateTime throws on a DBNull BeginDate or EndDate, which aborts
                         // the whole load partway through.
-                        dtBeginDate = System.Convert.ToDateTime(ds.Tables["AccountTotalDate"].Rows[i]["BeginDate"]);
-                        dtEndDate = System.Convert.ToDateTime(ds.Tables["AccountTotalDate"].Rows[i]["EndDate"]);
+                        System.DateTime dtBeginDate = System.Convert.ToDateTime(ds.Tables["AccountTotalDate"].Rows[i]["BeginDate"]);
+                        System.DateTime dtEndDate = System.Convert.ToDateTime(ds.Tables["AccountTotalDate"].Rows[i]["EndDate"]);
                         AccountStruct account = new AccountStruct(dtBeginDate, dtEndDate);
                         MonthAcc.Add(account);
                     }
@@ -173,8 +170,8 @@ namespace PelreRen.Net.Core
                     for (int i = 0; i < ds.Tables["YearAccountDate"].Rows.Count; ++i)
                     {
                         // Years are stored as trimmed strings and compared as text by IsYearAcc.
-                        string dt = ds.Tables["YearAccountDate"].Rows[i]["YearDate"].ToString().Trim();
-                        YearAcc.Add(dt);
+                        string strYear = ds.Tables["YearAccountDate"].Rows[i]["YearDate"].ToString().Trim();
+                        YearAcc.Add(strYear);
                     }
                 }
                 catch (System.Data.SqlClient.SqlException ex)
@@ -203,15 +200,13 @@ namespace PelreRen.Net.Core
             {
                 for (int i = 0; i < MonthAcc.Count; ++i)
                 {
-                    System.DateTime BeginDate = new System.DateTime();
-                    System.DateTime EndDate = new System.DateTime();
                     AccountStruct account = (AccountStruct)MonthAcc[i];
-                    BeginDate = account.BeginDate;
-                    EndDate = account.EndDate;
+                    System.DateTime BeginDate = account.BeginDate;
+                    System.DateTime EndDate = account.EndDate;
                     // Compare returns a negative, zero or positive value. The test below accepts
                     // dt equal to either end.
-                    int iBeginTime = System.Convert.ToInt32(System.DateTime.Compare(dt, BeginDate));
-                    int iEndTime = System.Convert.ToInt32(System.DateTime.Compare(dt, EndDate));
+                    int iBeginTime = System.DateTime.Compare(dt, BeginDate);
+                    int iEndTime = System.DateTime.Compare(dt, EndDate);
 
                     // Example: for the period 2020-01-01 to 2020-01-31, both 2020-01-01 00:00 and
                     // 2020-01-31 00:00 match, but 2020-01-31 10:00 does not, because EndDate has
@@ -230,10 +225,10 @@ namespace PelreRen.Net.Core
             lock (typeof(Account))
             {
                 // If YearAcc is empty, this always returns false.
-                foreach (string BeginDate in YearAcc)
+                foreach (string strYear in YearAcc)
                 {
-                    string BeginYear = dt.Year.ToString();
-                    if (BeginYear == BeginDate)
+                    string strDateYear = dt.Year.ToString();
+                    if (strDateYear == strYear)
                     {
                         return true;
                     }

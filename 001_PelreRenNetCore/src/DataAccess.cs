@@ -213,12 +213,12 @@ namespace PelreRen.Net.Core
         {
             try
             {
-                string Sql = XmlFormYaccClass.RegexSql(strSql, null);
-                if (Sql == null) return null;
+                string strParsedSql = XmlFormYaccClass.RegexSql(strSql, null);
+                if (strParsedSql == null) return null;
                 PelreRen.DataAccessProxy.DataAccess wd = new PelreRen.DataAccessProxy.DataAccess();
                 // The first argument here is User.HostName, whereas GetFieldValue passes a
                 // database name to GetDBFieldValue.
-                return wd.GetFieldValue(User.HostName, Sql);
+                return wd.GetFieldValue(User.HostName, strParsedSql);
             }
             catch
             {
