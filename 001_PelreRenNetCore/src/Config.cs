@@ -60,15 +60,13 @@ namespace PelreRen.Net.Core
 				//合并功能
 				//Ds_Current,需要更新的
 				//Ds_Buffer，缓冲的
-				DataRow dr;
 				DataRow[] drs;
 				DataRow drcurrent;
 				DataRow[] drsc;
 				DataRow drnew;
 				//功能
-				foreach ( DataRow rrr in Ds_Current.Tables["Func"].Rows )
+				foreach ( DataRow dr in Ds_Current.Tables["Func"].Rows )
 				{
-					dr = rrr;
 					// The key is joined into the filter text without quotes, so it only works
 					// while the IDs are numeric. An ID of 12 gives the filter "FunctionID = 12".
 					drs = Ds_Buffer.Tables["Func"].Select("FunctionID = " + dr["FunctionID"].ToString());
@@ -84,9 +82,8 @@ namespace PelreRen.Net.Core
 						dr.Delete();
 					}
 				}
-				foreach ( DataRow rrr in Ds_Current.Tables["FuncCatalog"].Rows )
+				foreach ( DataRow dr in Ds_Current.Tables["FuncCatalog"].Rows )
 				{
-					dr = rrr;
 					drs = Ds_Buffer.Tables["FuncCatalog"].Select("CatalogID = " + dr["CatalogID"].ToString());
 					if( drs.Length > 0 )
 					{
@@ -100,9 +97,8 @@ namespace PelreRen.Net.Core
 
 				// Catalog inserts come before function inserts, so a new function's CatalogID can
 				// point at a catalog row that already exists in the set.
-				foreach ( DataRow rrr in Ds_Buffer.Tables["FuncCatalog"].Rows )
+				foreach ( DataRow dr in Ds_Buffer.Tables["FuncCatalog"].Rows )
 				{
-					dr = rrr;
 					//有源头数据
 					drsc = Ds_Current.Tables["FuncCatalog"].Select("CatalogID = " + dr["CatalogID"].ToString());
 					if( drsc.Length > 0 )
@@ -144,9 +140,8 @@ namespace PelreRen.Net.Core
 				// because the current set no longer holds it. Select skips Deleted rows by
 				// default, so an ID that is still in the file never reaches this point already
 				// deleted.
-				foreach ( DataRow rrr in Ds_Buffer.Tables["Func"].Rows )
+				foreach ( DataRow dr in Ds_Buffer.Tables["Func"].Rows )
 				{
-					dr = rrr;
 					//有源头数据
 					drsc = Ds_Current.Tables["Func"].Select("FunctionID = " + dr["FunctionID"].ToString());
 					if( drsc.Length > 0 )
@@ -170,9 +165,8 @@ namespace PelreRen.Net.Core
 					}
 				}
 				//选项
-				foreach ( DataRow rrr in Ds_Current.Tables["SysOption"].Rows )
+				foreach ( DataRow dr in Ds_Current.Tables["SysOption"].Rows )
 				{
-					dr = rrr;
 					drs = Ds_Buffer.Tables["SysOption"].Select("SysOptionID = " + dr["SysOptionID"].ToString());
 					if( drs.Length > 0 )
 					{
@@ -183,9 +177,8 @@ namespace PelreRen.Net.Core
 						dr.Delete();
 					}
 				}
-				foreach ( DataRow rrr in Ds_Current.Tables["OptionCatalog"].Rows )
+				foreach ( DataRow dr in Ds_Current.Tables["OptionCatalog"].Rows )
 				{
-					dr = rrr;
 					drs = Ds_Buffer.Tables["OptionCatalog"].Select("CatalogID = " + dr["CatalogID"].ToString());
 					if( drs.Length > 0 )
 					{
@@ -197,9 +190,8 @@ namespace PelreRen.Net.Core
 					}
 				}
 
-				foreach ( DataRow rrr in Ds_Buffer.Tables["OptionCatalog"].Rows )
+				foreach ( DataRow dr in Ds_Buffer.Tables["OptionCatalog"].Rows )
 				{
-					dr = rrr;
 					//有源头数据
 					drsc = Ds_Current.Tables["OptionCatalog"].Select("CatalogID = " + dr["CatalogID"].ToString());
 					if( drsc.Length > 0 )
@@ -222,9 +214,8 @@ namespace PelreRen.Net.Core
 						Ds_Current.Tables["OptionCatalog"].Rows.Add(drnew);
 					}
 				}
-				foreach ( DataRow rrr in Ds_Buffer.Tables["SysOption"].Rows )
+				foreach ( DataRow dr in Ds_Buffer.Tables["SysOption"].Rows )
 				{
-					dr = rrr;
 					//有源头数据
 					drsc = Ds_Current.Tables["SysOption"].Select("SysOptionID =  " + dr["SysOptionID"].ToString());
 					if( drsc.Length > 0 )
@@ -293,7 +284,7 @@ namespace PelreRen.Net.Core
 		public string TestSaPassword()
 		{
 			Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
-			string str = "";
+			string strPassword = "";
 			try
 			{
 				PelreRen.DataAccessProxy.DataAccess d =new PelreRen.DataAccessProxy.DataAccess();
@@ -305,12 +296,12 @@ namespace PelreRen.Net.Core
 					// unreadable file leaves an empty password for the first try.
 					fs =new FileStream("sa.txt",FileMode.OpenOrCreate,FileAccess.Read);
 					sr =new StreamReader(fs);
-					str = sr.ReadLine();
-					if(str == null) str="";
+					strPassword = sr.ReadLine();
+					if(strPassword == null) strPassword="";
 				}
 				catch
 				{
-					str ="";
+					strPassword ="";
 				}
 				finally
 				{
@@ -323,10 +314,10 @@ namespace PelreRen.Net.Core
 				// passwords.
 				while(true)
 				{
-					if(d.TestSqlServerConnect(str) == true)
+					if(d.TestSqlServerConnect(strPassword) == true)
 					{
 						Cursor.Current = System.Windows.Forms.Cursors.Default;
-						return str;
+						return strPassword;
 					}
 					MessageBox.Show("SQL Server 系统管理员口令不正确，请重新输入", "网亿天下 W7", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 					SaPassword dialogBox = new SaPassword();
@@ -337,7 +328,7 @@ namespace PelreRen.Net.Core
 					}
 					// The new password is read from a static member of SaPassword, not from this
 					// dialog object.
-					str = SaPassword.Password;
+					strPassword = SaPassword.Password;
 				}
 				Cursor.Current = System.Windows.Forms.Cursors.Default;
 				// Null means the user gave up. It is different from a valid empty password, which
@@ -359,7 +350,7 @@ namespace PelreRen.Net.Core
 		public bool TestSQLServerConnect()
 		{
 			Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
-			string str = "";
+			string strPassword = "";
 			try
 			{
 				PelreRen.DataAccessProxy.DataAccess d = new PelreRen.DataAccessProxy.DataAccess();
@@ -374,12 +365,12 @@ namespace PelreRen.Net.Core
 				{
 					fs =new FileStream("sa.txt",FileMode.OpenOrCreate,FileAccess.Read);
 					sr =new StreamReader(fs);
-					str = sr.ReadLine();
-					if(str == null) str="";
+					strPassword = sr.ReadLine();
+					if(strPassword == null) strPassword="";
 				}
 				catch
 				{
-					str ="";
+					strPassword ="";
 				}
 				finally
 				{
@@ -389,12 +380,12 @@ namespace PelreRen.Net.Core
 
 				while(true)
 				{
-					if(d.TestSqlServerConnect(str) == true)
+					if(d.TestSqlServerConnect(strPassword) == true)
 					{
 						Cursor.Current = System.Windows.Forms.Cursors.Default;
 						// The working password is kept on User so later code can connect without
 						// asking again.
-						User.saPassword = str;
+						User.saPassword = strPassword;
 						return true;
 					}
 					MessageBox.Show("SQL Server 系统管理员口令不正确，请重新输入", "网亿天下 W7", MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -404,7 +395,7 @@ namespace PelreRen.Net.Core
 					{
 						break;
 					}
-					str = SaPassword.Password;
+					strPassword = SaPassword.Password;
 				}
 				Cursor.Current = System.Windows.Forms.Cursors.Default;
 				return false;
