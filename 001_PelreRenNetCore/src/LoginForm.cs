@@ -213,19 +213,19 @@ namespace PelreRen.Net.Core
                     string strSQL;
                     if (url != null && url != "" && dv[0]["FilialeID"] != null && dv[0]["FilialeID"].GetType() != typeof(System.DBNull))
                     {
-                        PelreRen.DataAccessProxy.DataAccess da = new PelreRen.DataAccessProxy.DataAccess("");
+                        PelreRen.DataAccessProxy.DataAccess daLocal = new PelreRen.DataAccessProxy.DataAccess("");
                         string strFilialeID = dv[0]["FilialeID"].ToString();
                         bool isExist = false;
-                        object objTmp = da.GetDBFieldValue(User.LocalDatabaseName, "Select FilialeID From RemotingLoginID Where FilialeID = '" + strFilialeID.Replace("'", "''") + "'");
-                        if (objTmp != null)
+                        object objLoginID = daLocal.GetDBFieldValue(User.LocalDatabaseName, "Select FilialeID From RemotingLoginID Where FilialeID = '" + strFilialeID.Replace("'", "''") + "'");
+                        if (objLoginID != null)
                         {
                             User.RemotingLoginID = strFilialeID;
-                            object remotingLoginCode = da.GetDBFieldValue(User.LocalDatabaseName, "Select Code From RemotingLoginID Where FilialeID = '" + strFilialeID.Replace("'", "''") + "'");
+                            object remotingLoginCode = daLocal.GetDBFieldValue(User.LocalDatabaseName, "Select Code From RemotingLoginID Where FilialeID = '" + strFilialeID.Replace("'", "''") + "'");
                             if (remotingLoginCode != null)
                             {
                                 User.RemotingLoginCode = System.Convert.ToString(remotingLoginCode);
                             }
-                            object remotingLoginName = da.GetDBFieldValue(User.LocalDatabaseName, "Select Name From RemotingLoginID Where FilialeID = '" + strFilialeID.Replace("'", "''") + "'");
+                            object remotingLoginName = daLocal.GetDBFieldValue(User.LocalDatabaseName, "Select Name From RemotingLoginID Where FilialeID = '" + strFilialeID.Replace("'", "''") + "'");
                             if (remotingLoginName != null)
                             {
                                 User.RemotingLoginName = System.Convert.ToString(remotingLoginName);
@@ -239,21 +239,21 @@ namespace PelreRen.Net.Core
                             User.RemotingLoginName = dv[0]["FilialeName"].ToString();
 
                             strSQL = "insert RemotingLoginID (FilialeID, Code, Name) values ('" + User.RemotingLoginID.Replace("'", "''") + "', '" + User.RemotingLoginCode.Replace("'", "''") + "', '" + User.RemotingLoginName.Replace("'", "''") + "')";
-                            da.ExecSQL(User.LocalDatabaseName, strSQL);
+                            daLocal.ExecSQL(User.LocalDatabaseName, strSQL);
 
                             object objSupplierID = this.da.GetDBFieldValue(DataBaseName, "Select Top 1 OwnerID From Owner");
                             if (objSupplierID != null)
                             {
                                 string supplierID = System.Convert.ToString(objSupplierID);
-                                object objTmpExist2 = da.GetDBFieldValue(User.LocalDatabaseName, "Select SupplierID From Supplier Where SupplierID = '" + supplierID.Replace("'", "''") + "@#@'");
-                                if (objTmpExist2 == null)
+                                object objHeadOfficeSupplier = daLocal.GetDBFieldValue(User.LocalDatabaseName, "Select SupplierID From Supplier Where SupplierID = '" + supplierID.Replace("'", "''") + "@#@'");
+                                if (objHeadOfficeSupplier == null)
                                 {
                                     object objSupplierName = this.da.GetDBFieldValue(DataBaseName, "Select Top 1 Name From Owner");
                                     if (objSupplierName != null)
                                     {
                                         string supplierName = System.Convert.ToString(objSupplierName);
                                         strSQL = "insert Supplier (IsHeadOffice, IsUsed, SupplierID, Name) values (1, 1, '" + supplierID.Replace("'", "''") + "@#@', '" + supplierName.Replace("'", "''") + "')";
-                                        da.ExecSQL(User.LocalDatabaseName, strSQL);
+                                        daLocal.ExecSQL(User.LocalDatabaseName, strSQL);
                                     }
                                 }
                             }
@@ -268,26 +268,26 @@ namespace PelreRen.Net.Core
                     //取得本地机器名称,IP 地址
                     string strHostName = Dns.GetHostName();
                     IPHostEntry ipHost = Dns.GetHostEntry(strHostName);
-                    IPAddress[] IPa = ipHost.AddressList;
-                    string ipAddress = IPa[0].ToString();
+                    IPAddress[] addressList = ipHost.AddressList;
+                    string ipAddress = addressList[0].ToString();
 
                     string UserId = dv[0]["UserID"].ToString();
                     string Code = dv[0]["Usercode"].ToString().Trim();
                     string Name = dv[0]["Username"].ToString().Trim();
                     bool IsSys = System.Convert.ToBoolean(dv[0]["IsSys"]);
                     bool IsPos = System.Convert.ToBoolean(dv[0]["IsPos"]);
-                    PelreRen.DataAccessProxy.User groupUser;
+                    PelreRen.DataAccessProxy.User serverUser;
                     if (url == null || url == "")
                     {
-                        groupUser = new PelreRen.DataAccessProxy.User();
+                        serverUser = new PelreRen.DataAccessProxy.User();
                     }
                     else
                     {
-                        groupUser = new PelreRen.DataAccessProxy.User(url);
+                        serverUser = new PelreRen.DataAccessProxy.User(url);
                     }
-                    string strDatabaseRemark = groupUser.GetDatabaseRemark(DataBaseName);
+                    string strDatabaseRemark = serverUser.GetDatabaseRemark(DataBaseName);
 
-                    groupUser.ServerLogin(UserId, Code, Name, strHostName, ipAddress, DataBaseName, false);
+                    serverUser.ServerLogin(UserId, Code, Name, strHostName, ipAddress, DataBaseName, false);
 
                     User.HostName = strHostName;
                     User.IPAddress = ipAddress;
@@ -317,8 +317,8 @@ namespace PelreRen.Net.Core
                 dv = new DataView(ds.Tables["ManageUsers"]);
                 dv.Sort="Username";
 			
-                dv.RowFilter = "Usercode = '" + dgcbUser.Text.ToString().Replace("'", "''") + "' or Username = '" + dgcbUser.Text.ToString().Replace("'", "''") + "'";
-                int j = -1;
+                dv.RowFilter = "Usercode = '" + dgcbUser.Text.Replace("'", "''") + "' or Username = '" + dgcbUser.Text.Replace("'", "''") + "'";
+                int iMatch = -1;
                 for (int i = 0; i < dv.Count; i++)
                 {
                     // The data set matches the typed password against this row alone (an empty one reads as "") and sends
@@ -326,16 +326,16 @@ namespace PelreRen.Net.Core
                     object pwd = da.GetDBFieldValue(DataBaseName, "select coalesce(Password, '') from ManageUsers where UserID = @p0 and coalesce(Password, '') = @p1", dv[i]["UserID"], txbPwd.Text);
                     if (pwd != null && pwd.ToString() == txbPwd.Text)
                     {
-                        j = i;
+                        iMatch = i;
                         break;
                     }
                 }
 			
-                if (j != -1)
+                if (iMatch != -1)
                 {
                     ret = true;
                     // Save signs in the first row of the view: the user whose password matched.
-                    dv.RowFilter = "UserID = '" + dv[j]["UserID"].ToString() + "'";
+                    dv.RowFilter = "UserID = '" + dv[iMatch]["UserID"].ToString() + "'";
                 }
                 else
                 {
@@ -366,7 +366,7 @@ namespace PelreRen.Net.Core
 
 		private void txbPwd_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
-			if(e.KeyValue == 13)
+			if(e.KeyCode == Keys.Enter)
 			{
                 this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
 				this.Save();				
