@@ -75,7 +75,7 @@ namespace PelreRen.Net.Core
             this.btOK.Size = new System.Drawing.Size(56, 23);
             this.btOK.TabIndex = 0;
             this.btOK.Text = "确定";
-            this.btOK.Click += new System.EventHandler(this.button1_Click);
+            this.btOK.Click += new System.EventHandler(this.btOK_Click);
             // 
             // panel1
             // 
@@ -131,7 +131,7 @@ namespace PelreRen.Net.Core
             this.button1.Size = new System.Drawing.Size(56, 23);
             this.button1.TabIndex = 5;
             this.button1.Text = "取消";
-            this.button1.Click += new System.EventHandler(this.button1_Click_1);
+            this.button1.Click += new System.EventHandler(this.button1_Click);
             // 
             // SelectHost
             // 
@@ -159,7 +159,7 @@ namespace PelreRen.Net.Core
         /// Saves the chosen server into the per-process XML config and into the remoting client
         /// config, then closes with OK.
         /// </summary>
-        private void button1_Click(object sender, System.EventArgs e)
+        private void btOK_Click(object sender, System.EventArgs e)
         {
             try
             {
@@ -183,53 +183,53 @@ namespace PelreRen.Net.Core
                 XmlDoc.GetElementsByTagName("AccessMode")[0].InnerText = cbComputer.Text;
                 XmlDoc.Save(strXmlFile);
 
-                string strConvigFile = Base.GetDiskCode + "\\Program Files\\PelreRen.Mis\\Config\\WebServeice.config";
+                string strConfigFile = Base.GetDiskCode + "\\Program Files\\PelreRen.Mis\\Config\\WebServeice.config";
 
-                XmlTextWriter xmlDoc;
+                XmlTextWriter xmlWriter;
                 // The remoting config is built with empty urls only when it does not exist yet.
                 // The loop below then fills in the urls in either case.
-                if (!File.Exists(strConvigFile))
+                if (!File.Exists(strConfigFile))
                 {
-                    xmlDoc = new XmlTextWriter(strConvigFile, null);
+                    xmlWriter = new XmlTextWriter(strConfigFile, null);
 
-                    xmlDoc.WriteStartElement("configuration");
+                    xmlWriter.WriteStartElement("configuration");
                     //<system.runtime.remoting>
-                    xmlDoc.WriteStartElement("system.runtime.remoting");
+                    xmlWriter.WriteStartElement("system.runtime.remoting");
                     //<system.runtime.remoting><application>
-                    xmlDoc.WriteStartElement("application");
+                    xmlWriter.WriteStartElement("application");
                     // The application name, the wellknown type strings and the tcp client channel
                     // ref are what .NET Remoting reads from this file. The type strings must match
                     // the IndexOf checks below.
-                    xmlDoc.WriteAttributeString("name", "Velvotec");
+                    xmlWriter.WriteAttributeString("name", "Velvotec");
                     //<system.runtime.remoting><application><client>
-                    xmlDoc.WriteStartElement("client");
+                    xmlWriter.WriteStartElement("client");
                     //<system.runtime.remoting><application><client><wellknown>
-                    xmlDoc.WriteStartElement("wellknown");
-                    xmlDoc.WriteAttributeString("type", "PelreRen.DataAccess.DataAccess,PelreRen.DAL");
-                    xmlDoc.WriteAttributeString("url", "");
-                    xmlDoc.WriteEndElement(); //</wellknown>
+                    xmlWriter.WriteStartElement("wellknown");
+                    xmlWriter.WriteAttributeString("type", "PelreRen.DataAccess.DataAccess,PelreRen.DAL");
+                    xmlWriter.WriteAttributeString("url", "");
+                    xmlWriter.WriteEndElement(); //</wellknown>
                     //<system.runtime.remoting><application><client><wellknown>
-                    xmlDoc.WriteStartElement("wellknown");
-                    xmlDoc.WriteAttributeString("type", "PelreRen.DataAccess.User,PelreRen.DAL");
-                    xmlDoc.WriteAttributeString("url", "");
-                    xmlDoc.WriteEndElement(); //</wellknown>
+                    xmlWriter.WriteStartElement("wellknown");
+                    xmlWriter.WriteAttributeString("type", "PelreRen.DataAccess.User,PelreRen.DAL");
+                    xmlWriter.WriteAttributeString("url", "");
+                    xmlWriter.WriteEndElement(); //</wellknown>
 
-                    xmlDoc.WriteEndElement(); //</client>
+                    xmlWriter.WriteEndElement(); //</client>
 
-                    xmlDoc.WriteStartElement("channels");
-                    xmlDoc.WriteStartElement("channel");
-                    xmlDoc.WriteAttributeString("ref", "tcp client");
-                    xmlDoc.WriteEndElement(); //</channel>
+                    xmlWriter.WriteStartElement("channels");
+                    xmlWriter.WriteStartElement("channel");
+                    xmlWriter.WriteAttributeString("ref", "tcp client");
+                    xmlWriter.WriteEndElement(); //</channel>
 
-                    xmlDoc.Close();
+                    xmlWriter.Close();
                 }
 
                 // The file is read back here, whether it was just created or already existed, so
                 // one code path sets the urls.
-                XmlDocument XmlDoc1 = new XmlDocument();
-                XmlDoc1.XmlResolver = null;
-                XmlDoc1.Load(strConvigFile);
-                XmlNodeList xmlNodes = XmlDoc1.DocumentElement.SelectNodes("//configuration/system.runtime.remoting/application/client/wellknown");
+                XmlDocument XmlRemotingDoc = new XmlDocument();
+                XmlRemotingDoc.XmlResolver = null;
+                XmlRemotingDoc.Load(strConfigFile);
+                XmlNodeList xmlNodes = XmlRemotingDoc.DocumentElement.SelectNodes("//configuration/system.runtime.remoting/application/client/wellknown");
                 if (xmlNodes != null)
                 {
                     foreach (XmlNode n in xmlNodes)
@@ -249,11 +249,11 @@ namespace PelreRen.Net.Core
 
                 // The existing file is deleted before saving, so the saved document replaces it
                 // completely.
-                if (File.Exists(strConvigFile))
+                if (File.Exists(strConfigFile))
                 {
-                    File.Delete(strConvigFile);
+                    File.Delete(strConfigFile);
                 }
-                XmlDoc1.Save(strConvigFile);
+                XmlRemotingDoc.Save(strConfigFile);
             }
             catch
             {
@@ -304,7 +304,7 @@ namespace PelreRen.Net.Core
             wait.Close();
         }
 
-        private void button1_Click_1(object sender, System.EventArgs e)
+        private void button1_Click(object sender, System.EventArgs e)
         {
             this.DialogResult = DialogResult.Cancel;
             Close();
