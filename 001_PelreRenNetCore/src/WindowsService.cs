@@ -55,14 +55,14 @@ namespace PelreRen.Net.Core{
 				{
 					string strUrl;
 					string[] arrStr;
-					string strSQLInstance;
+					string strHostPart;
 					string strHostName;
 
 					foreach(XmlNode xmlNode in objXmlNodeList)
 					{
 						if(xmlNode.Attributes["type"].Value == "PelreRen.DataAccess.DataAccess,PelreRen.DAL")
 						{
-							strUrl = ((XmlAttribute)(xmlNode.Attributes["url"])).Value.ToString();
+							strUrl = xmlNode.Attributes["url"].Value;
 							
 							arrStr = strUrl.Split(':');
 							if(arrStr.Length != 3)
@@ -71,20 +71,20 @@ namespace PelreRen.Net.Core{
 								return null;
 							}
 
-							strSQLInstance = arrStr[1];
-							if(strSQLInstance == null || strSQLInstance.Trim() == "")
+							strHostPart = arrStr[1];
+							if(strHostPart == null || strHostPart.Trim() == "")
 							{
 								MessageBox.Show(strError,strProductName,MessageBoxButtons.OK,MessageBoxIcon.Warning);	
 								return null;
 							}
 
-							strSQLInstance = strSQLInstance.Trim();
-							if(strSQLInstance.Length < 3)
+							strHostPart = strHostPart.Trim();
+							if(strHostPart.Length < 3)
 							{
 								MessageBox.Show(strError,strProductName,MessageBoxButtons.OK,MessageBoxIcon.Warning);	
 								return null;
 							}
-							strHostName = strSQLInstance.Substring(2,strSQLInstance.Length - 2);
+							strHostName = strHostPart.Substring(2,strHostPart.Length - 2);
 
 							return strHostName;
 						}
@@ -101,19 +101,19 @@ namespace PelreRen.Net.Core{
 		//取候选的SQL Server 实例
 		private string GetNewInstance()
 		{
-			string str,strPath;
+			string strKey,strPath;
 
 
-			str = @"Software\Microsoft\Windows\CurrentVersion\App Paths\sqlservr.exe";
+			strKey = @"Software\Microsoft\Windows\CurrentVersion\App Paths\sqlservr.exe";
 
 
 			RegistryKey myrk;
 
-			string strPath2 = "",strHostName = "";
+			string strInstanceFolder = "",strHostName = "";
 
 			try
 			{
-				myrk = Registry.LocalMachine.OpenSubKey(str);
+				myrk = Registry.LocalMachine.OpenSubKey(strKey);
 				if(myrk != null)
 				{
 					object obj = myrk.GetValue("Path");
@@ -124,15 +124,15 @@ namespace PelreRen.Net.Core{
 						strPath = obj.ToString();
 						//取主机实例名称
 						string[] arr = strPath.Split('\\');
-						strPath2 = arr[arr.Length - 2];
+						strInstanceFolder = arr[arr.Length - 2];
 						//判断是否是默认实例
-						if(strPath2.IndexOf("$") == -1)
+						if(strInstanceFolder.IndexOf("$") == -1)
 						{
 							strHostName = "localhost";
 						}
 						else
 						{
-							string[] arr1 = strPath2.Split('$');
+							string[] arr1 = strInstanceFolder.Split('$');
 							strHostName = arr1[1].ToLower();
 
 						}					
@@ -154,17 +154,17 @@ namespace PelreRen.Net.Core{
 		//取SQL Server 实例安装路径
 		private string GetNewInstancePath()
 		{
-			string str,strPath;
+			string strKey,strPath;
 			
 
-			str = @"Software\Microsoft\Windows\CurrentVersion\App Paths\sqlservr.exe";
+			strKey = @"Software\Microsoft\Windows\CurrentVersion\App Paths\sqlservr.exe";
 
 
 			RegistryKey myrk;
 
 			try
 			{
-				myrk = Registry.LocalMachine.OpenSubKey(str);
+				myrk = Registry.LocalMachine.OpenSubKey(strKey);
 				if(myrk != null)
 				{
 					object obj = myrk.GetValue("Path");
@@ -189,15 +189,15 @@ namespace PelreRen.Net.Core{
 		private string GetlocalhostInstance()
 		{
 			//localhost的SQL SERVER实例下的账套保持不变
-			string str;
+			string strKey;
 			RegistryKey myrk;
-			str = @"Software\Microsoft\MSSQLServer\Setup" ;
+			strKey = @"Software\Microsoft\MSSQLServer\Setup" ;
 			string strInstanceName;
 
 			strInstanceName = "localhost";
 			try
 			{
-				myrk = Registry.LocalMachine.OpenSubKey(str);
+				myrk = Registry.LocalMachine.OpenSubKey(strKey);
 				if(myrk != null)
 				{
 					myrk.Close();
@@ -218,14 +218,14 @@ namespace PelreRen.Net.Core{
 		{
 			//localhost的SQL SERVER实例下的账套保持不变
 
-			string str,strPath;
+			string strKey,strPath;
 			
-			str = @"Software\Microsoft\MSSQLServer\Setup" ;
+			strKey = @"Software\Microsoft\MSSQLServer\Setup" ;
 			RegistryKey myrk;
 
 			try
 			{
-				myrk = Registry.LocalMachine.OpenSubKey(str);
+				myrk = Registry.LocalMachine.OpenSubKey(strKey);
 				if(myrk != null)
 				{
 					object obj = myrk.GetValue("SQLPath");
@@ -253,17 +253,17 @@ namespace PelreRen.Net.Core{
 			
 			string[] arrStr;
 			string strSubKey;
-			string strInstanceName;
+			string strKeyName;
 			string strInstancePath;
 			ArrayList arlInstance;
 			
 			arlInstance = new ArrayList();
-			strInstanceName = @"Software\Microsoft\Microsoft SQL Server";
+			strKeyName = @"Software\Microsoft\Microsoft SQL Server";
 			RegistryKey myrk;
 
 			try
 			{
-				myrk = Registry.LocalMachine.OpenSubKey(strInstanceName);
+				myrk = Registry.LocalMachine.OpenSubKey(strKeyName);
 				if(myrk == null)
 				{
 					//没有安装实例
@@ -274,7 +274,7 @@ namespace PelreRen.Net.Core{
 				foreach(string strInstance in arrStr)
 				{
 					//自定义实例名
-					strSubKey = strInstanceName + @"\" + strInstance + @"\Setup";
+					strSubKey = strKeyName + @"\" + strInstance + @"\Setup";
 					myrk = Registry.LocalMachine.OpenSubKey(strSubKey);
 					if(myrk == null)
 					{
@@ -302,7 +302,7 @@ namespace PelreRen.Net.Core{
 		{
 			string strAppStartPath;
 			string strErr,strNewInstance;
-			string strInstance,strSQLPath;
+			string strInstance;
 			ArrayList arlInstance;
 			int intReturn;
 			System.Data.DataSet dataset;
@@ -314,9 +314,7 @@ namespace PelreRen.Net.Core{
 			strErr = "没有安装SQL Server 或 SQL Server Agent不能运行" +  strBSTip + "，请安装SQL Server 和 SQL Server Agent后再运行";
 			strNewInstance = "";
 			strInstance = "";
-			strInstance = "";
 
-			strSQLPath = "";
 			arlInstance = null;
 
 			try
@@ -487,7 +485,7 @@ namespace PelreRen.Net.Core{
 
 
 		//停止 SQL SERVER服务
-		public void StopSQLServer(string strSQLInstance,string mechine)
+		public void StopSQLServer(string strSQLInstance,string machineName)
 		{
 			
 			string sql_service_name = "MSSQLSERVER";
@@ -509,13 +507,13 @@ namespace PelreRen.Net.Core{
 			}
 				
 			
-			StopWindowsService(sql_service_name,mechine);
-			StopWindowsService(agent_service_name,mechine);
+			StopWindowsService(sql_service_name,machineName);
+			StopWindowsService(agent_service_name,machineName);
 
 		}
 
 		//开启 SQL SERVER服务
-		public int StartSQLServer(string strSQLInstance,string mechine)
+		public int StartSQLServer(string strSQLInstance,string machineName)
 		{
 			string sql_service_name = "MSSQLSERVER";
 			string agent_service_name = "SQLSERVERAGENT";
@@ -535,11 +533,11 @@ namespace PelreRen.Net.Core{
 				}
 			}
 			
-			iret = StartWindowsService(sql_service_name,mechine);
+			iret = StartWindowsService(sql_service_name,machineName);
 			if(iret != 1)
 				return iret;
 			
-			return StartWindowsService(agent_service_name,mechine);
+			return StartWindowsService(agent_service_name,machineName);
 
 		}
 
@@ -561,7 +559,7 @@ namespace PelreRen.Net.Core{
 			}
 
 
-			bool flag = false;
+			bool bFound = false;
 			try
 			{
 				ServiceController[] sc = ServiceController.GetServices(machineName);
@@ -569,7 +567,7 @@ namespace PelreRen.Net.Core{
 				{
 					if(child.ServiceName.ToLower() == serviceName)
 					{
-						flag = true;
+						bFound = true;
 						if(child.Status == ServiceControllerStatus.Stopped)
 						{
 							return 2;
@@ -586,7 +584,7 @@ namespace PelreRen.Net.Core{
 			}
 
 			//如果没有找到相应的服务名
-			if(flag == false)
+			if(bFound == false)
 			{
 				return 0;
 			}
@@ -611,7 +609,7 @@ namespace PelreRen.Net.Core{
 			}
 
 
-			bool flag = false;
+			bool bFound = false;
 			try
 			{
 				ServiceController[] sc = ServiceController.GetServices(machineName);
@@ -619,7 +617,7 @@ namespace PelreRen.Net.Core{
 				{
 					if(child.ServiceName.ToLower() == serviceName)
 					{
-						flag = true;
+						bFound = true;
 						if(child.Status == ServiceControllerStatus.Stopped)
 						{
 							try
@@ -646,7 +644,7 @@ namespace PelreRen.Net.Core{
 			}
 
 			//如果没有找到相应的服务名
-			if(flag == false)
+			if(bFound == false)
 			{
 				return 0;
 			}
@@ -670,7 +668,7 @@ namespace PelreRen.Net.Core{
 			}
 
 
-			bool flag = false;
+			bool bFound = false;
 			try
 			{
 				ServiceController[] sc = ServiceController.GetServices(machineName);
@@ -678,7 +676,7 @@ namespace PelreRen.Net.Core{
 				{
 					if(child.ServiceName.ToLower() == serviceName)
 					{
-						flag = true;
+						bFound = true;
 						if(child.Status == ServiceControllerStatus.Running)
 						{
 							try
@@ -704,7 +702,7 @@ namespace PelreRen.Net.Core{
 			}
 
 			//如果没有找到相应的服务名
-			if(flag == false)
+			if(bFound == false)
 			{
 				return 0;
 			}
