@@ -42,16 +42,16 @@ namespace PelreRen.Net.Core
       if (Name != null) Name = Name.Trim();
       try
       {
-          System.Data.DataSet DataSet = new System.Data.DataSet();
+          System.Data.DataSet ds = new System.Data.DataSet();
           // ReadSchema takes the column types from the schema stored in the file.
-          DataSet.ReadXml(FileName, System.Data.XmlReadMode.ReadSchema);
-          if (!DataSet.Tables.Contains("Flow"))
+          ds.ReadXml(FileName, System.Data.XmlReadMode.ReadSchema);
+          if (!ds.Tables.Contains("Flow"))
           {
               System.Windows.Forms.MessageBox.Show("GSPFlowControl.xml文件中不包含表Flow", "提示"
                        , System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
               return null;
           }
-          foreach (System.Data.DataRow dr in DataSet.Tables["Flow"].Rows)
+          foreach (System.Data.DataRow dr in ds.Tables["Flow"].Rows)
           {
               // A row with no ExecAfterAcc value runs both before and after the Access call.
               if (!(dr["ExecAfterAcc"].GetType() == typeof(System.DBNull)))
@@ -71,8 +71,8 @@ namespace PelreRen.Net.Core
               blnCondition = true;
               if (dr["Condition"] != null && dr["Condition"].GetType() != typeof(System.DBNull) && dr["Condition"].ToString().Trim() != "")
               {
-                  string strProvoking = dr["Condition"].ToString().Trim();
-                  objReturn = PelreRen.XmlForm.XmlFormYaccClass.Parse(strProvoking, bf);
+                  string strCondition = dr["Condition"].ToString().Trim();
+                  objReturn = PelreRen.XmlForm.XmlFormYaccClass.Parse(strCondition, bf);
                   if (objReturn != null && objReturn.GetType() == typeof(bool))
                   {
                       blnCondition = System.Convert.ToBoolean(objReturn);
