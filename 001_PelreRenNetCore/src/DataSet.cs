@@ -16,13 +16,13 @@ namespace PelreRen.Net.Core
   /// CanProcess compares these with two letters of the column's type name, taken right after
   /// "System.". For example, System.Decimal gives "De" and System.Int32 gives "In".
   /// </summary>
-  private static string n1 = "De";
-  private static string n2 = "Do";
-  private static string n3 = "Si";
-  private static string n4 = "In";
-  private static string n5 = "UI";
-  private static string n6 = "SB";
-  private static string n7 = "By";
+  private static string prefixDecimal = "De";
+  private static string prefixDouble = "Do";
+  private static string prefixSingle = "Si";
+  private static string prefixInt = "In";
+  private static string prefixUInt = "UI";
+  private static string prefixSByte = "SB";
+  private static string prefixByte = "By";
 
   /// <summary>
   /// The class has only static members, so there is no state to set up here.
@@ -55,12 +55,12 @@ namespace PelreRen.Net.Core
             if (!CanProcess(dataSet.Tables[table].Columns[column])) throw new Exception("该字段不是可计算字段。");
             // Each value goes through Convert.ToDecimal, so every row must hold a value that
             // converts to decimal or DBNull, which is skipped.
-            decimal decT = 0;
-            int i = dataSet.Tables[table].Rows.Count;
-            for (int j = 0; j < i; j++)
+            decimal decSum = 0;
+            int rowCount = dataSet.Tables[table].Rows.Count;
+            for (int j = 0; j < rowCount; j++)
                 if (!(dataSet.Tables[table].Rows[j][column].GetType() == typeof(System.DBNull)))
-                    decT += System.Convert.ToDecimal(dataSet.Tables[table].Rows[j][column]);
-            return decT;
+                    decSum += System.Convert.ToDecimal(dataSet.Tables[table].Rows[j][column]);
+            return decSum;
         }
     }
   /// <summary>
@@ -82,14 +82,14 @@ namespace PelreRen.Net.Core
         lock (typeof(DataSet))
         {
             if (!CanProcess(dataSet.Tables[table].Columns[column])) throw new Exception("该字段不是可计算字段。");
-            decimal decT = 0;
-            int i = dataSet.Tables[table].Rows.Count;
+            decimal decSum = 0;
+            int rowCount = dataSet.Tables[table].Rows.Count;
             int n = 0;
             // DBNull cells are skipped when adding, and n counts only the rows that hold a value.
-            for (int j = 0; j < i; j++)
+            for (int j = 0; j < rowCount; j++)
                 if (!(dataSet.Tables[table].Rows[j][column].GetType() == typeof(System.DBNull)))
                 {
-                    decT += System.Convert.ToDecimal(dataSet.Tables[table].Rows[j][column]);
+                    decSum += System.Convert.ToDecimal(dataSet.Tables[table].Rows[j][column]);
                     n++;
                 }
             // A table with no values returns 0 rather than dividing by zero.
@@ -97,9 +97,9 @@ namespace PelreRen.Net.Core
             {
                 // Divides by the rows with a value. For example, values 10, 20 and one DBNull give
                 // 30 / 2 = 15.
-                decT /= (decimal)n;
+                decSum /= (decimal)n;
             }
-            return decT;
+            return decSum;
         }
     }
   /// <summary>
@@ -120,14 +120,14 @@ namespace PelreRen.Net.Core
         lock (typeof(DataSet))
         {
             if (!CanProcess(dataSet.Tables[table].Columns[column])) throw new Exception("该字段不是可计算字段。");
-            int i = dataSet.Tables[table].Rows.Count;
+            int rowCount = dataSet.Tables[table].Rows.Count;
             int k = 0;
-            while (k < i && dataSet.Tables[table].Rows[k][column].GetType() == typeof(System.DBNull)) k++;
+            while (k < rowCount && dataSet.Tables[table].Rows[k][column].GetType() == typeof(System.DBNull)) k++;
             // There is no row with a value to seed the minimum from, so an empty table throws.
-            if (k == i) throw new Exception("该数据表无字段。");
+            if (k == rowCount) throw new Exception("该数据表无字段。");
             // The first row with a value seeds the running minimum, and the loop then starts after it.
-            decimal decT = System.Convert.ToDecimal(dataSet.Tables[table].Rows[k][column]);
-            for (int j = k + 1; j < i; j++)
+            decimal decMin = System.Convert.ToDecimal(dataSet.Tables[table].Rows[k][column]);
+            for (int j = k + 1; j < rowCount; j++)
                 if (dataSet.Tables[table].Rows[j][column].GetType() == typeof(System.DBNull))
                 {
                     // DBNull cells take no part in the comparison.
@@ -135,10 +135,10 @@ namespace PelreRen.Net.Core
                 }
                 else
                 {
-                    decimal decSecond = System.Convert.ToDecimal(dataSet.Tables[table].Rows[j][column]);
-                    if (decSecond < decT) decT = decSecond;
+                    decimal decValue = System.Convert.ToDecimal(dataSet.Tables[table].Rows[j][column]);
+                    if (decValue < decMin) decMin = decValue;
                 }
-            return decT;
+            return decMin;
         }
     }
   /// <summary>
@@ -159,24 +159,24 @@ namespace PelreRen.Net.Core
         lock (typeof(DataSet))
         {
             if (!CanProcess(dataSet.Tables[table].Columns[column])) throw new Exception("该字段不是可计算字段。");
-            int i = dataSet.Tables[table].Rows.Count;
+            int rowCount = dataSet.Tables[table].Rows.Count;
             int k = 0;
-            while (k < i && dataSet.Tables[table].Rows[k][column].GetType() == typeof(System.DBNull)) k++;
+            while (k < rowCount && dataSet.Tables[table].Rows[k][column].GetType() == typeof(System.DBNull)) k++;
             // A table with no value throws, because the first row with a value seeds the running maximum.
-            if (k == i) throw new Exception("该数据表无记录。");
-            decimal decT = System.Convert.ToDecimal(dataSet.Tables[table].Rows[k][column]);
+            if (k == rowCount) throw new Exception("该数据表无记录。");
+            decimal decMax = System.Convert.ToDecimal(dataSet.Tables[table].Rows[k][column]);
             // Starts after row k because it is already the seed.
-            for (int j = k + 1; j < i; j++)
+            for (int j = k + 1; j < rowCount; j++)
                 if (dataSet.Tables[table].Rows[j][column].GetType() == typeof(System.DBNull))
                 {
                     continue;
                 }
                 else
                 {
-                    decimal decSecond = System.Convert.ToDecimal(dataSet.Tables[table].Rows[j][column]);
-                    if (decSecond > decT) decT = decSecond;
+                    decimal decValue = System.Convert.ToDecimal(dataSet.Tables[table].Rows[j][column]);
+                    if (decValue > decMax) decMax = decValue;
                 }
-            return decT;
+            return decMax;
         }
     }
   /// <summary>
@@ -212,8 +212,8 @@ namespace PelreRen.Net.Core
    // DataType.ToString() gives the full name, such as "System.Int32". Characters 7 and 8 are the
    // first two letters after "System.".
    string strType = column.DataType.ToString().Substring(7,2);
-   // A column passes when its type name starts with one of the seven prefixes held in n1 to n7.
-   if(strType == n1 || strType == n2 || strType == n3 || strType == n4 || strType == n5 || strType == n6 || strType == n7)
+   // A column passes when its type name starts with one of the seven prefixes above.
+   if(strType == prefixDecimal || strType == prefixDouble || strType == prefixSingle || strType == prefixInt || strType == prefixUInt || strType == prefixSByte || strType == prefixByte)
     return true;
    else
     return false;
