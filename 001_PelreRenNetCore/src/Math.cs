@@ -140,7 +140,7 @@ namespace PelreRen.Net.Core
         {
             lock (typeof(Math))
             {
-                return (decimal)System.Math.Max(a, b);
+                return System.Math.Max(a, b);
             }
         }
 
@@ -155,7 +155,7 @@ namespace PelreRen.Net.Core
         {
             lock (typeof(Math))
             {
-                return (decimal)System.Math.Min(a, b);
+                return System.Math.Min(a, b);
             }
         }
 
@@ -170,7 +170,7 @@ namespace PelreRen.Net.Core
             lock (typeof(Math))
             {
                 // Decimal Math.Round uses banker's rounding, so 2.5 gives 2 and 3.5 gives 4.
-                return (decimal)System.Math.Round(num);
+                return System.Math.Round(num);
             }
         }
 
