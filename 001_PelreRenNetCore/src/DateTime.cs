@@ -94,13 +94,13 @@ namespace PelreRen.Net.Core
     public static string GetYearMonthDayString(string ch)
     {
         // Reads Today three times, so a call made right at midnight could mix two dates.
-        int intMouth = System.DateTime.Today.Month;
+        int intMonth = System.DateTime.Today.Month;
         int intDay = System.DateTime.Today.Day;
         string strYear = System.DateTime.Today.Year.ToString();
-        string strMonth = intMouth.ToString();
+        string strMonth = intMonth.ToString();
         // Pads the month to two digits. For example, 3 becomes "03", so the ch "-" gives
         // "2024-03-05".
-        if (intMouth < 10)
+        if (intMonth < 10)
         {
             strMonth = "0" + strMonth;
         }
@@ -541,11 +541,11 @@ namespace PelreRen.Net.Core
             }
             // A time-only string parses to today's date with that time, so only the time of day is
             // used.
-            System.DateTime DateTime = System.DateTime.Parse(dateTime);
-            TimeSpan TimeSpan = DateTime.TimeOfDay;
+            System.DateTime time = System.DateTime.Parse(dateTime);
+            TimeSpan timeOfDay = time.TimeOfDay;
 
             // Days is always 0 here, so the result looks like "0;14;5;9".
-            return TimeSpan.Days.ToString() + ";" + TimeSpan.Hours.ToString() + ";" + TimeSpan.Minutes.ToString() + ";" + TimeSpan.Seconds.ToString();
+            return timeOfDay.Days.ToString() + ";" + timeOfDay.Hours.ToString() + ";" + timeOfDay.Minutes.ToString() + ";" + timeOfDay.Seconds.ToString();
         }
     }
   /// <summary>
@@ -592,9 +592,8 @@ namespace PelreRen.Net.Core
             {
                 // Splits into at most 4 parts. Fewer parts or non-integer parts throw, and the
                 // catch reports them as a format error.
-                string[] str = timeSpan.Split(new char[] { ';' }, 4);
-                TimeSpan myTimeSpan = new TimeSpan(int.Parse(str[0]), int.Parse(str[1]), int.Parse(str[2]), int.Parse(str[3]));
-                return myTimeSpan;
+                string[] parts = timeSpan.Split(new char[] { ';' }, 4);
+                return new TimeSpan(int.Parse(parts[0]), int.Parse(parts[1]), int.Parse(parts[2]), int.Parse(parts[3]));
             }
             catch
             {
