@@ -209,111 +209,111 @@ namespace PelreRen.Net.Core
                     // The "#" placeholders drop a leading zero, so 0.5 becomes ".50" and 12.345
                     // rounds to "12.35". Integer digits sit at positions j = 4 and up, which caps
                     // the unit table at 12 integer digits.
-                    string temp = Decimal.Round(result, 2, MidpointRounding.AwayFromZero).ToString("###############.00");
+                    string strAmount = Decimal.Round(result, 2, MidpointRounding.AwayFromZero).ToString("###############.00");
 
-                    string objvalue = "";
-                    string strmsg = "";
-                    int itemp = temp.Length;
+                    string strDigit = "";
+                    string strUnit = "";
+                    int iLength = strAmount.Length;
                     string strreturn = "";
 
                     // This walks the digits right to left, with j counting from the right end. j=1
                     // is 分, j=2 is 角, and j=3 is the decimal point, which is skipped. For example,
                     // "12.34" builds 壹拾贰元叁角肆分整.
-                    for (int j = 1; j <= itemp; j++)
+                    for (int j = 1; j <= iLength; j++)
                     {
-                        objvalue = temp.Substring(itemp - j, 1);
-                        if (objvalue != ".")
+                        strDigit = strAmount.Substring(iLength - j, 1);
+                        if (strDigit != ".")
                         {
-                            switch (objvalue)
+                            switch (strDigit)
                             {
                                 case "0":
-                                    objvalue = "零";
+                                    strDigit = "零";
                                     break;
                                 case "1":
-                                    objvalue = "壹";
+                                    strDigit = "壹";
                                     break;
                                 case "2":
-                                    objvalue = "贰";
+                                    strDigit = "贰";
                                     break;
                                 case "3":
-                                    objvalue = "叁";
+                                    strDigit = "叁";
                                     break;
                                 case "4":
-                                    objvalue = "肆";
+                                    strDigit = "肆";
                                     break;
                                 case "5":
-                                    objvalue = "伍";
+                                    strDigit = "伍";
                                     break;
                                 case "6":
-                                    objvalue = "陆";
+                                    strDigit = "陆";
                                     break;
                                 case "7":
-                                    objvalue = "柒";
+                                    strDigit = "柒";
                                     break;
                                 case "8":
-                                    objvalue = "捌";
+                                    strDigit = "捌";
                                     break;
                                 case "9":
-                                    objvalue = "玖";
+                                    strDigit = "玖";
                                     break;
                             }
           
                             switch (j)
                             {
                                 case 1:
-                                    strmsg = "分整";
+                                    strUnit = "分整";
                                     break;
                                 case 2:
-                                    strmsg = "角";
+                                    strUnit = "角";
                                     break;
                                 case 3:
-                                    strmsg = "";
+                                    strUnit = "";
                                     break;
                                 case 4:
-                                    strmsg = "元";
+                                    strUnit = "元";
                                     break;
                                 case 5:
-                                    strmsg = "拾";
+                                    strUnit = "拾";
                                     break;
                                 case 6:
-                                    strmsg = "佰";
+                                    strUnit = "佰";
                                     break;
                                 case 7:
-                                    strmsg = "仟";
+                                    strUnit = "仟";
                                     break;
                                 case 8:
-                                    strmsg = "万";
+                                    strUnit = "万";
                                     break;
                                 case 9:
-                                    strmsg = "拾";
+                                    strUnit = "拾";
                                     break;
                                 case 10:
-                                    strmsg = "佰";
+                                    strUnit = "佰";
                                     break;
                                 case 11:
-                                    strmsg = "仟";
+                                    strUnit = "仟";
                                     break;
                                 case 12:
-                                    strmsg = "亿";
+                                    strUnit = "亿";
                                     break;
                                 case 13:
-                                    strmsg = "拾";
+                                    strUnit = "拾";
                                     break;
                                 case 14:
-                                    strmsg = "佰";
+                                    strUnit = "佰";
                                     break;
                                 case 15:
-                                    strmsg = "仟";
+                                    strUnit = "仟";
                                     break;
                             }
                             // Each digit and its unit are prepended, so the string ends up reading
                             // left to right in the usual order.
-                            strreturn = objvalue + strmsg + strreturn;
+                            strreturn = strDigit + strUnit + strreturn;
                         }
                     }
                     // An amount below one has no integer digits after formatting, so 零元 is added
                     // in front. For example, 0.5 gives 零元伍角零分整.
-                    if (temp.Substring(0, 1) == ".")
+                    if (strAmount.Substring(0, 1) == ".")
                         strreturn = "零元" + strreturn;
 
                     // With no second argument, the full text with units is returned, and 负 is put
@@ -644,20 +644,20 @@ namespace PelreRen.Net.Core
         {
             lock (typeof(SysOption))
             {
-                int Line;
+                int decimals;
 
                 // The option value is the number of decimal places. FormatType must not be null,
                 // because Trim is called on it.
-                Line = SysOption.GetOption(FormatType.Trim()); //读取小数位数
+                decimals = SysOption.GetOption(FormatType.Trim()); //读取小数位数
 
                 // A missing option falls back to 2 places, giving "#,0.00".
-                if (Line < 0) Line = 2; //需要首先进行系统选项的修改
+                if (decimals < 0) decimals = 2; //需要首先进行系统选项的修改
 
                 string strFormat = "#,0.";
 
                 // For example, 3 places gives "#,0.000". With 0 places the result is "#,0." with a
                 // trailing point.
-                for (int i = 0; i < Line; i++)
+                for (int i = 0; i < decimals; i++)
                 {
                     strFormat += "0";
                 }
@@ -670,17 +670,17 @@ namespace PelreRen.Net.Core
         {
             lock (typeof(SysOption))
             {
-                int Line;
+                int decimals;
 
-                Line = SysOption.GetOption(FormatType.Trim()); //读取小数位数
+                decimals = SysOption.GetOption(FormatType.Trim()); //读取小数位数
 
-                if (Line < 0) Line = 2; //需要首先进行系统选项的修改
+                if (decimals < 0) decimals = 2; //需要首先进行系统选项的修改
 
                 // This builds a composite format for string.Format. For example, 2 places gives
                 // "{0:#,0.00}".
                 string strFormat = "{0:#,0.";
 
-                for (int i = 0; i < Line; i++)
+                for (int i = 0; i < decimals; i++)
                 {
                     strFormat += "0";
                 }
@@ -1168,7 +1168,7 @@ namespace PelreRen.Net.Core
 
                 ds.ReadXml("ClearData.xml");
 
-                string[] arrTest;
+                string[] arrDateField;
 
                 // Only rows with a non-null, non-blank DateField produce a date-range Delete. The
                 // table name is used exactly as stored.
@@ -1187,11 +1187,11 @@ namespace PelreRen.Net.Core
                             // A comma-separated DateField makes every listed date column a
                             // condition, joined with And. "BillDate,PostDate" gives "(BillDate
                             // Between 'b' And 'e') And (PostDate Between 'b' And 'e');".
-                            arrTest = strDateField.Split(',');
+                            arrDateField = strDateField.Split(',');
 
                             i = 0;
 
-                            foreach (string strDate in arrTest)
+                            foreach (string strDate in arrDateField)
                             {
                                 if (i == 0)
                                 {
@@ -1205,7 +1205,7 @@ namespace PelreRen.Net.Core
 
                                 strSQL = strSQL + strBeginDate + strCnd;
 
-                                if (i == arrTest.Length - 1)
+                                if (i == arrDateField.Length - 1)
                                 {
                                     strSQL += ")";
                                 }
