@@ -210,10 +210,10 @@ namespace PelreRen.Net.Core
         {
             lock (typeof(Convert))
             {
-                decimal iZero = 0;
+                decimal decZero = 0;
                 // DBNull and null both become decimal 0, boxed. Any other value, including a
                 // string, is returned unchanged.
-                if (obj == null || obj.GetType() == typeof(DBNull)) return iZero;
+                if (obj == null || obj.GetType() == typeof(DBNull)) return decZero;
 
                 return obj;
             }

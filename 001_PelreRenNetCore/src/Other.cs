@@ -115,7 +115,7 @@ namespace PelreRen.Net.Core{
 		}
 
 		[MethodImpl(MethodImplOptions.Synchronized)]
-		private static int ContainCharNumber(string str,string Char)
+		private static int ContainCharNumber(string str,string strChar)
 		{
 			int iCount,i;
 			
@@ -124,7 +124,7 @@ namespace PelreRen.Net.Core{
 			iCount = 0;
 			for(i = 0; i < str.Length; i++)
 			{
-				if(str.Substring(i,1) == Char) 
+				if(str.Substring(i,1) == strChar) 
 				{
 					iCount++;
 				}
