@@ -43,7 +43,7 @@ namespace PelreRen.Net.Core
     private ImageList imageList1;
     private System.ComponentModel.IContainer components;
     private PelreRen.DataAccessProxy.DataAccess da = new PelreRen.DataAccessProxy.DataAccess ();
-    private string firstGroupID = "";
+    private string firstUserID = "";
 
     #endregion
 
@@ -257,14 +257,14 @@ namespace PelreRen.Net.Core
 
         for (int i = 0; i < ds.Tables["ManageUsers"].Rows.Count; ++i)
         {
-          string strCaption = ds.Tables["ManageUsers"].Rows[i]["UserID"].ToString ();//取得文本值
-          string lv_Caption = ds.Tables["ManageUsers"].Rows[i]["Username"].ToString ().Trim ();
+          string userID = ds.Tables["ManageUsers"].Rows[i]["UserID"].ToString ();//取得文本值
+          string userName = ds.Tables["ManageUsers"].Rows[i]["Username"].ToString ().Trim ();
           // Used for the first filter, because no list item has focus yet while Load is running.
           if (i == 0)
-            this.firstGroupID = strCaption;
-          this.lisvCaption.Items.Add (lv_Caption);
+            this.firstUserID = userID;
+          this.lisvCaption.Items.Add (userName);
           // The UserID goes into the Tag because the list shows only the user name.
-          this.lisvCaption.Items[i].Tag = strCaption;
+          this.lisvCaption.Items[i].Tag = userID;
           this.lisvCaption.Items[i].ImageIndex = 0;
         }
 
@@ -291,13 +291,12 @@ namespace PelreRen.Net.Core
         dv = new DataView (ds.Tables["UserPermission"]);
         this.tabControl.SelectedIndex = 0;
         index = this.tabControl.SelectedIndex;
-        string conditionexp = this.tabArray[0].Tag.ToString ();
+        string catalogID = this.tabArray[0].Tag.ToString ();
         this.lisvCaption.Focus ();
-        string str = firstGroupID.ToString ();
         // The UserID is quoted with apostrophes doubled, while CatalogID goes in as the tab's Tag
         // text without quotes. For example, UserID a'b on catalog 3 gives "UserID = 'a''b' and
         // CatalogID = 3".
-        dv.RowFilter = "UserID = '" + str.Replace ("'", "''") + "' and CatalogID = " + conditionexp;
+        dv.RowFilter = "UserID = '" + firstUserID.Replace ("'", "''") + "' and CatalogID = " + catalogID;
         dv.Sort = "FunctionID";
 
         this.BaseDataGrid.MultiSelect = false;
@@ -306,29 +305,28 @@ namespace PelreRen.Net.Core
         this.BaseDataGrid.DataMember = "";
 
         DataRow dr;
-        DataTable dt = new DataTable ();
-        dt = ds.Tables["FuncCatalog"];
-        dr = dt.Rows.Find (conditionexp); //主键用Find
+        DataTable dt = ds.Tables["FuncCatalog"];
+        dr = dt.Rows.Find (catalogID); //主键用Find
 
         //获取功能表中是否存在该字段，也用于权限控制子窗体的功能
-        bool col0 = System.Convert.ToBoolean (dr["IsShow"]);
-        bool col1 = System.Convert.ToBoolean (dr["IsEdit"]);
-        bool col2 = System.Convert.ToBoolean (dr["IsDel"]);
-        bool col3 = System.Convert.ToBoolean (dr["IsAcc"]);
-        bool col4 = System.Convert.ToBoolean (dr["IsAudit"]);
-        bool col5 = System.Convert.ToBoolean (dr["IsSign"]);
+        bool isShow = System.Convert.ToBoolean (dr["IsShow"]);
+        bool isEdit = System.Convert.ToBoolean (dr["IsEdit"]);
+        bool isDel = System.Convert.ToBoolean (dr["IsDel"]);
+        bool isAcc = System.Convert.ToBoolean (dr["IsAcc"]);
+        bool isAudit = System.Convert.ToBoolean (dr["IsAudit"]);
+        bool isSign = System.Convert.ToBoolean (dr["IsSign"]);
 
         // Set up the DataGrid Columns.
         this.BaseDataGrid.Columns["UserPermissionID"].Visible = false;
         this.BaseDataGrid.Columns["CatalogID"].Visible = false;
         this.BaseDataGrid.Columns["UserID"].Visible = false;
         this.BaseDataGrid.Columns["FunctionID"].Visible = false;
-        this.BaseDataGrid.Columns["Show"].Visible = col0;
-        this.BaseDataGrid.Columns["Edit"].Visible = col1;
-        this.BaseDataGrid.Columns["Del"].Visible = col2;
-        this.BaseDataGrid.Columns["Acc"].Visible = col3;
-        this.BaseDataGrid.Columns["Audit"].Visible = col4;
-        this.BaseDataGrid.Columns["Sign"].Visible = col5;
+        this.BaseDataGrid.Columns["Show"].Visible = isShow;
+        this.BaseDataGrid.Columns["Edit"].Visible = isEdit;
+        this.BaseDataGrid.Columns["Del"].Visible = isDel;
+        this.BaseDataGrid.Columns["Acc"].Visible = isAcc;
+        this.BaseDataGrid.Columns["Audit"].Visible = isAudit;
+        this.BaseDataGrid.Columns["Sign"].Visible = isSign;
 
         this.dcCaption = this.BaseDataGrid.Columns["Caption"];
         this.dcShow = this.BaseDataGrid.Columns["Show"];
@@ -480,53 +478,53 @@ namespace PelreRen.Net.Core
     {
       //获取功能表中该字段的值
       index = this.tabControl.SelectedIndex;
-      string conditionexp = "";
+      string catalogID = "";
       try
       {
-        conditionexp = this.tabArray[index].Tag.ToString ();
+        catalogID = this.tabArray[index].Tag.ToString ();
       }
       catch
       {
         // An unusable tab index leaves the catalog part of the filter empty, and the RowFilter
         // assignment below then throws into the warning box.
-        conditionexp = "";
+        catalogID = "";
       }
 
       try
       {
         this.lisvCaption.Focus ();
         this.lisvCaption.Refresh ();
-        string str = "";
-        // With no focused item, the first operator row is used; with no operators at all, str
+        string userID = "";
+        // With no focused item, the first operator row is used; with no operators at all, userID
         // stays empty and the filter matches UserID = ''.
         if (this.lisvCaption.FocusedItem == null)
         {
           if (ds.Tables["ManageUsers"].Rows.Count > 0)
-            str = ds.Tables["ManageUsers"].Rows[0]["UserID"].ToString ();
+            userID = ds.Tables["ManageUsers"].Rows[0]["UserID"].ToString ();
         }
         else
-          str = this.lisvCaption.FocusedItem.Tag.ToString ();
+          userID = this.lisvCaption.FocusedItem.Tag.ToString ();
         // Rows stay sorted by FunctionID, set in Load, while this filter changes.
-        dv.RowFilter = "UserID = '" + str.Replace ("'", "''") + "' and CatalogID = " + conditionexp;
+        dv.RowFilter = "UserID = '" + userID.Replace ("'", "''") + "' and CatalogID = " + catalogID;
         DataRow dr;
         System.Data.DataTable dt = ds.Tables["FuncCatalog"];
-        dr = dt.Rows.Find (conditionexp); //主键用Find
+        dr = dt.Rows.Find (catalogID); //主键用Find
 
         //获取功能表中是否存在该字段，也用于权限控制子窗体的功能
-        bool col0 = System.Convert.ToBoolean (dr["IsShow"]);
-        bool col1 = System.Convert.ToBoolean (dr["IsEdit"]);
-        bool col2 = System.Convert.ToBoolean (dr["IsDel"]);
-        bool col3 = System.Convert.ToBoolean (dr["IsAcc"]);
-        bool col4 = System.Convert.ToBoolean (dr["IsAudit"]);
-        bool col5 = System.Convert.ToBoolean (dr["IsSign"]);
+        bool isShow = System.Convert.ToBoolean (dr["IsShow"]);
+        bool isEdit = System.Convert.ToBoolean (dr["IsEdit"]);
+        bool isDel = System.Convert.ToBoolean (dr["IsDel"]);
+        bool isAcc = System.Convert.ToBoolean (dr["IsAcc"]);
+        bool isAudit = System.Convert.ToBoolean (dr["IsAudit"]);
+        bool isSign = System.Convert.ToBoolean (dr["IsSign"]);
 
         // Set up the DataGrid Columns.
-        this.BaseDataGrid.Columns["Show"].Visible = col0;
-        this.BaseDataGrid.Columns["Edit"].Visible = col1;
-        this.BaseDataGrid.Columns["Del"].Visible = col2;
-        this.BaseDataGrid.Columns["Acc"].Visible = col3;
-        this.BaseDataGrid.Columns["Audit"].Visible = col4;
-        this.BaseDataGrid.Columns["Sign"].Visible = col5;
+        this.BaseDataGrid.Columns["Show"].Visible = isShow;
+        this.BaseDataGrid.Columns["Edit"].Visible = isEdit;
+        this.BaseDataGrid.Columns["Del"].Visible = isDel;
+        this.BaseDataGrid.Columns["Acc"].Visible = isAcc;
+        this.BaseDataGrid.Columns["Audit"].Visible = isAudit;
+        this.BaseDataGrid.Columns["Sign"].Visible = isSign;
       }
       catch (Exception ert)
       {
