@@ -285,22 +285,21 @@ namespace PelreRen.Net.Core
 				dv = new DataView(ds.Tables["GroupPermission"]);
 				string catalogID=tabArray[0].Tag.ToString();
 				this.lisvCaption.Focus();
-				string groupID2=firstGroupID;
 
 				dv.AllowNew=false;
 				dv.AllowDelete=false;
 				dv.AllowEdit=true;
                 // The view shows one group in one catalog. GroupID is quoted and CatalogID is not,
                 // e.g. "GroupID = 'G1' and CatalogID = 3".
-                dv.RowFilter="GroupID = '" + groupID2  + "' and CatalogID = " + catalogID ;
+                dv.RowFilter="GroupID = '" + firstGroupID  + "' and CatalogID = " + catalogID ;
 				dv.Sort="FunctionID";
                 BaseDataGrid1.MultiSelect = false;
 				BaseDataGrid1.AllowDrop  = false;
 				BaseDataGrid1.DataSource = dv;
 				BaseDataGrid1.DataMember="";
 				DataRow dr;
-				DataTable categorieFuncTable=ds.Tables["FuncCatalog"];
-				dr=categorieFuncTable.Rows.Find(catalogID);
+				DataTable catalogTable=ds.Tables["FuncCatalog"];
+				dr=catalogTable.Rows.Find(catalogID);
 				// The catalog's flags decide which right columns are shown. A right that the
 				// catalog does not use stays hidden, but its value is still loaded and saved.
 				bool isShow=System.Convert.ToBoolean(dr["IsShow"]);
@@ -352,21 +351,21 @@ namespace PelreRen.Net.Core
 				BaseDataGrid1.Columns["GroupID"].ReadOnly=false;
 				BaseDataGrid1.Columns["GroupPermissionID"].ReadOnly=false;
 				Color backColor =Color.FromArgb(222,247,240);
-                Color foreColor1 = Color.FromArgb(132,0,0);
+                Color foreColor = Color.FromArgb(132,0,0);
 				BaseDataGrid1.Columns["Caption"].DefaultCellStyle.BackColor = backColor;
-                BaseDataGrid1.Columns["Caption"].DefaultCellStyle.ForeColor = foreColor1;
+                BaseDataGrid1.Columns["Caption"].DefaultCellStyle.ForeColor = foreColor;
                 BaseDataGrid1.Columns["Show"].DefaultCellStyle.BackColor = backColor;
-                BaseDataGrid1.Columns["Show"].DefaultCellStyle.ForeColor = foreColor1;
+                BaseDataGrid1.Columns["Show"].DefaultCellStyle.ForeColor = foreColor;
                 BaseDataGrid1.Columns["Edit"].DefaultCellStyle.BackColor = backColor;
-                BaseDataGrid1.Columns["Edit"].DefaultCellStyle.ForeColor = foreColor1;
+                BaseDataGrid1.Columns["Edit"].DefaultCellStyle.ForeColor = foreColor;
                 BaseDataGrid1.Columns["Del"].DefaultCellStyle.BackColor = backColor;
-                BaseDataGrid1.Columns["Del"].DefaultCellStyle.ForeColor = foreColor1;
+                BaseDataGrid1.Columns["Del"].DefaultCellStyle.ForeColor = foreColor;
                 BaseDataGrid1.Columns["Acc"].DefaultCellStyle.BackColor = backColor;
-                BaseDataGrid1.Columns["Acc"].DefaultCellStyle.ForeColor = foreColor1;
+                BaseDataGrid1.Columns["Acc"].DefaultCellStyle.ForeColor = foreColor;
 				BaseDataGrid1.Columns["Audit"].DefaultCellStyle.BackColor = backColor;
-                BaseDataGrid1.Columns["Audit"].DefaultCellStyle.ForeColor = foreColor1;
+                BaseDataGrid1.Columns["Audit"].DefaultCellStyle.ForeColor = foreColor;
 				BaseDataGrid1.Columns["Sign"].DefaultCellStyle.BackColor = backColor;
-                BaseDataGrid1.Columns["Sign"].DefaultCellStyle.ForeColor = foreColor1;
+                BaseDataGrid1.Columns["Sign"].DefaultCellStyle.ForeColor = foreColor;
 			}
 			catch(Exception ee)
 			{
@@ -416,8 +415,8 @@ namespace PelreRen.Net.Core
                 dv.RowFilter="GroupID = '" + groupID  + "' and CatalogID = " + catalogID ;
          
 				DataRow dr;
-				DataTable categorieFuncTable=ds.Tables["FuncCatalog"];				
-				dr=categorieFuncTable.Rows.Find(catalogID);
+				DataTable catalogTable=ds.Tables["FuncCatalog"];				
+				dr=catalogTable.Rows.Find(catalogID);
 				bool isShow=System.Convert.ToBoolean(dr["IsShow"]);
 				bool isEdit=System.Convert.ToBoolean(dr["IsEdit"]);
 				bool isDel=System.Convert.ToBoolean(dr["IsDel"]);
