@@ -41,7 +41,7 @@ namespace PelreRen.Net.Core
 		System.Data.DataSet ds = new System.Data.DataSet();												
 		PelreRen.DataAccessProxy.DataAccess da = new PelreRen.DataAccessProxy.DataAccess();
 		bool IsAdd = false;
-		EditUserGroup me = new EditUserGroup();
+		EditUserGroup editDialog = new EditUserGroup();
 		private System.Windows.Forms.ImageList imageList;
 		private System.Windows.Forms.TreeView treeView;
 		private System.Windows.Forms.ToolBar tbMain;
@@ -63,7 +63,7 @@ namespace PelreRen.Net.Core
 			// Windows 窗体设计器支持所必需的
 			//
 			InitializeComponent();
-			me.OnMessage +=new EditUserGroup.Message(txtMessage);
+			editDialog.OnMessage +=new EditUserGroup.Message(txtMessage);
 			
 		}
 
@@ -219,7 +219,7 @@ namespace PelreRen.Net.Core
 			this.Name = "SetUserGroup";
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 			this.Text = "操作员组设置";
-			this.Load += new System.EventHandler(this.SetUser_Load);
+			this.Load += new System.EventHandler(this.SetUserGroup_Load);
 			this.ResumeLayout(false);
 			this.PerformLayout();
 
@@ -227,7 +227,7 @@ namespace PelreRen.Net.Core
 		#endregion
 		
 		#region Load
-		private void SetUser_Load(object sender, System.EventArgs e)
+		private void SetUserGroup_Load(object sender, System.EventArgs e)
 		{
 
 			
@@ -341,8 +341,8 @@ namespace PelreRen.Net.Core
 				
 				string name = treeView.SelectedNode.Text;
 				Guid id = (Guid)treeView.SelectedNode.Tag;
-				me.Write(ds,id,name);
-				me.ShowDialog();
+				editDialog.Write(ds,id,name);
+				editDialog.ShowDialog();
 			}
 
 
@@ -356,7 +356,7 @@ namespace PelreRen.Net.Core
 		{
 			if (treeView.SelectedNode != null && treeView.SelectedNode!= treeView.Nodes[0])
 			{
-				string Name = treeView.SelectedNode.Text;
+				string name = treeView.SelectedNode.Text;
 				string id = treeView.SelectedNode.Tag.ToString();
 				//判断是否这个用户组被用户使用中.
 				DataView dvMU = new DataView(ds.Tables["ManageUsers"]);
@@ -365,18 +365,18 @@ namespace PelreRen.Net.Core
 				dvMU.RowFilter = "GroupID = '"+id+"'";
 				if (dvMU.Count>0)
 				{
-					System.Windows.Forms.MessageBox.Show("操作员组 '" + Name + "' 正被用户使用中，不能被删除。","示例系统 W7",
+					System.Windows.Forms.MessageBox.Show("操作员组 '" + name + "' 正被用户使用中，不能被删除。","示例系统 W7",
 						MessageBoxButtons.OK,MessageBoxIcon.Warning);
 					return;
 				}
 
 				DialogResult r;
-				r = System.Windows.Forms.MessageBox.Show("您真的要删除操作员组("+Name+")吗？","提示",MessageBoxButtons.YesNo,MessageBoxIcon.Question );
+				r = System.Windows.Forms.MessageBox.Show("您真的要删除操作员组("+name+")吗？","提示",MessageBoxButtons.YesNo,MessageBoxIcon.Question );
 				if (r == DialogResult.Yes)
 				{
 					DataTable dt = ds.Tables["UserGroup"];
-					Guid id1 = (Guid)treeView.SelectedNode.Tag;
-					DataRow row = dt.Rows.Find(id1);
+					Guid groupID = (Guid)treeView.SelectedNode.Tag;
+					DataRow row = dt.Rows.Find(groupID);
 					if (row == null)
 					{
 						return;
