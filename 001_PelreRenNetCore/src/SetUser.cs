@@ -304,18 +304,18 @@ public class SetUser : System.Windows.Forms.Form
 		{
 			if (this.treeView.SelectedNode!=this.treeView.Nodes[0])
 			{
-				EditOperator Fm_Operatoradd= new EditOperator();
-				Fm_Operatoradd.OnMessage +=new PelreRen.Net.Core.EditOperator.Message(txtMessage);
-				string UName=this.treeView.SelectedNode.Text;
+				EditOperator Fm_Operatoredit= new EditOperator();
+				Fm_Operatoredit.OnMessage +=new PelreRen.Net.Core.EditOperator.Message(txtMessage);
+				string nodeText=this.treeView.SelectedNode.Text;
 				// The node text has the form "(code)name", built the same way at the load loop and
 				// after a save. For example, "(A01)Li" gives code "A01" and name "Li". Only the
 				// first ")" is used, so the three places must keep one format.
-				int LastIndex=UName.IndexOf(")",0);
-				string UserName=UName.Substring(LastIndex+1).Trim();
-				string UserCode=UName.Substring(1,LastIndex-1);
-				Fm_Operatoradd.Write(this.ds, (Guid)this.treeView.SelectedNode.Tag,UserCode,UserName);
-				Fm_Operatoradd.ShowDialog();
-				Fm_Operatoradd.Dispose();
+				int closeIndex=nodeText.IndexOf(")",0);
+				string UserName=nodeText.Substring(closeIndex+1).Trim();
+				string UserCode=nodeText.Substring(1,closeIndex-1);
+				Fm_Operatoredit.Write(this.ds, (Guid)this.treeView.SelectedNode.Tag,UserCode,UserName);
+				Fm_Operatoredit.ShowDialog();
+				Fm_Operatoredit.Dispose();
 			}
 		}
 
@@ -324,15 +324,15 @@ public class SetUser : System.Windows.Forms.Form
 		{
 			if (this.treeView.SelectedNode!=this.treeView.Nodes[0])
 			{
-				string Na=this.treeView.SelectedNode.Text;
+				string nodeText=this.treeView.SelectedNode.Text;
 				Guid UserId = (Guid)(this.treeView.SelectedNode.Tag);
 				if(UserId.ToString()==User.Id)
 				{
-					MessageBox.Show(Na+"是当前操作员，不能删除", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+					MessageBox.Show(nodeText+"是当前操作员，不能删除", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 				}
 				else
 				{
-					DialogResult result = MessageBox.Show("您真的要删除用户"+Na+"吗？", "提示", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+					DialogResult result = MessageBox.Show("您真的要删除用户"+nodeText+"吗？", "提示", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
 					if(result==DialogResult.Yes)
 					{
 						try
@@ -345,12 +345,11 @@ public class SetUser : System.Windows.Forms.Form
 							}
 							// Any PosLog row for this code with IsSum = 0 blocks deletion. Quotes
 							// are doubled because the code is spliced into the SQL.
-							string str="select Count(*) from PosLog Where IsSum = 0 And UserCode = '"+dr["Usercode"].ToString().Replace("'", "''")+"'";
-							object IsSum=da.GetDBFieldValue(User.DataBaseName, str);
-							int x=System.Convert.ToInt32(IsSum);
-							if(x>0)
+							string strSQL="select Count(*) from PosLog Where IsSum = 0 And UserCode = '"+dr["Usercode"].ToString().Replace("'", "''")+"'";
+							int openCount=System.Convert.ToInt32(da.GetDBFieldValue(User.DataBaseName, strSQL));
+							if(openCount>0)
 							{
-								MessageBox.Show(Na+"在前台收款没做交接班,不能删除", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+								MessageBox.Show(nodeText+"在前台收款没做交接班,不能删除", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 								return;
 							}
 							dr.Delete();
@@ -414,7 +413,7 @@ public class SetUser : System.Windows.Forms.Form
 			{
 				DataView dvUser = new DataView(ds.Tables["UserPermission"]);
 				dvUser.RowFilter = "UserID = '"+UserID.ToString()+"'";
-				int x=dvUser.Count;
+				int userRowCount=dvUser.Count;
 				DataView dv = new DataView(ds.Tables["GroupPermission"]);
 				dv.RowFilter = "GroupID = '"+GroupID.ToString()+"'";
 				for(int i=0;i<dv.Count;i++)
@@ -422,22 +421,22 @@ public class SetUser : System.Windows.Forms.Form
 					bool Show = System.Convert.ToBoolean(dv[i]["Show"]);
 					bool Edit = System.Convert.ToBoolean(dv[i]["Edit"]);
 					bool Del = System.Convert.ToBoolean(dv[i]["Del"]);
-					bool AccID = System.Convert.ToBoolean(dv[i]["Acc"]);
-					bool AuditID = System.Convert.ToBoolean(dv[i]["Audit"]);
+					bool Acc = System.Convert.ToBoolean(dv[i]["Acc"]);
+					bool Audit = System.Convert.ToBoolean(dv[i]["Audit"]);
 					int FunctionID = System.Convert.ToInt32(dv[i]["FunctionID"]);
 					// The user's rows are overwritten by position, a new row is added for each group
 					// row beyond them, and the user's rows beyond the group's are deleted below. For
 					// example, 5 group rows and 3 user rows gives 3 overwrites and 2 new rows, while
 					// 3 group rows and 5 user rows gives 3 overwrites and 2 deletions.
-					if(i<x)
+					if(i<userRowCount)
 					{
 						dvUser[i]["UserID"] = UserID;
 						dvUser[i]["FunctionID"] = FunctionID;
 						dvUser[i]["Show"] = Show;
 						dvUser[i]["Edit"] = Edit;
 						dvUser[i]["Del"] = Del;
-						dvUser[i]["Acc"] = AccID;
-						dvUser[i]["Audit"] = AuditID;
+						dvUser[i]["Acc"] = Acc;
+						dvUser[i]["Audit"] = Audit;
 					}
 					else
 					{
@@ -449,15 +448,15 @@ public class SetUser : System.Windows.Forms.Form
 						newRow["Show"] = Show;
 						newRow["Edit"] = Edit;
 						newRow["Del"] = Del;
-						newRow["Acc"] = AccID;
-						newRow["Audit"] = AuditID;
+						newRow["Acc"] = Acc;
+						newRow["Audit"] = Audit;
 						// Sign is not copied from the group: the row keeps the column's default, as
 						// saved, so a later edit in this session does not write a null into it.
 						newRow["Sign"] = false;
 						dt.Rows.Add(newRow);
 					}
 				}
-				for(int i=x-1;i>=dv.Count;i--)
+				for(int i=userRowCount-1;i>=dv.Count;i--)
 					dvUser[i].Delete();
 			}
 			catch (Exception er)
