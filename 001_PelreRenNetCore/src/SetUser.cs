@@ -268,13 +268,13 @@ public class SetUser : System.Windows.Forms.Form
 				dv.RowFilter="Not (IsSys = 1 And Usercode = 'Administrator' And Username =  '系统管理员')";
 				for(int i=0;i<dv.Count;i++)
 				{
-					string UserName="("+dv[i]["Usercode"].ToString()+")"+dv[i]["Username"].ToString();
+					string nodeText="("+dv[i]["Usercode"].ToString()+")"+dv[i]["Username"].ToString();
 
 					TreeNode node = new TreeNode();
 					node.SelectedImageIndex=1;
 					node.ImageIndex=1;
 					node.Tag=dv[i]["UserID"];
-					node.Text=UserName;
+					node.Text=nodeText;
 					this.treeView.Nodes[0].Nodes.Add(node);
 				}
 				this.treeView.Nodes[0].Expand();
