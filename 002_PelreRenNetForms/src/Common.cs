@@ -25,7 +25,6 @@ using NetYiw.Win.FastGrid.Views.Layout;
 using NetYiw.Win.FastGrid.Views.WinExplorer;
 using NetYiw.Win.FastEditors.ViewInfo;
 using NetYiw.Win.FastGrid.Views.Printing;
-using NetYiw.Win.FastGrid.Views.Grid.ViewInfo;
 namespace PelreRen.Net.Forms
 {
     public class Common

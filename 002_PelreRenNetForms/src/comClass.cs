@@ -27,7 +27,6 @@ using NetYiw.Win.FastGrid.Views.Layout;
 using NetYiw.Win.FastGrid.Views.WinExplorer;
 using NetYiw.Win.FastEditors.ViewInfo;
 using NetYiw.Win.FastGrid.Views.Printing;
-using NetYiw.Win.FastGrid.Views.Grid.ViewInfo;
 #endregion
 
 namespace PelreRen.Net.Forms
@@ -292,8 +291,6 @@ namespace PelreRen.Net.Forms
              };
             int iLastPosition;
             string Temp;  //中间变量
-            string[] BankNumber;
-            int UnitIndex;
             string Result;
 
             string SrtDataInput;
