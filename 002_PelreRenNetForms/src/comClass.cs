@@ -220,7 +220,6 @@ namespace PelreRen.Net.Forms
             // month must be two digits: "03" becomes "March", while "3" or other text is kept as
             // it is. "yyyy-03-05" gives "March,05,yyyy", and anything after the day, such as a
             // time, stays in the day part.
-            string rgTime;
             string[] d = theTime.Split('-');
             string m = d[1];
             switch (m)
@@ -264,7 +263,7 @@ namespace PelreRen.Net.Forms
                 default:
                     break;
             }
-            return rgTime = m + "," + d[2] + "," + d[0];
+            return m + "," + d[2] + "," + d[0];
         }
         /// <summary>
         /// 小写金额转换
@@ -485,9 +484,9 @@ namespace PelreRen.Net.Forms
             for (int i = 0; i < tempString.Length; i++)
             {
                 if (i == 0)
-                    tempBeforeString = GetIntNumberName(tempString[i].ToString());
+                    tempBeforeString = GetIntNumberName(tempString[i]);
                 if (i == 1)
-                    tempBackString = GetDecNumberName(tempString[i].ToString());
+                    tempBackString = GetDecNumberName(tempString[i]);
             }
             if (tempBeforeString.Trim() != "")
             {
@@ -573,7 +572,6 @@ namespace PelreRen.Net.Forms
         /// </summary>
         public static String GetBillionNumberName(string p_strBillionNumberName)
         {
-            string tempString = "";
             string tempBillionString = "";
             string tempMillionString = "";
             string tempThousandString = "";
@@ -600,7 +598,7 @@ namespace PelreRen.Net.Forms
             if (tempHundredString.Length > 0)
                 tempFourStrings = GetHundredNumberName(GetInvertingNumberName(tempHundredString));
 
-            return tempString = tempOneStrings + tempThreeStrings + tempTwiceStrings + tempFourStrings + " BILLION ";
+            return tempOneStrings + tempThreeStrings + tempTwiceStrings + tempFourStrings + " BILLION ";
         }
 
         /// <summary>
@@ -632,7 +630,7 @@ namespace PelreRen.Net.Forms
             if (tempMillionName == "")
                 return tempMillionName;
             else
-                return tempMillionName = tempMillionName + " MILLION ";
+                return tempMillionName + " MILLION ";
         }
 
         /// <summary>
@@ -663,7 +661,7 @@ namespace PelreRen.Net.Forms
             if (tempThouName == "")
                 return tempThouName;
             else
-                return tempThouName = tempThouName + " THOUSAND ";
+                return tempThouName + " THOUSAND ";
         }
 
         /// <summary>
@@ -704,10 +702,9 @@ namespace PelreRen.Net.Forms
             // Plain reversal. It reverses digits before grouping and also restores each group's
             // order.
             string tempString = "";
-            string tempNumber = p_strIntNumberName;
             for (int i = p_strIntNumberName.Length - 1; i >= 0; i--)
             {
-                tempString += tempNumber[i].ToString();
+                tempString += p_strIntNumberName[i].ToString();
             }
             return tempString;
         }
