@@ -349,19 +349,19 @@ namespace PelreRen.Net.Forms
             string content = "零壹贰叁肆伍陆柒捌玖";
 
             string unit = "万仟佰拾亿仟佰拾万仟佰拾元角分";
-            string ds = "";
-            string ps = "";
+            string centDigits = "";
+            string unitText = "";
             string lstRet = "";
 
-            string ds2 = "";
-            string ps2 = "";
+            string digit = "";
+            string digitText = "";
 
-            int jj = 0;
+            int zeroCount = 0;
 
             num = Math.Round(Math.Abs(num), 2);
-            ds = ((Int64)Math.Round(num * 100)).ToString();
+            centDigits = ((Int64)Math.Round(num * 100)).ToString();
 
-            int nLen = ds.Length;
+            int nLen = centDigits.Length;
 
             if (nLen > 15)
             {
@@ -372,80 +372,80 @@ namespace PelreRen.Net.Forms
             // cents this leaves 仟佰拾元角分.
             unit = unit.Substring(15 - nLen);
 
-            // jj counts zeros since the last non-zero digit, and a non-zero digit after zeros gets
-            // a single 零 in front. Positions nLen-3, -7, -11 and -15 are 元, 万, 亿 and the top 万,
-            // which follow separate rules.
+            // zeroCount counts zeros since the last non-zero digit, and a non-zero digit after
+            // zeros gets a single 零 in front. Positions nLen-3, -7, -11 and -15 are 元, 万, 亿 and
+            // the top 万, which follow separate rules.
             for (int i = 0; i < nLen; i++)
             {
 
-                ds2 = ds.Substring(i, 1);
+                digit = centDigits.Substring(i, 1);
 
-                int kk = Convert.ToInt32(ds2);
+                int digitValue = Convert.ToInt32(digit);
                 if (i != (nLen - 3) && i != (nLen - 7) && i != (nLen - 11) && i != (nLen - 15))
                 {
-                    if (ds2 == "0")
+                    if (digit == "0")
                     {
-                        ps2 = "";
-                        ps = "";
-                        jj++;
+                        digitText = "";
+                        unitText = "";
+                        zeroCount++;
                     }
                     else
                     {
-                        if (ds2 != "0" && jj != 0)
+                        if (digit != "0" && zeroCount != 0)
                         {
-                            ps2 = "零" + content.Substring(kk, 1);
-                            ps = unit.Substring(i, 1);
-                            jj = 0;
+                            digitText = "零" + content.Substring(digitValue, 1);
+                            unitText = unit.Substring(i, 1);
+                            zeroCount = 0;
                         }
                         else
                         {
-                            ps2 = content.Substring(kk, 1);
-                            ps = unit.Substring(i, 1);
+                            digitText = content.Substring(digitValue, 1);
+                            unitText = unit.Substring(i, 1);
 
-                            jj = 0;
+                            zeroCount = 0;
                         }
                     }
                 }
                 else
                 {
 
-                    if (ds2 != "0" && jj != 0)
+                    if (digit != "0" && zeroCount != 0)
                     {
-                        ps2 = "零" + content.Substring(kk, 1);
-                        ps = unit.Substring(i, 1);
-                        jj = 0;
+                        digitText = "零" + content.Substring(digitValue, 1);
+                        unitText = unit.Substring(i, 1);
+                        zeroCount = 0;
                     }
                     else
                     {
-                        if (ds2 != "0" && jj == 0)
+                        if (digit != "0" && zeroCount == 0)
                         {
-                            ps2 = content.Substring(kk, 1);
-                            ps = unit.Substring(i, 1);
-                            jj = 0;
+                            digitText = content.Substring(digitValue, 1);
+                            unitText = unit.Substring(i, 1);
+                            zeroCount = 0;
                         }
                         else
                         {
                             // Three or more zeros before a zero group position mean the whole
                             // group is zero, so neither digit nor unit is written.
-                            if (ds2 == "0" && jj >= 3)
+                            if (digit == "0" && zeroCount >= 3)
                             {
-                                ps2 = "";
-                                ps = "";
-                                jj++;
+                                digitText = "";
+                                unitText = "";
+                                zeroCount++;
                             }
                             else
                             {
                                 if (nLen >= 11)
                                 {
-                                    ps2 = "";
-                                    ps = unit.Substring(i, 1);
-                                    jj = 0;
+                                    digitText = "";
+                                    unitText = unit.Substring(i, 1);
+                                    zeroCount = 0;
                                 }
                                 else
                                 {
-                                    ps2 = "";
-                                    ps = unit.Substring(i, 1);
-                                    jj++;
+                                    digitText = "";
+                                    unitText = unit.Substring(i, 1);
+                                    zeroCount++;
                                 }
                             }
                         }
@@ -453,11 +453,11 @@ namespace PelreRen.Net.Forms
                 }
                 if (i == (nLen - 11) || i == (nLen - 3))
                 {//如果该位是亿位或元位，则必须写上
-                    ps = unit.Substring(i, 1);
+                    unitText = unit.Substring(i, 1);
                 }
-                lstRet = lstRet + ps2 + ps;
+                lstRet = lstRet + digitText + unitText;
                 // A zero in the 分 place ends the text with 整. 1005.30 gives 壹仟零伍元叁角整.
-                if (i == (nLen - 1) && ds2 == "0")
+                if (i == (nLen - 1) && digit == "0")
                 {
                     lstRet += '整';
                 }
