@@ -46,8 +46,7 @@ namespace PelreRen.Net.Forms
                  string to = lan.Split('|')[1];        //目标语言
 
                
-                work = TranslateClass.TanslateMain.Analytical(TranslateClass.TanslateMain.BaiduTans_Get(AppId, Q, from, to));
-                return work;
+                return TranslateClass.TanslateMain.Analytical(TranslateClass.TanslateMain.BaiduTans_Get(AppId, Q, from, to));
             }
             catch
             { return ""; }
@@ -105,7 +104,7 @@ namespace PelreRen.Net.Forms
         {
             // Returns null when no client number matches, and string.Format renders that as an
             // empty list item.
-            string w = null;
+            string NumList = null;
             // Outer commas are trimmed so the split yields no empty first or last item. Empty
             // items in the middle still run a lookup.
             str = str.Trim(',');
@@ -118,12 +117,12 @@ namespace PelreRen.Net.Forms
                     Number = (ConfigDatabase.getSngRecordString(string.Format("select top 1 Number from WI_TMS_BillList where ClientNums='{0}' ORDER BY AutoID DESC", Number.Replace("'", "''")))[0] + "','");
                 else
                     Number =null;
-                // A miss sets Number to null, and appending null leaves w unchanged. Each hit ends
-                // in "','", so "c1,c2" where only c1 maps to N5 gives "N5','", ready to sit inside
-                // "in ('...')".
-                w += Number;
+                // A miss sets Number to null, and appending null leaves NumList unchanged. Each hit
+                // ends in "','", so "c1,c2" where only c1 maps to N5 gives "N5','", ready to sit
+                // inside "in ('...')".
+                NumList += Number;
             }
-           return w;
+           return NumList;
          }
         public string GetComputerName()
         {
@@ -142,8 +141,8 @@ namespace PelreRen.Net.Forms
 
                         if (ConfigDatabase.ReadXml("AccessMode") == @"Native")
                         {
-                            string w = xNode.Attributes["url"].Value.Substring(6);
-                            ip = w.Split(':')[0];
+                            string address = xNode.Attributes["url"].Value.Substring(6);
+                            ip = address.Split(':')[0];
                         }
                         else
                         {
