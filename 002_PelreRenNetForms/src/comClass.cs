@@ -41,13 +41,13 @@ namespace PelreRen.Net.Forms
         /// 获取计算机能存储的最长邮箱号位数与商品条码位数差值
         /// </summary>
         /// <returns>差值</returns>
-        public static string GetNumbers(bool num)
+        public static string GetNumbers(bool prefixOnly)
         {
             // Reads the first record's Rowid from WY_MIS_SystemInfo as the code setting, either
-            // "prefix" or "prefix+N". With num true the "+N" part is removed, so "AB+8" becomes
-            // "AB". Length calculations call this with false to keep N.
+            // "prefix" or "prefix+N". With prefixOnly true the "+N" part is removed, so "AB+8"
+            // becomes "AB". Length calculations call this with false to keep N.
             string RawNumber = ConfigDatabase.getSngRecordString("select Rowid from WY_MIS_SystemInfo")[0];
-            if (RawNumber.IndexOf("+") > -1 && num)
+            if (RawNumber.IndexOf("+") > -1 && prefixOnly)
                 RawNumber = RawNumber.Split('+')[0];
             return RawNumber;
         }
