@@ -27,7 +27,6 @@ using NetYiw.Win.FastGrid.Views.Layout;
 using NetYiw.Win.FastGrid.Views.WinExplorer;
 using NetYiw.Win.FastEditors.ViewInfo;
 using NetYiw.Win.FastGrid.Views.Printing;
-using NetYiw.Win.FastGrid.Views.Grid.ViewInfo;
 #endregion
 
 namespace PelreRen.Net.Forms
@@ -42,13 +41,13 @@ namespace PelreRen.Net.Forms
         /// 获取计算机能存储的最长邮箱号位数与商品条码位数差值
         /// </summary>
         /// <returns>差值</returns>
-        public static string GetNumbers(bool num)
+        public static string GetNumbers(bool prefixOnly)
         {
             // Reads the first record's Rowid from WY_MIS_SystemInfo as the code setting, either
-            // "prefix" or "prefix+N". With num true the "+N" part is removed, so "AB+8" becomes
-            // "AB". Length calculations call this with false to keep N.
+            // "prefix" or "prefix+N". With prefixOnly true the "+N" part is removed, so "AB+8"
+            // becomes "AB". Length calculations call this with false to keep N.
             string RawNumber = ConfigDatabase.getSngRecordString("select Rowid from WY_MIS_SystemInfo")[0];
-            if (RawNumber.IndexOf("+") > -1 && num)
+            if (RawNumber.IndexOf("+") > -1 && prefixOnly)
                 RawNumber = RawNumber.Split('+')[0];
             return RawNumber;
         }
@@ -221,7 +220,6 @@ namespace PelreRen.Net.Forms
             // month must be two digits: "03" becomes "March", while "3" or other text is kept as
             // it is. "yyyy-03-05" gives "March,05,yyyy", and anything after the day, such as a
             // time, stays in the day part.
-            string rgTime;
             string[] d = theTime.Split('-');
             string m = d[1];
             switch (m)
@@ -265,7 +263,7 @@ namespace PelreRen.Net.Forms
                 default:
                     break;
             }
-            return rgTime = m + "," + d[2] + "," + d[0];
+            return m + "," + d[2] + "," + d[0];
         }
         /// <summary>
         /// 小写金额转换
@@ -292,8 +290,6 @@ namespace PelreRen.Net.Forms
              };
             int iLastPosition;
             string Temp;  //中间变量
-            string[] BankNumber;
-            int UnitIndex;
             string Result;
 
             string SrtDataInput;
@@ -353,19 +349,19 @@ namespace PelreRen.Net.Forms
             string content = "零壹贰叁肆伍陆柒捌玖";
 
             string unit = "万仟佰拾亿仟佰拾万仟佰拾元角分";
-            string ds = "";
-            string ps = "";
+            string centDigits = "";
+            string unitText = "";
             string lstRet = "";
 
-            string ds2 = "";
-            string ps2 = "";
+            string digit = "";
+            string digitText = "";
 
-            int jj = 0;
+            int zeroCount = 0;
 
             num = Math.Round(Math.Abs(num), 2);
-            ds = ((Int64)Math.Round(num * 100)).ToString();
+            centDigits = ((Int64)Math.Round(num * 100)).ToString();
 
-            int nLen = ds.Length;
+            int nLen = centDigits.Length;
 
             if (nLen > 15)
             {
@@ -376,80 +372,80 @@ namespace PelreRen.Net.Forms
             // cents this leaves 仟佰拾元角分.
             unit = unit.Substring(15 - nLen);
 
-            // jj counts zeros since the last non-zero digit, and a non-zero digit after zeros gets
-            // a single 零 in front. Positions nLen-3, -7, -11 and -15 are 元, 万, 亿 and the top 万,
-            // which follow separate rules.
+            // zeroCount counts zeros since the last non-zero digit, and a non-zero digit after
+            // zeros gets a single 零 in front. Positions nLen-3, -7, -11 and -15 are 元, 万, 亿 and
+            // the top 万, which follow separate rules.
             for (int i = 0; i < nLen; i++)
             {
 
-                ds2 = ds.Substring(i, 1);
+                digit = centDigits.Substring(i, 1);
 
-                int kk = Convert.ToInt32(ds2);
+                int digitValue = Convert.ToInt32(digit);
                 if (i != (nLen - 3) && i != (nLen - 7) && i != (nLen - 11) && i != (nLen - 15))
                 {
-                    if (ds2 == "0")
+                    if (digit == "0")
                     {
-                        ps2 = "";
-                        ps = "";
-                        jj++;
+                        digitText = "";
+                        unitText = "";
+                        zeroCount++;
                     }
                     else
                     {
-                        if (ds2 != "0" && jj != 0)
+                        if (digit != "0" && zeroCount != 0)
                         {
-                            ps2 = "零" + content.Substring(kk, 1);
-                            ps = unit.Substring(i, 1);
-                            jj = 0;
+                            digitText = "零" + content.Substring(digitValue, 1);
+                            unitText = unit.Substring(i, 1);
+                            zeroCount = 0;
                         }
                         else
                         {
-                            ps2 = content.Substring(kk, 1);
-                            ps = unit.Substring(i, 1);
+                            digitText = content.Substring(digitValue, 1);
+                            unitText = unit.Substring(i, 1);
 
-                            jj = 0;
+                            zeroCount = 0;
                         }
                     }
                 }
                 else
                 {
 
-                    if (ds2 != "0" && jj != 0)
+                    if (digit != "0" && zeroCount != 0)
                     {
-                        ps2 = "零" + content.Substring(kk, 1);
-                        ps = unit.Substring(i, 1);
-                        jj = 0;
+                        digitText = "零" + content.Substring(digitValue, 1);
+                        unitText = unit.Substring(i, 1);
+                        zeroCount = 0;
                     }
                     else
                     {
-                        if (ds2 != "0" && jj == 0)
+                        if (digit != "0" && zeroCount == 0)
                         {
-                            ps2 = content.Substring(kk, 1);
-                            ps = unit.Substring(i, 1);
-                            jj = 0;
+                            digitText = content.Substring(digitValue, 1);
+                            unitText = unit.Substring(i, 1);
+                            zeroCount = 0;
                         }
                         else
                         {
                             // Three or more zeros before a zero group position mean the whole
                             // group is zero, so neither digit nor unit is written.
-                            if (ds2 == "0" && jj >= 3)
+                            if (digit == "0" && zeroCount >= 3)
                             {
-                                ps2 = "";
-                                ps = "";
-                                jj++;
+                                digitText = "";
+                                unitText = "";
+                                zeroCount++;
                             }
                             else
                             {
                                 if (nLen >= 11)
                                 {
-                                    ps2 = "";
-                                    ps = unit.Substring(i, 1);
-                                    jj = 0;
+                                    digitText = "";
+                                    unitText = unit.Substring(i, 1);
+                                    zeroCount = 0;
                                 }
                                 else
                                 {
-                                    ps2 = "";
-                                    ps = unit.Substring(i, 1);
-                                    jj++;
+                                    digitText = "";
+                                    unitText = unit.Substring(i, 1);
+                                    zeroCount++;
                                 }
                             }
                         }
@@ -457,11 +453,11 @@ namespace PelreRen.Net.Forms
                 }
                 if (i == (nLen - 11) || i == (nLen - 3))
                 {//如果该位是亿位或元位，则必须写上
-                    ps = unit.Substring(i, 1);
+                    unitText = unit.Substring(i, 1);
                 }
-                lstRet = lstRet + ps2 + ps;
+                lstRet = lstRet + digitText + unitText;
                 // A zero in the 分 place ends the text with 整. 1005.30 gives 壹仟零伍元叁角整.
-                if (i == (nLen - 1) && ds2 == "0")
+                if (i == (nLen - 1) && digit == "0")
                 {
                     lstRet += '整';
                 }
@@ -488,9 +484,9 @@ namespace PelreRen.Net.Forms
             for (int i = 0; i < tempString.Length; i++)
             {
                 if (i == 0)
-                    tempBeforeString = GetIntNumberName(tempString[i].ToString());
+                    tempBeforeString = GetIntNumberName(tempString[i]);
                 if (i == 1)
-                    tempBackString = GetDecNumberName(tempString[i].ToString());
+                    tempBackString = GetDecNumberName(tempString[i]);
             }
             if (tempBeforeString.Trim() != "")
             {
@@ -576,7 +572,6 @@ namespace PelreRen.Net.Forms
         /// </summary>
         public static String GetBillionNumberName(string p_strBillionNumberName)
         {
-            string tempString = "";
             string tempBillionString = "";
             string tempMillionString = "";
             string tempThousandString = "";
@@ -603,7 +598,7 @@ namespace PelreRen.Net.Forms
             if (tempHundredString.Length > 0)
                 tempFourStrings = GetHundredNumberName(GetInvertingNumberName(tempHundredString));
 
-            return tempString = tempOneStrings + tempThreeStrings + tempTwiceStrings + tempFourStrings + " BILLION ";
+            return tempOneStrings + tempThreeStrings + tempTwiceStrings + tempFourStrings + " BILLION ";
         }
 
         /// <summary>
@@ -635,7 +630,7 @@ namespace PelreRen.Net.Forms
             if (tempMillionName == "")
                 return tempMillionName;
             else
-                return tempMillionName = tempMillionName + " MILLION ";
+                return tempMillionName + " MILLION ";
         }
 
         /// <summary>
@@ -666,7 +661,7 @@ namespace PelreRen.Net.Forms
             if (tempThouName == "")
                 return tempThouName;
             else
-                return tempThouName = tempThouName + " THOUSAND ";
+                return tempThouName + " THOUSAND ";
         }
 
         /// <summary>
@@ -707,10 +702,9 @@ namespace PelreRen.Net.Forms
             // Plain reversal. It reverses digits before grouping and also restores each group's
             // order.
             string tempString = "";
-            string tempNumber = p_strIntNumberName;
             for (int i = p_strIntNumberName.Length - 1; i >= 0; i--)
             {
-                tempString += tempNumber[i].ToString();
+                tempString += p_strIntNumberName[i].ToString();
             }
             return tempString;
         }
