@@ -496,8 +496,8 @@ using System.Drawing.Design;
 
         void ExpressionReduceEnd()
         {
-            XmlFormYaccStackElement PropertyElement = (XmlFormYaccStackElement)elementFromProduction(0);
-            Value = PropertyElement.Value;
+            XmlFormYaccStackElement ExprElement = (XmlFormYaccStackElement)elementFromProduction(0);
+            Value = ExprElement.Value;
         }
 
         XmlFormYaccStackElement Expression()
@@ -749,14 +749,14 @@ using System.Drawing.Design;
                 }
                 xmlForm = MainForm;
             }
-            object res = GetCompoent(xmlForm, ControlName);
+            object res = GetComponent(xmlForm, ControlName);
             if (res == null)
             {
                 ErrorMessage = "Form：" + FormName + " 中没有名为" + ControlName + "控件";
             }
             return res;
         }
-        private object GetCompoent(XmlForm xform, string strCrlName)
+        private object GetComponent(XmlForm xform, string strCrlName)
         {
             if (xform != null)
             {
@@ -798,8 +798,8 @@ using System.Drawing.Design;
                 ErrorMessage = "属性名" + PropertyName + "应该是字符串类型";
                 return null;
             }
-            object objCompoent = GetCompoent(xmlForm, ControlName);
-            if (objCompoent == null)
+            object objComponent = GetComponent(xmlForm, ControlName);
+            if (objComponent == null)
             {
                 ErrorMessage = "没找到名为" + ControlName + "控件";
                 return null;
@@ -807,7 +807,7 @@ using System.Drawing.Design;
             object objPropertyValue = null;
             try
             {
-                objPropertyValue = PelreRen.XmlComponent.XmlComponent.GetPropertyValue(objCompoent, PropertyName);
+                objPropertyValue = PelreRen.XmlComponent.XmlComponent.GetPropertyValue(objComponent, PropertyName);
             }
             catch (System.Exception e)
             {
@@ -1031,8 +1031,8 @@ using System.Drawing.Design;
         XmlFormYaccStackElement LogicOperation(string op)
         {
             XmlFormYaccStackElement StackElement;
-            XmlFormYaccStackElement Element1 = (XmlFormYaccStackElement)stackElement();
-            XmlFormYaccStackElement Element2;
+            XmlFormYaccStackElement Element2 = (XmlFormYaccStackElement)stackElement();
+            XmlFormYaccStackElement Element1;
             SSLexLexeme Strlexeme;
             string strTemp;
             string strTemp2 = "";
@@ -1040,18 +1040,18 @@ using System.Drawing.Design;
             StackElement = (XmlFormYaccStackElement)stackElement();
             if (op == "not")
             {
-                Element2 = (XmlFormYaccStackElement)elementFromProduction(1);
+                Element1 = (XmlFormYaccStackElement)elementFromProduction(1);
             }
             else
             {
-                Element2 = (XmlFormYaccStackElement)elementFromProduction(0);
+                Element1 = (XmlFormYaccStackElement)elementFromProduction(0);
             }
-            Strlexeme = Element2.lexeme();
+            Strlexeme = Element1.lexeme();
             strTemp = ConvertToString(Strlexeme.lexeme());
             if (op == "not")
             {
                 StackElement.setLexeme(new SSLexLexeme(" not " + strTemp, Strlexeme.token()));
-                if (Element2.Value == null)
+                if (Element1.Value == null)
                 {
                     StackElement.Value = null;
                     return StackElement;
@@ -1059,31 +1059,31 @@ using System.Drawing.Design;
             }
             else
             {
-                Element1 = (XmlFormYaccStackElement)elementFromProduction(2);
-                SSLexLexeme lex = Element1.lexeme();
+                Element2 = (XmlFormYaccStackElement)elementFromProduction(2);
+                SSLexLexeme lex = Element2.lexeme();
                 strTemp2 = ConvertToString(lex.lexeme());
                 StackElement.setLexeme(new SSLexLexeme(strTemp + " " + op + " " + strTemp2, lex.token()));
-                if (Element2.Value == null && Element1.Value == null)
+                if (Element1.Value == null && Element2.Value == null)
                 {
                     StackElement.Value = null;
                     return StackElement;
                 }
-                if (Element2.Value != null && Element1.Value == null)
-                {
-                    StackElement.Value = Element2.Value;
-                    return StackElement;
-                }
-                if (Element2.Value == null && Element1.Value != null)
+                if (Element1.Value != null && Element2.Value == null)
                 {
                     StackElement.Value = Element1.Value;
+                    return StackElement;
+                }
+                if (Element1.Value == null && Element2.Value != null)
+                {
+                    StackElement.Value = Element2.Value;
                     return StackElement;
                 }
             }
             switch (op)
             {
                 case "not":
-                    if (IsBoolean(Element2.Value))
-                        StackElement.Value = !Convert.ToBoolean(Element2.Value);
+                    if (IsBoolean(Element1.Value))
+                        StackElement.Value = !Convert.ToBoolean(Element1.Value);
                     else
                     {
                         ErrorMessage = strTemp + "： 不是布尔型不能做逻辑运算";
@@ -1091,8 +1091,8 @@ using System.Drawing.Design;
                     }
                     break;
                 case "and":
-                    if (IsBoolean(Element2.Value) && IsBoolean(Element1.Value))
-                        StackElement.Value = Convert.ToBoolean(Element2.Value) && Convert.ToBoolean(Element1.Value);
+                    if (IsBoolean(Element1.Value) && IsBoolean(Element2.Value))
+                        StackElement.Value = Convert.ToBoolean(Element1.Value) && Convert.ToBoolean(Element2.Value);
                     else
                     {
                         ErrorMessage = strTemp + "，" + strTemp2 + "： 不是布尔型不能做逻辑运算";
@@ -1100,8 +1100,8 @@ using System.Drawing.Design;
                     }
                     break;
                 case "or":
-                    if (IsBoolean(Element2.Value) && IsBoolean(Element1.Value))
-                        StackElement.Value = Convert.ToBoolean(Element2.Value) || Convert.ToBoolean(Element1.Value);
+                    if (IsBoolean(Element1.Value) && IsBoolean(Element2.Value))
+                        StackElement.Value = Convert.ToBoolean(Element1.Value) || Convert.ToBoolean(Element2.Value);
                     else
                     {
                         ErrorMessage = strTemp + "，" + strTemp2 + "： 不是布尔型不能做逻辑运算";
@@ -1114,15 +1114,15 @@ using System.Drawing.Design;
         XmlFormYaccStackElement RelationOperation(string op)
         {
             XmlFormYaccStackElement StackElement = (XmlFormYaccStackElement)stackElement();
-            XmlFormYaccStackElement Element2 = (XmlFormYaccStackElement)elementFromProduction(0);
-            XmlFormYaccStackElement Element1 = (XmlFormYaccStackElement)elementFromProduction(2);
-            SSLexLexeme Strlexeme2 = Element2.lexeme();
+            XmlFormYaccStackElement Element1 = (XmlFormYaccStackElement)elementFromProduction(0);
+            XmlFormYaccStackElement Element2 = (XmlFormYaccStackElement)elementFromProduction(2);
             SSLexLexeme Strlexeme1 = Element1.lexeme();
-            string strTemp2 = ConvertToString(Strlexeme2.lexeme());
+            SSLexLexeme Strlexeme2 = Element2.lexeme();
             string strTemp1 = ConvertToString(Strlexeme1.lexeme());
+            string strTemp2 = ConvertToString(Strlexeme2.lexeme());
 
-            StackElement.setLexeme(new SSLexLexeme(strTemp2 + op + strTemp1, Strlexeme1.token()));
-            if (Element2.Value == null && Element1.Value == null)
+            StackElement.setLexeme(new SSLexLexeme(strTemp1 + op + strTemp2, Strlexeme2.token()));
+            if (Element1.Value == null && Element2.Value == null)
             {
                 if (op == "=" || op == ">=" || op == "<=")
                 {
@@ -1134,7 +1134,7 @@ using System.Drawing.Design;
                 }
                 return StackElement;
             }
-            if ((Element2.Value == null && Element1.Value != null) || (Element2.Value != null && Element1.Value == null))
+            if ((Element1.Value == null && Element2.Value != null) || (Element1.Value != null && Element2.Value == null))
             {
                 if (op == "=")
                 {
@@ -1152,21 +1152,21 @@ using System.Drawing.Design;
                     return StackElement;
                 }
             }
-            if ((IsNumerical(Element2.Value) || IsString(Element2.Value)) && (IsNumerical(Element1.Value) || IsString(Element1.Value)))
+            if ((IsNumerical(Element1.Value) || IsString(Element1.Value)) && (IsNumerical(Element2.Value) || IsString(Element2.Value)))
             {
-                if ((IsNumerical(Element2.Value) && IsString(Element1.Value)) ||
-                    (IsNumerical(Element1.Value) && IsString(Element2.Value)))
+                if ((IsNumerical(Element1.Value) && IsString(Element2.Value)) ||
+                    (IsNumerical(Element2.Value) && IsString(Element1.Value)))
                 {
-                    ErrorMessage = strTemp2 + "，" + strTemp1 + "： 数值型与字符串型不能做关系比较运算";
+                    ErrorMessage = strTemp1 + "，" + strTemp2 + "： 数值型与字符串型不能做关系比较运算";
                     setAbort();
                     return StackElement;
                 }
                 switch (op)
                 {
                     case ">":
-                        if (IsString(Element2.Value) && IsString(Element1.Value))
+                        if (IsString(Element1.Value) && IsString(Element2.Value))
                         {
-                            if (string.Compare(Convert.ToString(Element2.Value), Convert.ToString(Element1.Value)) > 0)
+                            if (string.Compare(Convert.ToString(Element1.Value), Convert.ToString(Element2.Value)) > 0)
                             {
                                 StackElement.Value = true;
                             }
@@ -1177,8 +1177,8 @@ using System.Drawing.Design;
                         }
                         else
                         {
-                            decimal DecimalValue1 = Convert.ToDecimal(Element2.Value);
-                            decimal DecimalValue2 = Convert.ToDecimal(Element1.Value);
+                            decimal DecimalValue1 = Convert.ToDecimal(Element1.Value);
+                            decimal DecimalValue2 = Convert.ToDecimal(Element2.Value);
                             if (DecimalValue1 > DecimalValue2)
                                 StackElement.Value = true;
                             else
@@ -1186,9 +1186,9 @@ using System.Drawing.Design;
                         }
                         break;
                     case "<":
-                        if (IsString(Element2.Value) && IsString(Element1.Value))
+                        if (IsString(Element1.Value) && IsString(Element2.Value))
                         {
-                            if (string.Compare(Convert.ToString(Element2.Value), Convert.ToString(Element1.Value)) < 0)
+                            if (string.Compare(Convert.ToString(Element1.Value), Convert.ToString(Element2.Value)) < 0)
                             {
                                 StackElement.Value = true;
                             }
@@ -1199,8 +1199,8 @@ using System.Drawing.Design;
                         }
                         else
                         {
-                            decimal DecimalValue1 = Convert.ToDecimal(Element2.Value);
-                            decimal DecimalValue2 = Convert.ToDecimal(Element1.Value);
+                            decimal DecimalValue1 = Convert.ToDecimal(Element1.Value);
+                            decimal DecimalValue2 = Convert.ToDecimal(Element2.Value);
                             if (DecimalValue1 < DecimalValue2)
                                 StackElement.Value = true;
                             else
@@ -1208,9 +1208,9 @@ using System.Drawing.Design;
                         }
                         break;
                     case ">=":
-                        if (IsString(Element2.Value) && IsString(Element1.Value))
+                        if (IsString(Element1.Value) && IsString(Element2.Value))
                         {
-                            if (string.Compare(Convert.ToString(Element2.Value), Convert.ToString(Element1.Value)) >= 0)
+                            if (string.Compare(Convert.ToString(Element1.Value), Convert.ToString(Element2.Value)) >= 0)
                             {
                                 StackElement.Value = true;
                             }
@@ -1221,8 +1221,8 @@ using System.Drawing.Design;
                         }
                         else
                         {
-                            decimal DecimalValue1 = Convert.ToDecimal(Element2.Value);
-                            decimal DecimalValue2 = Convert.ToDecimal(Element1.Value);
+                            decimal DecimalValue1 = Convert.ToDecimal(Element1.Value);
+                            decimal DecimalValue2 = Convert.ToDecimal(Element2.Value);
                             if (DecimalValue1 >= DecimalValue2)
                                 StackElement.Value = true;
                             else
@@ -1230,9 +1230,9 @@ using System.Drawing.Design;
                         }
                         break;
                     case "<=":
-                        if (IsString(Element2.Value) && IsString(Element1.Value))
+                        if (IsString(Element1.Value) && IsString(Element2.Value))
                         {
-                            if (string.Compare(Convert.ToString(Element2.Value), Convert.ToString(Element1.Value)) <= 0)
+                            if (string.Compare(Convert.ToString(Element1.Value), Convert.ToString(Element2.Value)) <= 0)
                             {
                                 StackElement.Value = true;
                             }
@@ -1243,8 +1243,8 @@ using System.Drawing.Design;
                         }
                         else
                         {
-                            decimal DecimalValue1 = Convert.ToDecimal(Element2.Value);
-                            decimal DecimalValue2 = Convert.ToDecimal(Element1.Value);
+                            decimal DecimalValue1 = Convert.ToDecimal(Element1.Value);
+                            decimal DecimalValue2 = Convert.ToDecimal(Element2.Value);
                             if (DecimalValue1 <= DecimalValue2)
                                 StackElement.Value = true;
                             else
@@ -1252,9 +1252,9 @@ using System.Drawing.Design;
                         }
                         break;
                     case "=":
-                        if (IsString(Element2.Value) && IsString(Element1.Value))
+                        if (IsString(Element1.Value) && IsString(Element2.Value))
                         {
-                            if (string.Compare(Convert.ToString(Element2.Value), Convert.ToString(Element1.Value)) == 0)
+                            if (string.Compare(Convert.ToString(Element1.Value), Convert.ToString(Element2.Value)) == 0)
                             {
                                 StackElement.Value = true;
                             }
@@ -1265,8 +1265,8 @@ using System.Drawing.Design;
                         }
                         else
                         {
-                            decimal DecimalValue1 = Convert.ToDecimal(Element2.Value);
-                            decimal DecimalValue2 = Convert.ToDecimal(Element1.Value);
+                            decimal DecimalValue1 = Convert.ToDecimal(Element1.Value);
+                            decimal DecimalValue2 = Convert.ToDecimal(Element2.Value);
                             if (DecimalValue1 == DecimalValue2)
                                 StackElement.Value = true;
                             else
@@ -1274,9 +1274,9 @@ using System.Drawing.Design;
                         }
                         break;
                     case "!=":
-                        if (IsString(Element2.Value) && IsString(Element1.Value))
+                        if (IsString(Element1.Value) && IsString(Element2.Value))
                         {
-                            if (string.Compare(Convert.ToString(Element2.Value), Convert.ToString(Element1.Value)) != 0)
+                            if (string.Compare(Convert.ToString(Element1.Value), Convert.ToString(Element2.Value)) != 0)
                             {
                                 StackElement.Value = true;
                             }
@@ -1287,8 +1287,8 @@ using System.Drawing.Design;
                         }
                         else
                         {
-                            decimal DecimalValue1 = Convert.ToDecimal(Element2.Value);
-                            decimal DecimalValue2 = Convert.ToDecimal(Element1.Value);
+                            decimal DecimalValue1 = Convert.ToDecimal(Element1.Value);
+                            decimal DecimalValue2 = Convert.ToDecimal(Element2.Value);
                             if (DecimalValue1 != DecimalValue2)
                                 StackElement.Value = true;
                             else
@@ -1297,12 +1297,12 @@ using System.Drawing.Design;
                         break;
                 }
             }
-            else if (IsDateTime(Element2.Value) && IsDateTime(Element1.Value))
+            else if (IsDateTime(Element1.Value) && IsDateTime(Element2.Value))
             {
                 switch (op)
                 {
                     case ">":
-                        if (Convert.ToDateTime(Element2.Value) > Convert.ToDateTime(Element1.Value))
+                        if (Convert.ToDateTime(Element1.Value) > Convert.ToDateTime(Element2.Value))
                         {
                             StackElement.Value = true;
                         }
@@ -1312,7 +1312,7 @@ using System.Drawing.Design;
                         }
                         break;
                     case "<":
-                        if (Convert.ToDateTime(Element2.Value) < Convert.ToDateTime(Element1.Value))
+                        if (Convert.ToDateTime(Element1.Value) < Convert.ToDateTime(Element2.Value))
                         {
                             StackElement.Value = true;
                         }
@@ -1322,7 +1322,7 @@ using System.Drawing.Design;
                         }
                         break;
                     case ">=":
-                        if (Convert.ToDateTime(Element2.Value) >= Convert.ToDateTime(Element1.Value))
+                        if (Convert.ToDateTime(Element1.Value) >= Convert.ToDateTime(Element2.Value))
                         {
                             StackElement.Value = true;
                         }
@@ -1332,7 +1332,7 @@ using System.Drawing.Design;
                         }
                         break;
                     case "<=":
-                        if (Convert.ToDateTime(Element2.Value) <= Convert.ToDateTime(Element1.Value))
+                        if (Convert.ToDateTime(Element1.Value) <= Convert.ToDateTime(Element2.Value))
                         {
                             StackElement.Value = true;
                         }
@@ -1342,7 +1342,7 @@ using System.Drawing.Design;
                         }
                         break;
                     case "=":
-                        if (Convert.ToDateTime(Element2.Value) == Convert.ToDateTime(Element1.Value))
+                        if (Convert.ToDateTime(Element1.Value) == Convert.ToDateTime(Element2.Value))
                         {
                             StackElement.Value = true;
                         }
@@ -1352,7 +1352,7 @@ using System.Drawing.Design;
                         }
                         break;
                     case "!=":
-                        if (Convert.ToDateTime(Element2.Value) != Convert.ToDateTime(Element1.Value))
+                        if (Convert.ToDateTime(Element1.Value) != Convert.ToDateTime(Element2.Value))
                         {
                             StackElement.Value = true;
                         }
@@ -1367,7 +1367,7 @@ using System.Drawing.Design;
             {
                 if (op == "=")
                 {
-                    if (Element2.Value.Equals(Element1.Value))
+                    if (Element1.Value.Equals(Element2.Value))
                     {
                         StackElement.Value = true;
                     }
@@ -1378,7 +1378,7 @@ using System.Drawing.Design;
                 }
                 else
                 {
-                    if (!Element2.Value.Equals(Element1.Value))
+                    if (!Element1.Value.Equals(Element2.Value))
                     {
                         StackElement.Value = true;
                     }
@@ -1390,7 +1390,7 @@ using System.Drawing.Design;
             }
             else
             {
-                ErrorMessage = strTemp2 + "，" + strTemp1 + "： 不是数值型、日期类型、字符串型不能做关系比较运算";
+                ErrorMessage = strTemp1 + "，" + strTemp2 + "： 不是数值型、日期类型、字符串型不能做关系比较运算";
                 setAbort();
             }
             return StackElement;
@@ -1407,9 +1407,9 @@ using System.Drawing.Design;
         {
             XmlFormYaccStackElement StackElement = (XmlFormYaccStackElement)elementFromProduction(0);
             SSLexLexeme StrLexeme = StackElement.lexeme();
-            string StrNum = ConvertToString(StrLexeme.lexeme()).ToLower();
+            string StrBool = ConvertToString(StrLexeme.lexeme()).ToLower();
             bool TrueOrFalse;
-            if (StrNum == "true")
+            if (StrBool == "true")
                 TrueOrFalse = true;
             else
                 TrueOrFalse = false;
@@ -1427,12 +1427,12 @@ using System.Drawing.Design;
         XmlFormYaccStackElement IdToken()
         {
             XmlFormYaccStackElement StackElement = (XmlFormYaccStackElement)stackElement();
-            XmlFormYaccStackElement DecimalElement = (XmlFormYaccStackElement)elementFromProduction(0);
-            SSLexLexeme StrLexeme = DecimalElement.lexeme();
+            XmlFormYaccStackElement IdElement = (XmlFormYaccStackElement)elementFromProduction(0);
+            SSLexLexeme StrLexeme = IdElement.lexeme();
             StackElement.setLexeme(StrLexeme);
             string strTemp = ConvertToString(StrLexeme.lexeme());
-            DecimalElement.Value = strTemp;
-            StackElement.Value = DecimalElement.Value;
+            IdElement.Value = strTemp;
+            StackElement.Value = IdElement.Value;
             return StackElement;
         }
         XmlFormYaccStackElement NullToken()
@@ -1444,8 +1444,8 @@ using System.Drawing.Design;
         XmlFormYaccStackElement DateTimeToken()
         {
             XmlFormYaccStackElement StackElement = (XmlFormYaccStackElement)stackElement();
-            XmlFormYaccStackElement DecimalElement = (XmlFormYaccStackElement)elementFromProduction(0);
-            SSLexLexeme StrLexeme = DecimalElement.lexeme();
+            XmlFormYaccStackElement DateTimeElement = (XmlFormYaccStackElement)elementFromProduction(0);
+            SSLexLexeme StrLexeme = DateTimeElement.lexeme();
             string strTemp = ConvertToString(StrLexeme.lexeme());
             StackElement.setLexeme(new SSLexLexeme(strTemp, StrLexeme.token()));
             try
@@ -1463,8 +1463,8 @@ using System.Drawing.Design;
         XmlFormYaccStackElement TimeSpanToken()
         {
             XmlFormYaccStackElement StackElement = (XmlFormYaccStackElement)stackElement();
-            XmlFormYaccStackElement DecimalElement = (XmlFormYaccStackElement)elementFromProduction(0);
-            SSLexLexeme StrLexeme = DecimalElement.lexeme();
+            XmlFormYaccStackElement TimeSpanElement = (XmlFormYaccStackElement)elementFromProduction(0);
+            SSLexLexeme StrLexeme = TimeSpanElement.lexeme();
             string strTemp = ConvertToString(StrLexeme.lexeme());
             StackElement.setLexeme(new SSLexLexeme(strTemp, StrLexeme.token()));
             StackElement.Value = strTemp;
@@ -1501,7 +1501,7 @@ using System.Drawing.Design;
             }
             strTemp1 = PelreRen.XmlComponent.XmlComponent.GetQualified(strTemp1);
             if (AssemblyName == null && FuncClassName != strTemp1) AssemblyName = PelreRen.XmlComponent.XmlComponent.GetAssemblyName(FuncClassName);
-            switch (InvokePropertyFormDLL(AssemblyName, strTemp1, StackElement))
+            switch (InvokePropertyFromDLL(AssemblyName, strTemp1, StackElement))
             {
                 case 0:
                     setAbort();
@@ -1519,13 +1519,13 @@ using System.Drawing.Design;
         /// 在DLL文件中调用属性
         /// </summary>
         /// <param name="PropertyName"></param>
-        /// <param name="seBY"></param>
+        /// <param name="resultElement"></param>
         /// <returns></returns>
-        private int InvokePropertyFormDLL(string dllName, string PropertyName, XmlFormYaccStackElement seBY)
+        private int InvokePropertyFromDLL(string dllName, string PropertyName, XmlFormYaccStackElement resultElement)
         {
             if (dllName == null) return -1;
             System.Type dllType = null;
-            object objForm = null;
+            object instance = null;
             string TipInfo = "在动态链接库" + dllName + "中，";
 
 
@@ -1542,7 +1542,7 @@ using System.Drawing.Design;
             }
             try
             {
-                objForm = System.Activator.CreateInstance(dllType);
+                instance = System.Activator.CreateInstance(dllType);
             }
             catch (System.ArgumentNullException)
             {
@@ -1569,15 +1569,15 @@ using System.Drawing.Design;
                 ErrorMessage = TipInfo + "调用属性" + PropertyName + "创建类型实例时未找到匹配的构造函数";
                 return 0;
             }
-            return InvokeProperty(objForm, dllType, PropertyName, seBY, TipInfo);
+            return InvokeProperty(instance, dllType, PropertyName, resultElement, TipInfo);
         }
         /// <summary>
         /// 在Form中调用属性
         /// </summary>
         /// <param name="PropertyName"></param>
-        /// <param name="seBY"></param>
+        /// <param name="resultElement"></param>
         /// <returns></returns>
-        private int InvokePropertyFromObject(object objForm, string PropertyName, XmlFormYaccStackElement seBY)
+        private int InvokePropertyFromObject(object objForm, string PropertyName, XmlFormYaccStackElement resultElement)
         {
             if (objForm == null) return -1;
             string ClassName = PelreRen.XmlComponent.XmlComponent.GetPrefixName(PropertyName);
@@ -1585,15 +1585,15 @@ using System.Drawing.Design;
             if (ClassName != null) return -1;
             System.Type ty = null;
             ty = objForm.GetType();
-            return InvokeProperty(objForm, ty, ObjName, seBY, "在Form中，"); 
+            return InvokeProperty(objForm, ty, ObjName, resultElement, "在Form中，"); 
         }
-        private int InvokeProperty(object objForm, System.Type t, string PropertyName, XmlFormYaccStackElement seBY, string Tip)
+        private int InvokeProperty(object instance, System.Type t, string PropertyName, XmlFormYaccStackElement resultElement, string Tip)
         {
             if (t == null) return -1;
             System.Reflection.PropertyInfo objPI = null;
             System.Reflection.MethodInfo objMI = null;
-            object objectCreated = null;
-            object objectCreated1 = null;
+            object invokeTarget = null;
+            object returnValue = null;
 
             string[] funcN=PropertyName.Split('.');
             string sFunc=funcN.Length>1?funcN[funcN.Length-2]+"."+funcN[funcN.Length-1]:PropertyName;
@@ -1624,10 +1624,10 @@ using System.Drawing.Design;
                 ErrorMessage = Tip + "属性" + PropertyName + "不是公共的(public)";
                 return 0;
             }
-            if (!objMI.IsStatic) objectCreated = objForm;
+            if (!objMI.IsStatic) invokeTarget = instance;
             try
             {
-                objectCreated1 = objPI.GetValue(objectCreated, null);
+                returnValue = objPI.GetValue(invokeTarget, null);
             }
             catch (System.ArgumentException)
             {
@@ -1649,7 +1649,7 @@ using System.Drawing.Design;
                 ErrorMessage = Tip + "无权访问该属性" + PropertyName;
                 return 0;
             }
-            seBY.Value = TypeConvert(objMI.ReturnType, objectCreated1);
+            resultElement.Value = TypeConvert(objMI.ReturnType, returnValue);
             return 1;
         }
         XmlFormYaccStackElement Qualified()
@@ -1722,9 +1722,9 @@ using System.Drawing.Design;
         /// <summary>
         /// 在DLL文件中调用方法
         /// </summary>
-        /// <param name="seBY"></param>
+        /// <param name="resultElement"></param>
         /// <returns></returns>
-        private int InvokeMethodFromDLL(string dllName, string MethodName, System.Collections.ArrayList ParameterList, XmlFormYaccStackElement seBY)
+        private int InvokeMethodFromDLL(string dllName, string MethodName, System.Collections.ArrayList ParameterList, XmlFormYaccStackElement resultElement)
         {
             if (dllName == null)
             {
@@ -1733,7 +1733,7 @@ using System.Drawing.Design;
             }
             System.Type dllType = null;
             System.Reflection.MethodInfo mi = null;
-            object objForm = null;
+            object instance = null;
             string TipInfo = "在动态链接库" + dllName + "中，";
 
             string ClassName = PelreRen.XmlComponent.XmlComponent.GetPrefixName(MethodName);
@@ -1785,7 +1785,7 @@ using System.Drawing.Design;
             }
             try
             {
-                objForm = System.Activator.CreateInstance(dllType);
+                instance = System.Activator.CreateInstance(dllType);
             }
             catch (System.ArgumentNullException)
             {
@@ -1812,26 +1812,26 @@ using System.Drawing.Design;
                 ErrorMessage = TipInfo + "调用方法" + MethodName + "()创建类型时实例未找到匹配的构造函数";
                 return -1;
             }
-            return InvokeMethod(objForm, dllType, ParameterList, MethodName, TipInfo, seBY);
+            return InvokeMethod(instance, dllType, ParameterList, MethodName, TipInfo, resultElement);
         }
 
         /// <summary>
         /// 在Form中调用方法
         /// </summary>
-        /// <param name="seBY"></param>
+        /// <param name="resultElement"></param>
         /// <returns></returns>
-        private int InvokeMethodFromObject(object objForm, string MethodName, ArrayList ParameterList, XmlFormYaccStackElement seBY)
+        private int InvokeMethodFromObject(object objForm, string MethodName, ArrayList ParameterList, XmlFormYaccStackElement resultElement)
         {
             System.Type ty = null;
             if (objForm == null) return 0;
             ty = objForm.GetType();
-            return InvokeMethod(objForm, ty, ParameterList, MethodName, "在Form中，", seBY);
+            return InvokeMethod(objForm, ty, ParameterList, MethodName, "在Form中，", resultElement);
         }
 
-        private int InvokeMethod(object objForm, System.Type t, System.Collections.ArrayList ParameterList, string MethodName, string Tip, XmlFormYaccStackElement seBY)
+        private int InvokeMethod(object instance, System.Type t, System.Collections.ArrayList ParameterList, string MethodName, string Tip, XmlFormYaccStackElement resultElement)
         {
-            object objectCreated = null;
-            object objectCreated1 = null;
+            object invokeTarget = null;
+            object returnValue = null;
             System.Reflection.MethodInfo objMI = null;
             string ObjName = PelreRen.XmlComponent.XmlComponent.GetLastName(MethodName);
             try
@@ -1895,10 +1895,10 @@ using System.Drawing.Design;
                 objParameterList1 = objParameterList;
             }
 
-            if (!objMI.IsStatic) objectCreated = objForm;
+            if (!objMI.IsStatic) invokeTarget = instance;
             try
             {
-                objectCreated1 = objMI.Invoke(objectCreated, objParameterList1);
+                returnValue = objMI.Invoke(invokeTarget, objParameterList1);
             }
             catch (System.Reflection.TargetParameterCountException)
             {
@@ -1920,7 +1920,7 @@ using System.Drawing.Design;
                 ErrorMessage = Tip + "没有调用方法" + MethodName + "()的权限";
                 return -1;
             }
-            seBY.Value = TypeConvert(objMI.ReturnType, objectCreated1);
+            resultElement.Value = TypeConvert(objMI.ReturnType, returnValue);
             return 1;
         }
         XmlFormYaccStackElement ParameterList()
@@ -2098,15 +2098,15 @@ using System.Drawing.Design;
 
         XmlFormYaccStackElement MeToken()
         {
-            XmlFormYaccStackElement DecimalElement = (XmlFormYaccStackElement)elementFromProduction(0);
-            DecimalElement.Value = MainForm;
-            return DecimalElement;
+            XmlFormYaccStackElement MeElement = (XmlFormYaccStackElement)elementFromProduction(0);
+            MeElement.Value = MainForm;
+            return MeElement;
         }
         XmlFormYaccStackElement DataSetObject()
         {
-            XmlFormYaccStackElement DecimalElement = (XmlFormYaccStackElement)elementFromProduction(0);
-            DecimalElement.Value = MainForm.DataSet;
-            return DecimalElement;
+            XmlFormYaccStackElement DataSetElement = (XmlFormYaccStackElement)elementFromProduction(0);
+            DataSetElement.Value = MainForm.DataSet;
+            return DataSetElement;
         }
         XmlFormYaccStackElement GetMeProperty()
         {
@@ -2148,7 +2148,7 @@ using System.Drawing.Design;
                 ErrorMessage = "Form 为空";
                 return StackElement;
             }
-            StackElement.Value = GetCompoent(MainForm, strTemp1);
+            StackElement.Value = GetComponent(MainForm, strTemp1);
             if (StackElement.Value == null)
             {
                 ErrorMessage = "找不到名字为：" + strTemp1 + "的控件";
@@ -2385,7 +2385,7 @@ using System.Drawing.Design;
                 return StackElement;
             }
             if (IsMeAndParentNull()) return StackElement;
-            StackElement.Value = GetCompoent(MainForm.ParentSheet, strTemp2);
+            StackElement.Value = GetComponent(MainForm.ParentSheet, strTemp2);
             if (StackElement.Value == null)
             {
                 ErrorMessage = "找不到控件Parent!" + strTemp2;
@@ -2469,15 +2469,15 @@ using System.Drawing.Design;
                 setAbort();
                 return StackElement;
             }
-            object objCompoent = GetControlObject((string)Element1.Value, (string)Element2.Value);
-            if (objCompoent == null)
+            object objComponent = GetControlObject((string)Element1.Value, (string)Element2.Value);
+            if (objComponent == null)
             {
                 return StackElement;
             }
             string PropertyName = (string)Element3.Value;
             try
             {
-                StackElement.Value = PelreRen.XmlComponent.XmlComponent.GetPropertyValue(objCompoent, PropertyName);
+                StackElement.Value = PelreRen.XmlComponent.XmlComponent.GetPropertyValue(objComponent, PropertyName);
             }
             catch (System.Exception e)
             {
@@ -2507,12 +2507,12 @@ using System.Drawing.Design;
                 setAbort();
                 return StackElement;
             }
-            object objCompoent = GetControlObject((string)Element1.Value, (string)Element2.Value);
-            if (objCompoent == null)
+            object objComponent = GetControlObject((string)Element1.Value, (string)Element2.Value);
+            if (objComponent == null)
             {
                 return StackElement;
             }
-            StackElement.Value = PelreRen.XmlComponent.XmlComponent.SetProperty(objCompoent, (string)Element3.Value, Element4.Value);
+            StackElement.Value = PelreRen.XmlComponent.XmlComponent.SetProperty(objComponent, (string)Element3.Value, Element4.Value);
             return StackElement;
         }
         XmlFormYaccStackElement GetDataColumnValue()
