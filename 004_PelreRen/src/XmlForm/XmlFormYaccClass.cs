@@ -568,7 +568,7 @@ using System.Drawing.Design;
                 string subTime = sTime.Substring(0, sTime.Length - 1);
                 try
                 {
-                    int i = Convert.ToInt32(subTime);
+                    Convert.ToInt32(subTime);
                 }
                 catch (System.Exception)
                 {
@@ -613,67 +613,56 @@ using System.Drawing.Design;
                 case "System.Byte":
                     {
                         byte b = (byte)obj;
-                        decimal res = (decimal)b;
-                        return res;
+                        return (decimal)b;
                     }
                 case "System.SByte":
                     {
                         sbyte b = (sbyte)obj;
-                        decimal res = (decimal)b;
-                        return res;
+                        return (decimal)b;
                     }
                 case "System.Int16":
                     {
                         Int16 b = (Int16)obj;
-                        decimal res = (decimal)b;
-                        return res;
+                        return (decimal)b;
                     }
                 case "System.Int32":
                     {
                         Int32 b = (Int32)obj;
-                        decimal res = (decimal)b;
-                        return res;
+                        return (decimal)b;
                     }
                 case "System.Int64":
                     {
                         Int64 b = (Int64)obj;
-                        decimal res = (decimal)b;
-                        return res;
+                        return (decimal)b;
                     }
                 case "System.UInt16":
                     {
                         UInt16 b = (UInt16)obj;
-                        decimal res = (decimal)b;
-                        return res;
+                        return (decimal)b;
                     }
                 case "System.UInt32":
                     {
                         UInt32 b = (UInt32)obj;
-                        decimal res = (decimal)b;
-                        return res;
+                        return (decimal)b;
                     }
                 case "System.UInt64":
                     {
                         UInt64 b = (UInt64)obj;
-                        decimal res = (decimal)b;
-                        return res;
+                        return (decimal)b;
                     }
                 case "System.decimal":
                     {
-                        decimal res = (decimal)obj;
-                        return res;
+                        return (decimal)obj;
                     }
                 case "System.Single":
                     {
                         Single b = (Single)obj;
-                        decimal res = (decimal)(Single)b;
-                        return res;
+                        return (decimal)b;
                     }
                 case "System.Double":
                     {
                         double b = (double)obj;
-                        decimal res = (decimal)(double)b;
-                        return res;
+                        return (decimal)b;
                     }
                 case "System.Boolean":
                     {
@@ -715,8 +704,7 @@ using System.Drawing.Design;
         private XmlForm GetForm(string strFormName)
         {
             if (strFormName == null || strFormName == "") return null;
-            XmlForm xform = (XmlForm)System.Windows.Forms.Application.OpenForms[strFormName];
-            return xform;
+            return (XmlForm)System.Windows.Forms.Application.OpenForms[strFormName];
         }
         private object GetControlObject(string FormName, string ControlName)
         {
@@ -1533,7 +1521,6 @@ using System.Drawing.Design;
             if (assemblyInfo == null) return -1;
 
             string ClassName = PelreRen.XmlComponent.XmlComponent.GetPrefixName(PropertyName);
-            string ObjName = PelreRen.XmlComponent.XmlComponent.GetLastName(PropertyName);
             dllType = PelreRen.XmlComponent.XmlComponent.GetType(assemblyInfo.GetTypes(), ClassName);
             if (dllType == null)
             {
@@ -1583,8 +1570,7 @@ using System.Drawing.Design;
             string ClassName = PelreRen.XmlComponent.XmlComponent.GetPrefixName(PropertyName);
             string ObjName = PelreRen.XmlComponent.XmlComponent.GetLastName(PropertyName);
             if (ClassName != null) return -1;
-            System.Type ty = null;
-            ty = objForm.GetType();
+            System.Type ty = objForm.GetType();
             return InvokeProperty(objForm, ty, ObjName, resultElement, "在Form中，"); 
         }
         private int InvokeProperty(object instance, System.Type t, string PropertyName, XmlFormYaccStackElement resultElement, string Tip)
@@ -1596,7 +1582,6 @@ using System.Drawing.Design;
             object returnValue = null;
 
             string[] funcN=PropertyName.Split('.');
-            string sFunc=funcN.Length>1?funcN[funcN.Length-2]+"."+funcN[funcN.Length-1]:PropertyName;
 
             try
             {
@@ -1704,7 +1689,6 @@ using System.Drawing.Design;
             }
             string FuncName = PelreRen.XmlComponent.XmlComponent.GetQualified(strTemp1);
             string AssemblyName = PelreRen.XmlComponent.XmlComponent.GetAssemblyName(strTemp1 + "()");
-            string LastFuncName = PelreRen.XmlComponent.XmlComponent.GetLastName(FuncName);
 
             switch (InvokeMethodFromDLL(AssemblyName, FuncName, Element2.Param, StackElement))
             {
@@ -1822,9 +1806,8 @@ using System.Drawing.Design;
         /// <returns></returns>
         private int InvokeMethodFromObject(object objForm, string MethodName, ArrayList ParameterList, XmlFormYaccStackElement resultElement)
         {
-            System.Type ty = null;
             if (objForm == null) return 0;
-            ty = objForm.GetType();
+            System.Type ty = objForm.GetType();
             return InvokeMethod(objForm, ty, ParameterList, MethodName, "在Form中，", resultElement);
         }
 
@@ -2018,10 +2001,10 @@ using System.Drawing.Design;
                 setAbort();
                 return StackElement;
             }
-            object objForm = GetForm((string)Element1.Value);
-            if (objForm != null)
+            XmlForm xl = GetForm((string)Element1.Value);
+            if (xl != null)
             {
-                StackElement.Value = ((XmlForm)objForm).DataSet;
+                StackElement.Value = xl.DataSet;
             }
             return StackElement;
         }
@@ -2217,21 +2200,18 @@ using System.Drawing.Design;
                 return null;
             }
             System.Windows.Forms.BindingManagerBase bm = xmlForm.BindingContext[xmlForm.DataSet, TableName];
-            oRes = Convert.ToDecimal(bm.Count);
-            return oRes;
+            return Convert.ToDecimal(bm.Count);
         }
         private object GetTableRecordCountFromBindingSource(XmlForm xmlForm, string TableName)
         {
-            object oRes = null;
             foreach (System.Windows.Forms.BindingSource bs in xmlForm.BindingSourceCollection)
             {
                 if (bs.DataMember.Trim() == TableName)
                 {
-                    oRes = Convert.ToDecimal(bs.Count);
-                    return oRes;
+                    return Convert.ToDecimal(bs.Count);
                 }
             }
-            return oRes;
+            return null;
         }
         XmlFormYaccStackElement GetColsValue()
         {
@@ -2268,8 +2248,7 @@ using System.Drawing.Design;
                 return null;
             }
             object objValue = null;
-            bool blnRes = GetTableColCurrentValueFromBindingSource(xmlForm, TableName, FieldName, out objValue);
-            if (blnRes)
+            if (GetTableColCurrentValueFromBindingSource(xmlForm, TableName, FieldName, out objValue))
             {
                 return objValue;
             }
