@@ -41,8 +41,8 @@ namespace PelreRen.XmlForm
 		m_size = s_size; }
 
 		// Terminal code (token, -1, -2) <-> bit of a lookahead set.
-		static int Bit (int q_terminal) { return q_terminal >= 54 ? q_terminal - 54 : 46 - q_terminal; }
-		static int Terminal (int q_bit) { return q_bit < 47 ? q_bit + 54 : 46 - q_bit; }
+		static int Bit (int q_terminal) { return q_terminal >= XmlFormLexClass.XmlFormLexTokenEnd ? q_terminal - XmlFormLexClass.XmlFormLexTokenEnd : 46 - q_terminal; }
+		static int Terminal (int q_bit) { return q_bit < 47 ? q_bit + XmlFormLexClass.XmlFormLexTokenEnd : 46 - q_bit; }
 
 		static int[][] s_rhs;
 		static Dictionary<int, ulong> s_first = new Dictionary<int, ulong> ();
@@ -75,7 +75,7 @@ namespace PelreRen.XmlForm
 		int[] v_prodPrec = new int[ n ];
 		for (int p = 1; p < n; p++)
 		foreach (int s in s_rhs[ p ]) if (v_prec.ContainsKey (s)) v_prodPrec[ p ] = v_prec[ s ];
-		v_prodPrec[ 5 ] = Precedence.Length + 1;
+		v_prodPrec[ XmlFormYaccClass.XmlFormYaccProdExprNegate ] = Precedence.Length + 1;
 
 		// FIRST sets and nullable nonterminals.
 		foreach (int l in s_lhs) s_first[ l ] = 0;
