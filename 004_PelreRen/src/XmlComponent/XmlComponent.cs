@@ -710,11 +710,6 @@ namespace PelreRen.XmlComponent
             catch
             {
             }
-            if (asm == null)
-            {
-                return null;
-            }
-
             return asm;
         }
 
@@ -929,7 +924,6 @@ namespace PelreRen.XmlComponent
         {
             if (obj == null) return null;
             Type tp = obj.GetType();
-            string tstrType = tp.Name;
             object vlu = null;
             PropertyDescriptorCollection pdc = TypeDescriptor.GetProperties(tp);				//检索所指定类型的 Type 的属性
             PropertyDescriptor pa = pdc[name];													//取得指定名称的属性描述符
@@ -968,7 +962,7 @@ namespace PelreRen.XmlComponent
 
             try
             {
-                val = pi.GetValue(obj, (Object[])null);					//通过Object取得当前属性值返回属性值的val对象
+                val = pi.GetValue(obj, null);					//通过Object取得当前属性值返回属性值的val对象
             }
             catch (ArgumentException)
             {
@@ -1086,8 +1080,7 @@ namespace PelreRen.XmlComponent
             tProp = pi.PropertyType;											//返回属性的类型，赋给tProp
             if (!pi.CanWrite)
             {
-                Type tp = null;
-                tp = tProp.GetInterface("IList");		// 获得标签内容
+                Type tp = tProp.GetInterface("IList");		// 获得标签内容
                 if (tp != null)
                 {
                     bool bNeedAddItem = false;	// 是否需设置ListControl
@@ -1184,7 +1177,7 @@ namespace PelreRen.XmlComponent
             string Tip = "设置对象" + obj.GetType().Name + "的属性" + PropName + "时，";
             try
             {
-                PropInfo.SetValue(obj, objValue, (Object[])null);
+                PropInfo.SetValue(obj, objValue, null);
             }
             catch (ArgumentException)
             {
@@ -1343,7 +1336,7 @@ namespace PelreRen.XmlComponent
                 System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bf = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
                 bf.Binder = new PropertyTypeBinder(tProp);
                 System.IO.MemoryStream ms = new System.IO.MemoryStream(bytePropValue);
-                objValue = (object)bf.Deserialize(ms);
+                objValue = bf.Deserialize(ms);
             }
             if (objValue != null)
             {
@@ -2169,9 +2162,7 @@ namespace PelreRen.XmlComponent
             if (strPropertyName == "") return false;
             string tstrType = obj.GetType().Name;
 
-            Type tObj = obj.GetType();
-            PropertyInfo pi = null;
-            pi = GetPropertyInfo(obj, strPropertyName);
+            PropertyInfo pi = GetPropertyInfo(obj, strPropertyName);
             if (pi == null)
             {
                 throw new Exception("在控件或对象" + tstrType + "的属性中，找不到公共(pubic)属性：" + PropertyName + "，也可能该属性不是公共(pubic)属性");
