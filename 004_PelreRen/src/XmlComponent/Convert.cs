@@ -356,17 +356,15 @@ namespace PelreRen.XmlComponent
             // 判断数值是否超出范围
             IComparable min_temp;
             IComparable max_temp;
-            FieldInfo i_field; ;
+            FieldInfo i_field;
             Type vType;
-            object Res = new Object();
             vType = typeof(SByte);
 
             try
             {
                 if (tConvert != null)
                 {
-                    Res = tConvert.ConvertFromString(value);
-                    return (sbyte)Res;
+                    return (sbyte)tConvert.ConvertFromString(value);
                 }
                 i_field = vType.GetField("MinValue");
                 min_temp = (IComparable)i_field.GetValue(null);
@@ -491,16 +489,14 @@ namespace PelreRen.XmlComponent
             // 判断数值是否超出范围
             IComparable min_temp;
             IComparable max_temp;
-            FieldInfo i_field; ;
+            FieldInfo i_field;
             Type vType;
-            object Res = new Object();
             vType = typeof(Int16);
             try
             {
                 if (tConvert != null)
                 {
-                    Res = tConvert.ConvertFromString(value);
-                    return (Int16)Res;
+                    return (Int16)tConvert.ConvertFromString(value);
                 }
                 i_field = vType.GetField("MinValue");
                 min_temp = (IComparable)i_field.GetValue(null);
@@ -645,7 +641,6 @@ namespace PelreRen.XmlComponent
         {
             Font Fo = null;
             string[] Pa;
-            Fo = null;
             Font tFont = null;
             try
             {
@@ -736,17 +731,13 @@ namespace PelreRen.XmlComponent
         #region 转换为String类型
         public static String ConvertStringBySByte(System.ComponentModel.TypeConverter tConvert, sbyte value)
         {
-            String tcontent;
-            object Res;
             try
             {
                 if (tConvert != null)
                 {
-                    Res = tConvert.ConvertToInvariantString(value);
-                    return (string)Res;
+                    return tConvert.ConvertToInvariantString(value);
                 }
-                tcontent = System.Convert.ToString(value);
-                return tcontent;
+                return System.Convert.ToString(value);
             }
             catch (NullReferenceException E)
             {
@@ -865,16 +856,14 @@ namespace PelreRen.XmlComponent
         {
             IComparable min_temp;
             IComparable max_temp;
-            FieldInfo i_field; ;
+            FieldInfo i_field;
             Type vType;
-            object Res;
             vType = typeof(Int16);
             try
             {
                 if (tConvert != null)
                 {
-                    Res = tConvert.ConvertToInvariantString(value);
-                    return (string)Res;
+                    return tConvert.ConvertToInvariantString(value);
                 }
                 i_field = vType.GetField("MinValue");
                 min_temp = (IComparable)i_field.GetValue(null);
