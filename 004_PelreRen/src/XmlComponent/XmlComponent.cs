@@ -1015,12 +1015,12 @@ namespace PelreRen.XmlComponent
             if (!pi.CanRead) return null;
             MethodInfo Mi = pi.GetGetMethod();								//检索对象的get属性对应 一个公共 或不公开的 get属性和方法取得对象的反射对象 
             if (Mi == null) return null;
-            object ValueCreate = null;
-            if (!Mi.IsStatic) ValueCreate = obj;
+            object target = null;
+            if (!Mi.IsStatic) target = obj;
             object nextOne = null;
             try
             {
-                nextOne = pi.GetValue(ValueCreate, null);
+                nextOne = pi.GetValue(target, null);
 
             }
             catch (Exception e)
@@ -1408,15 +1408,15 @@ namespace PelreRen.XmlComponent
             {
                 throw new Exception("标签" + tstrType + "的属性" + PropertyName + "的Add()方法是构造方法，因此不能调用");
             }
-            object ValueCreate = null;
+            object collection = null;
             if (!AddMethod.IsStatic)
             {
-                ValueCreate = GetPropertyValue(obj, PropertyName);
+                collection = GetPropertyValue(obj, PropertyName);
             }
             object[] ParamList = new object[1] { objItem };
             try
             {
-                AddMethod.Invoke(ValueCreate, ParamList);
+                AddMethod.Invoke(collection, ParamList);
             }
             catch (TargetParameterCountException)
             {
@@ -1474,15 +1474,15 @@ namespace PelreRen.XmlComponent
             {
                 throw new Exception("标签" + tstrType + "的属性" + PropertyName + "的Insert()方法是构造方法，因此不能调用");
             }
-            object ValueCreate = null;
+            object collection = null;
             if (!InsertMethod.IsStatic)
             {
-                ValueCreate = GetPropertyValue(obj, PropertyName);
+                collection = GetPropertyValue(obj, PropertyName);
             }
             object[] ParamList = new object[2] { index, objItem };
             try
             {
-                InsertMethod.Invoke(ValueCreate, ParamList);
+                InsertMethod.Invoke(collection, ParamList);
             }
             catch (TargetParameterCountException)
             {
