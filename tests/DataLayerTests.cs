@@ -23,7 +23,7 @@ namespace Tests
             if (File.Exists(DbFile)) File.Delete(DbFile);
             DataAccess da = new DataAccess();
             Assert.True(da.ExecSQL("master", "create database " + Db));
-            Assert.True(da.ExecSQL(Db, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../001_PelreRenNetCore/data/Velvotec.sql"))));
+            Assert.True(da.ExecSQL(Db, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../PelreRen.Net.Core/data/Velvotec.sql"))));
             new User().AddNewDatabaseName(Db, "数据层测试");
             int port = FreePort();
             CommonServer.Server.Start(port);
