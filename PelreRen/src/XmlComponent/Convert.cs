@@ -193,12 +193,12 @@ namespace PelreRen.XmlComponent
             {
                 return value;
             }
-            char temp = (char)0;
+            char first = (char)0;
             if (value.Length > 0)
             {
-                temp = Char.ToUpper(value[0]); //转成大写
+                first = Char.ToUpper(value[0]); //转成大写
             }
-            return temp.ToString() + value.Substring(1, value.Length - 1);
+            return first.ToString() + value.Substring(1, value.Length - 1);
         }
 
         #endregion
@@ -371,10 +371,10 @@ namespace PelreRen.XmlComponent
                 i_field = vType.GetField("MaxValue");
                 max_temp = (IComparable)i_field.GetValue(null);
                 //需要分别转换为int类型作大小范围的判断，否则中间过程可能越界
-                int temp1 = System.Convert.ToInt32(value);
-                int temp2 = System.Convert.ToInt32(min_temp);
-                int temp3 = System.Convert.ToInt32(max_temp);
-                if (temp1 < temp2 || temp1 > temp3)
+                int intValue = System.Convert.ToInt32(value);
+                int intMin = System.Convert.ToInt32(min_temp);
+                int intMax = System.Convert.ToInt32(max_temp);
+                if (intValue < intMin || intValue > intMax)
                 {
                     throw new OverflowException();
                 }
@@ -503,10 +503,10 @@ namespace PelreRen.XmlComponent
                 i_field = vType.GetField("MaxValue");
                 max_temp = (IComparable)i_field.GetValue(null);
                 //需要分别转换为int类型作大小范围的判断，否则中间过程可能越界
-                int temp1 = System.Convert.ToInt32(value);
-                int temp2 = System.Convert.ToInt32(min_temp);
-                int temp3 = System.Convert.ToInt32(max_temp);
-                if (temp1 < temp2 || temp1 > temp3)
+                int intValue = System.Convert.ToInt32(value);
+                int intMin = System.Convert.ToInt32(min_temp);
+                int intMax = System.Convert.ToInt32(max_temp);
+                if (intValue < intMin || intValue > intMax)
                 {
                     throw new OverflowException();
                 }
